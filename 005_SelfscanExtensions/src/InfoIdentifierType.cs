@@ -1,0 +1,26 @@
+namespace Selfscan.Extensions
+{
+  using System;
+
+  public enum InfoIdentifierType
+  {
+    None,
+    Barcode,
+    ItemReferenceId,
+    ItemMessage,
+    PromotionReferenceId,
+    PromotionTag,
+    Department,
+    AgeRequirement,
+    ApplicationState,
+    ItemPrice,
+    PossiblePromotionReferenceId,
+    HitPromotionReferenceId,
+
+    /// <summary>
+    /// This used to be the item's INTERNALID which is no longer available
+    /// </summary>
+    [Obsolete("This used to be the item's INTERNALID which is no longer available")]
+    ItemDatabaseId
+  }
+}

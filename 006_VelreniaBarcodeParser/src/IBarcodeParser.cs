@@ -1,0 +1,9 @@
+using Velrenia.BarcodeParser.Barcodes;
+
+namespace Velrenia.BarcodeParser
+{
+    public interface IBarcodeParser
+    {
+        Barcode Parse(BarcodeData barcodeData);
+    }
+}

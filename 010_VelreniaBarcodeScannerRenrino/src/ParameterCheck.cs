@@ -1,0 +1,13 @@
+using System;
+
+namespace Velrenia.BarcodeScanner.Renrino
+{
+    public static class ParameterCheck
+    {
+        public static void CheckNotNull<T>(T value, string valueName)
+        {
+            if (value == null)
+                throw new ArgumentNullException(valueName);
+        }
+    }
+}

@@ -1,0 +1,5 @@
+namespace VELRENIA.General
+{
+    public delegate void LogDelegate (string nText, LogVolume nLogLevel);
+
+}

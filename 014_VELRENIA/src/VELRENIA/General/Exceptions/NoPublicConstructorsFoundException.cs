@@ -1,0 +1,13 @@
+using System;
+
+namespace VELRENIA.General.Exceptions
+{
+	public class NoPublicConstructorsFoundException : Exception
+	{
+		public NoPublicConstructorsFoundException()
+			: base("No public constructors found")
+		{
+		}
+	
+	}
+}

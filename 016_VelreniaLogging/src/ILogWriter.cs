@@ -1,0 +1,5 @@
+namespace Velrenia.Logging {
+    public interface ILogWriter {
+        void Write(string message, LogLevel level);
+    }
+}

@@ -1,0 +1,10 @@
+namespace Selfscan.Extensions.Providers.MediaObjects.MediaXMLObject
+{
+    public class ItemAgeLimitationMatchCollection : MatchTypeCollection
+    {
+        public ItemAgeLimitationMatchCollection()
+        {
+            Match = new AgeLimitationMatchCriteria();
+        }
+    }
+}

@@ -1,0 +1,10 @@
+namespace Selfscan.Extensions.Providers.MediaObjects.MediaXMLObject
+{
+    public class ItemPriceMatchCollection : MatchTypeCollection
+    {
+        public ItemPriceMatchCollection()
+        {
+            Match = new PriceMatchCriteria();
+        }
+    }
+}

@@ -1,0 +1,10 @@
+namespace Selfscan.Extensions.Providers.MediaObjects.MediaXMLObject
+{
+    public class PossibleCombinationIDMatchCollection : MatchTypeCollection
+    {
+        public PossibleCombinationIDMatchCollection()
+        {
+            Match = new PossibleCombinationIdMatchCriteria();
+        }
+    }
+}

@@ -1,0 +1,19 @@
+using System;
+using System.Xml.Serialization;
+
+namespace Selfscan.Extensions.Providers.MediaObjects.MediaXMLObject
+{
+    public class PriceMatchCriteria : PropertyMatchingCriteria
+    {
+
+        private static int priority = Int32.MaxValue;
+
+        [XmlIgnore]
+        public override int Priority { get => priority; set => priority = value; }
+
+        public PriceMatchCriteria()
+        {
+            this.MatchDefinition = PropertyMatchDefinition.price;
+        }
+    }
+}

@@ -1,0 +1,6 @@
+namespace Velrenia.MyScan.Core.AgeVerification
+{
+    class NamespaceDoc
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace Velrenia.MyScan.Core.Barcodes.Factory
+{
+  internal class NamespaceDoc
+  {
+  }
+}

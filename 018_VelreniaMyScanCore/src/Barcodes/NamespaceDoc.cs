@@ -1,0 +1,7 @@
+namespace Velrenia.MyScan.Core.Barcodes
+{
+
+  internal class NamespaceDoc
+  {
+  }
+}

@@ -1,0 +1,6 @@
+namespace Velrenia.MyScan.Core.Baskets.AgeVerification
+{
+  internal class NamespaceDoc
+  {
+  }
+}

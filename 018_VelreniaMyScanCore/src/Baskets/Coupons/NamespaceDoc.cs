@@ -1,0 +1,8 @@
+using Velrenia.MyScan.Core.Errors;
+
+namespace Velrenia.MyScan.Core.Baskets.Coupons
+{
+  internal class NamespaceDoc
+  {
+  }
+}

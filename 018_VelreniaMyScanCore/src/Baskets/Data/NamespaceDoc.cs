@@ -1,0 +1,6 @@
+namespace Velrenia.MyScan.Core.Baskets.Data
+{
+  internal class NamespaceDoc
+  {
+  }
+}

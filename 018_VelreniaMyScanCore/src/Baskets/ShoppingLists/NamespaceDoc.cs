@@ -1,0 +1,6 @@
+namespace Velrenia.MyScan.Core.Baskets.ShoppingLists
+{
+  internal class NamespaceDoc
+  {
+  }
+}

@@ -1,0 +1,6 @@
+namespace Velrenia.MyScan.Core.Baskets.View
+{
+  internal class NamespaceDoc
+  {
+  }
+}

@@ -1,0 +1,9 @@
+using System.Collections.Generic;
+
+namespace Velrenia.MyScan.Core.Coupons
+{
+    public interface ICouponService
+    {
+        IEnumerable<Coupon> Get(string customerId, string language);
+    }
+}

@@ -1,0 +1,6 @@
+namespace Velrenia.MyScan.Core.Customer
+{
+    class NamespaceDoc
+    {
+    }
+}

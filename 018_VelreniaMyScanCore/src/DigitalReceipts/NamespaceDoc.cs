@@ -1,0 +1,6 @@
+namespace Velrenia.MyScan.Core.DigitalReceipts
+{
+    class NamespaceDoc
+    {
+    }
+}

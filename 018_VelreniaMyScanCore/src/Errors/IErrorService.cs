@@ -1,0 +1,9 @@
+using System.Collections.Generic;
+
+namespace Velrenia.MyScan.Core.Errors
+{
+    public interface IErrorService
+    {
+        IList<ErrorInfo> GetErrorInfo();
+    }
+}

@@ -1,0 +1,8 @@
+namespace Velrenia.MyScan.Core.HistoricalBaskets
+{
+    public enum HistoricalBasketItemCompression
+    {
+        Compressed,
+        Uncompressed
+    }
+}

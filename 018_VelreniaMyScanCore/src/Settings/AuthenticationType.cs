@@ -1,0 +1,12 @@
+using System.Reflection;
+
+namespace Velrenia.MyScan.Core.Settings
+{
+    [Obfuscation(Exclude = true)]
+    public enum AuthenticationType
+    {
+        None,
+        MutualHttpsAuthentication,
+        BasicAuthentication
+    }
+}

@@ -1,0 +1,9 @@
+namespace Velrenia.MyScan.Core.Wall
+{
+    public enum WallType
+    {
+        None,
+        IssueWall,
+        ReturnWall
+    }
+}

@@ -1,0 +1,36 @@
+using Velrenia.BarcodeScanner;
+using Velrenia.IndoorPositioning.Positioning;
+using Velrenia.Logging;
+using Velrenia.MyScan.Core.Mobile.AppEngine;
+using Velrenia.MyScan.Core.Mobile.Settings;
+using System.Reflection;
+
+namespace Velrenia.MyScan.Core.Android.Mobile
+{
+    public static class AppEngineFactory
+    {
+        public static IMobileAppEngine Create(IMobileBarcodeScanner barcodeScanner, ILogWriter logWriter, MobileSettings settings, IPositionService positionService = null)
+        {
+            LogStartupInfo(barcodeScanner, logWriter, settings.ServerUri, settings.Store.Id);
+
+            return MobileAppEngineFactory.Create(barcodeScanner, logWriter, MobileDeviceType.AndroidMobile, settings, positionService);
+        }
+
+        private static void LogStartupInfo(
+            IMobileBarcodeScanner barcodeScanner, ILogWriter logWriter, string serverUri, string storeNumber)
+        {
+            BarcodeScannerInformation barcodeScannerInformation = barcodeScanner.GetBarcodeScannerInformation();
+            logWriter.Write(
+                "Barcode scanner name: " + barcodeScannerInformation.BarcodeScannerName);
+            logWriter.Write(
+                "Barcode scanner version: " + barcodeScannerInformation.BarcodeScannerVersion);
+            logWriter.Write(
+                "Android version: " + global::Android.OS.Build.VERSION.Release);
+            logWriter.Write(
+                "Device Type: " + global::Android.OS.Build.Model);
+            logWriter.Write(
+                "MyScan version: " + Assembly.GetExecutingAssembly().GetName().Version.ToString(4));
+            logWriter.Write("Settings: ServerUri - " + serverUri + "; Store Number - " + storeNumber);
+        }
+    }
+}

@@ -1,0 +1,9 @@
+using System.Runtime.CompilerServices;
+
+[assembly: InternalsVisibleTo("Core.Mobile.Tests")]
+namespace Velrenia.MyScan.Core.Mobile.AppEngine
+{
+	internal class NamespaceDoc
+	{
+	}
+}

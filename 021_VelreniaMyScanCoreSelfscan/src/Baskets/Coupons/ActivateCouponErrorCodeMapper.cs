@@ -1,0 +1,27 @@
+using System.Collections.Generic;
+using Velrenia.MyScan.Core.Baskets.Coupons;
+using Velrenia.Selfscan;
+
+namespace Velrenia.MyScan.Core.Selfscan.Baskets.Coupons
+{
+    internal static class ActivateCouponErrorCodeMapper
+    {
+        private static Dictionary<TicketResult, ActivateCouponErrorCode> _resultsDictionary =
+            new Dictionary<TicketResult, ActivateCouponErrorCode>
+            {
+                {TicketResult.CouponAlreadyUsed, ActivateCouponErrorCode.CouponAlreadyActivated},
+                {TicketResult.CouponAlreadyActivated, ActivateCouponErrorCode.CouponAlreadyActivated},
+                {TicketResult.ItemInBasket, ActivateCouponErrorCode.ItemInBasket},
+                {TicketResult.CouponBlacklisted, ActivateCouponErrorCode.CouponBlocked},
+                {TicketResult.UnknownCoupon, ActivateCouponErrorCode.Unknown},
+                {TicketResult.DayNotValidForCoupon, ActivateCouponErrorCode.UnavailableDay}
+            };
+
+        internal static ActivateCouponErrorCode Map(TicketResult ticketResult)
+        {
+            return _resultsDictionary.TryGetValue(ticketResult, out var result)
+                ? result
+                : ActivateCouponErrorCode.UnknownError;
+        }
+    }
+}

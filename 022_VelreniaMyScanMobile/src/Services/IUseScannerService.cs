@@ -1,0 +1,9 @@
+using System.Threading.Tasks;
+
+namespace Velrenia.MyScan.Mobile.Services
+{
+    public interface IUseScannerService
+    {
+        Task<ScannerResult> Scan(ScannerInput input);
+    }
+}

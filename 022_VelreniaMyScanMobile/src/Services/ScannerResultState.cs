@@ -1,0 +1,10 @@
+namespace Velrenia.MyScan.Mobile.Services
+{
+    public enum ScannerResultState
+    {
+        Unknown,
+        Success,
+        Canceled,
+        Error
+    }
+}

@@ -1,0 +1,7 @@
+namespace Velrenia.MyScan.Mobile.Utils
+{
+    public static class MobileSharedPreferencesKeysConstants
+    {
+        public static readonly string IsGeolocationActive = "IsGeolocationActive";
+    }
+}

@@ -1,0 +1,8 @@
+namespace Velrenia.MyScan.Shared.Enums
+{
+    public enum Languages
+    {
+        de,
+        en
+    }
+}

@@ -1,0 +1,9 @@
+namespace Velrenia.MyScan.Shared.Interactions
+{
+    public class ScrollToBottomInteraction
+    {
+        public ScrollToBottomInteraction()
+        {
+        }
+    }
+}

@@ -1,0 +1,11 @@
+using MvvmCross.Plugin.Messenger;
+
+namespace Velrenia.MyScan.Shared.Messages
+{
+    public class DismissSnackbarMessage : MvxMessage
+    {
+        public DismissSnackbarMessage(object sender) : base(sender)
+        {
+        }
+    }
+}

@@ -1,0 +1,34 @@
+using Velrenia.MyScan.Core.Baskets.Data;
+using Velrenia.MyScan.Core.Barcodes;
+using Velrenia.MyScan.Shared.Models;
+using MvvmCross.Plugin.Messenger;
+
+namespace Velrenia.MyScan.Shared.Messages
+{
+    public class PackagingRequiredCompletedMessage : MvxMessage
+    {
+        public bool ShouldAddItem { get; }
+
+        public ItemBarcode Barcode { get; }
+
+        public PackagingTypeFlow FlowType { get; }
+
+        public Packaging Packaging { get; }
+
+        public int NumberOfItems { get; }
+
+        public PackagingRequiredCompletedMessage(object sender,
+                                                    bool shouldAddItem,
+                                                    ItemBarcode barcode = null,
+                                                    PackagingTypeFlow flowType = PackagingTypeFlow.SingleBottles,
+                                                    Packaging packaging = null,
+                                                    int numberOfItems = 0) : base(sender)
+        {
+            ShouldAddItem = shouldAddItem;
+            Barcode = barcode;
+            FlowType = flowType;
+            Packaging = packaging;
+            NumberOfItems = numberOfItems;
+        }
+    }
+}

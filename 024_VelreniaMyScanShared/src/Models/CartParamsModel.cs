@@ -1,0 +1,12 @@
+namespace Velrenia.MyScan.Shared.Models
+{
+    public class CartParamsModel
+    {
+        public bool ExpandFirstItem;
+
+        public CartParamsModel(bool expandFirstItem)
+        {
+            ExpandFirstItem = expandFirstItem;
+        }
+    }
+}

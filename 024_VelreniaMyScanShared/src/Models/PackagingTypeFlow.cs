@@ -1,0 +1,10 @@
+namespace Velrenia.MyScan.Shared.Models
+{
+    public enum PackagingTypeFlow
+    {
+        SingleBottles,
+        Crate,
+        FullCrate,
+        Multipack
+    }
+}

@@ -1,0 +1,10 @@
+using MvvmCross.ViewModels;
+
+namespace Velrenia.MyScan.Shared.Services
+{
+    public interface IBarcodeScannerService
+    {
+        void EnableBarcodeScanner();
+        void DisableBarcodeScanner();
+    }
+}

@@ -1,0 +1,9 @@
+using MvvmCross.Plugin.Messenger;
+
+namespace Velrenia.MyScan.Shared.Services
+{
+    public interface IDialogService
+    {
+        MvxMessage LastProcessedMessage { get; }
+    }
+}

@@ -1,0 +1,14 @@
+using MvvmCross.Commands;
+using Velrenia.MyScan.Shared.Services;
+using Velrenia.MyScan.Shared.Translations;
+using Velrenia.MyScan.Shared.ViewModelResults;
+
+namespace Velrenia.MyScan.Shared.ViewModels
+{
+    public class ItemDetailsExtraFragmentViewModel : BaseViewModel
+    {
+        public string Extra => TextSource.GetText(TranslationKeys.ItemExtraTabNoMediaAvailable);
+
+        public ItemDetailsExtraFragmentViewModel(IUIFlowService uiFlowService) : base(uiFlowService) { }
+    }
+}

@@ -1,0 +1,51 @@
+using Android.Graphics;
+using Velrenia.MyScan.Shared.Utils;
+using System.IO;
+
+namespace Velrenia.MyScan.Shared.Droid.Utils
+{
+    public class DroidImageHelper
+    {
+        public static Bitmap GetBitmapFromUri(string uri)
+        {
+            Bitmap imageBitmap = null;
+            if (File.Exists(uri))
+            {
+                imageBitmap = BitmapFactory.DecodeFile(uri);
+            }
+            else
+            {
+                /** Check if the URL has already been downloaded */
+                if (CacheManager.IsCached(CacheManager.GetFilenameFromPath(uri), out string cachedFilePath))
+                {
+                    imageBitmap = BitmapFactory.DecodeFile(cachedFilePath);
+                }
+                else
+                {
+                    byte[] fileBytes = CacheManager.DownloadBytes(uri);
+
+                    // Save bytes in the cache
+                    cachedFilePath = CacheManager.Instance.Add(CacheManager.GetFilenameFromPath(uri), fileBytes);
+
+                    imageBitmap = BitmapFactory.DecodeFile(cachedFilePath);
+                }
+            }
+
+            ScaleDownImage(imageBitmap);
+
+            return imageBitmap;
+        }
+
+        public static void ScaleDownImage(Bitmap imageBitmap)
+        {
+            if (imageBitmap != null)
+            {
+                if (imageBitmap.Width > 2048 || imageBitmap.Height > 2048)
+                {
+                    var height = (int)(imageBitmap.Height * (2048.0 / imageBitmap.Width));
+                    Bitmap.CreateScaledBitmap(imageBitmap, 512, height, true);
+                }
+            }
+        }
+    }
+}

@@ -1,0 +1,40 @@
+namespace Velrenia.ParameterIdentification
+{
+    public enum ConfigurableDomain
+    {
+        /// <summary>
+        /// The parameter wasen't smart configurable
+        /// </summary>        
+        NotDefined = 0,
+
+        /// <summary>
+        /// All modules that are running in Selfscan are allowed to read (and write) it
+        /// </summary>        
+        Selfscan = 1,
+
+        /// <summary>
+        /// All modules that are running in Rescan are allowed to read (and write) it
+        /// </summary>        
+        Rescan = 2,
+
+        /// <summary>
+        /// The parameter can be (read/) written in VPS and in VPS Helper
+        /// </summary>        
+        Device = 3,
+
+        /// <summary>
+        /// The parameter can be (read/) written in VPS and in Hostess
+        /// </summary>        
+        Hostess = 4,
+
+        /// <summary>
+        /// The parameter can be (read/) written in VPS, Hostess and VPS Helper
+        /// </summary>        
+        Customer = 5,
+
+        /// <summary>
+        /// The parameter can be (read/) written only in VPS        
+        /// </summary>        
+        Management = 6,   
+    }
+}

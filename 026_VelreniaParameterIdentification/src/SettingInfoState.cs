@@ -1,0 +1,13 @@
+namespace Velrenia.ParameterIdentification
+{
+    public enum SettingInfoState
+    {
+        Set,
+
+        Obsolete,
+
+        Unspecified,
+
+        Corrupt,
+    }
+}

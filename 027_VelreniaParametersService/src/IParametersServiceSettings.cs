@@ -1,0 +1,11 @@
+using System.ComponentModel.DataAnnotations;
+
+namespace Velrenia.ParametersService
+{
+    public interface IParametersServiceSettings
+    {
+        [Required(ErrorMessage = "ProgramName is required.")]
+        string ProgramName { get; set; }
+        string StoreId { get; set; }
+    }
+}

@@ -1,0 +1,9 @@
+using System.Net;
+
+namespace Velrenia.Rest.Factory
+{
+    internal interface IWebRequestFactory
+    {
+        WebRequest Create(string uriString, string acceptValue, DecompressionMethods automatiDecompressionMethods);        
+    }
+}

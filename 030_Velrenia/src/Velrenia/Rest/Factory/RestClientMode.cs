@@ -1,0 +1,9 @@
+namespace Velrenia.Rest.Factory
+{
+    public enum RestClientMode
+    {
+        PureRest,
+        Secure
+
+    }
+}

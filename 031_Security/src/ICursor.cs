@@ -1,0 +1,8 @@
+internal interface ICursor
+{
+	bool Advance();
+
+	object GetCurrent();
+
+	void Reset();
+}

@@ -1,0 +1,4 @@
+internal interface ICursorRelease
+{
+	void Release();
+}

@@ -1,0 +1,4 @@
+internal interface ISequenceSource
+{
+	ICursor GetCursor();
+}

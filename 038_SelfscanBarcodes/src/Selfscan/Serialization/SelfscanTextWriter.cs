@@ -1,0 +1,25 @@
+using System.IO;
+using System.Text;
+
+
+namespace Selfscan.Serialization
+{
+    public sealed class SelfscanTextWriter : TextWriter
+    {
+        private const char GroupSeparator = '\x1d';
+        private const char GroupSeparatorRepresentation = '\u241D';
+
+
+        public override void Write(char value)
+        {
+            if (value == GroupSeparator)
+            {
+                value = GroupSeparatorRepresentation;
+            }
+
+            base.Write(value);
+        }
+
+        public override Encoding Encoding => Encoding.Default;
+    }
+}

@@ -1,0 +1,44 @@
+using System.Collections.Generic;
+using System.Linq;
+using Selfscan.Attributes;
+using Selfscan.Items;
+
+namespace Selfscan.Tickets.Calculation
+{
+    internal class CoopGetAndScalePriceComponents : GetAndScalePriceComponentsBase
+    {
+        public override IEnumerable<PriceModifier> GetScaledPriceComponents(ItemDefinition definition, ItemAttributeCollection attributes, bool priceFieldDisablesItemDiscounts, out decimal grossPrice)
+        {
+            var priceModifiers = base.GetScaledPriceComponents(definition, attributes, priceFieldDisablesItemDiscounts, out grossPrice).ToList();
+            var discounts = new List<PriceModifier>();
+            PriceModifier itemDiscount = null;
+
+            foreach (var modifier in priceModifiers)
+            {
+                if (modifier.Category != PriceCategory.Item)
+                {
+                    continue;
+                }
+                if (modifier.Type != PriceType.PercentagePriceReduction && modifier.Type != PriceType.MonetaryPriceReduction)
+                {
+                    continue;
+                }
+                discounts.Add(modifier);
+                if (itemDiscount == null || itemDiscount.Value < modifier.Value)
+                {
+                    itemDiscount = modifier;
+                }
+            }
+
+            foreach (var discount in discounts)
+            {
+                if (!ReferenceEquals(discount, itemDiscount))
+                {
+                    priceModifiers.Remove(discount);
+                }
+            }
+
+            return priceModifiers;
+        }
+    }
+}

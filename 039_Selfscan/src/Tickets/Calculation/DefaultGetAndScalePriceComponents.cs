@@ -1,0 +1,6 @@
+namespace Selfscan.Tickets.Calculation
+{
+    internal class DefaultGetAndScalePriceComponents : GetAndScalePriceComponentsBase
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace Selfscan.DTO
+{
+    public sealed class ItemDefinitionByReferenceDTO
+    {
+        public ItemReferenceDTO Reference { get; set; }
+
+        public ItemDefinitionDTO Definition { get; set; }
+    }
+}
