@@ -9,6 +9,7 @@ namespace Velrenia.AgeVerification.Dto
         Success=1, //Anropat och verifierat med giltigt resultat
         EstimationError=2, //kunde inte skatta ålder
         ToYoung=3, //hade för låg ålder
+        Accepted=4, //verifierad och godkänd
     }
 
 

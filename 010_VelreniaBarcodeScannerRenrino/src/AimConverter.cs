@@ -20,13 +20,13 @@ namespace Velrenia.BarcodeScanner.Renrino
                 || symbology == BaseReader.ImageSymbology.Image1DEAN8
                 || symbology == BaseReader.ImageSymbology.Image1DEAN13)
             {
-                return AimSymbology.UpcEan;
+                return AimSymbology.EAN;
             }
             if (symbology == BaseReader.ImageSymbology.ImageQRCode)
             {
-                return AimSymbology.QrCode;
+                return AimSymbology.QRCode;
             }
-            return AimSymbology.Unidentified;
+            return AimSymbology.OtherBarcode;
         }
 
         public static char GetModifier(AimSymbology symbology)

@@ -5,6 +5,15 @@ namespace Velrenia.Logging {
         Information = 0,
         Warning = 1,
         Error = 2,
-        Fatal = 3
+        Fatal = 3,
+
+        // Other names the parts use for the levels above
+        Debug2 = Debug,
+        Trace = Verbose,
+        TApp = Verbose,
+        DialogService = Verbose,
+        Info = Information,
+        ERROR = Error,
+        Critical = Fatal
     }
 }

@@ -36,5 +36,25 @@ namespace Velrenia.ParameterIdentification
         /// The parameter can be (read/) written only in VPS        
         /// </summary>        
         Management = 6,   
+
+        /// <summary>
+        /// The parameter is set per store
+        /// </summary>
+        Store = 7,
+
+        /// <summary>
+        /// The parameter is read from the remote configuration (the store's server)
+        /// </summary>
+        RemoteConfig = 8,
+
+        /// <summary>
+        /// The parameter is read from the device's own configuration
+        /// </summary>
+        DeviceConfig = 9,
+
+        /// <summary>
+        /// The parameter is read from the device's configuration, else from the remote configuration
+        /// </summary>
+        DeviceElseRemoteConfig = 10,
     }
 }

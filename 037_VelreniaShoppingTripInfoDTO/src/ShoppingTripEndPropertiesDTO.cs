@@ -121,6 +121,6 @@ namespace Velrenia.ShoppingTripInfo.DTO
         /// </summary>
         /// <value>The attributes.</value>
         [XmlElement(Namespace = "Selfscan.DTO")]
-        public List<global::Selfscan.DTO.AttributeDTO> Attributes { get; set; }
+        public List<global::Velrenia.Selfscan.DTO.AttributeDTO> Attributes { get; set; }
     }
 }

@@ -1,4 +1,5 @@
 using System.Xml.Serialization;
+using Velrenia.Selfscan.DTO;
 
 namespace Selfscan.DTO
 {

@@ -1,5 +1,6 @@
 using System.ComponentModel;
 using System.Xml.Serialization;
+using Velrenia.Selfscan.DTO;
 
 namespace Selfscan.DTO
 {

@@ -11,7 +11,7 @@ namespace Velrenia.Selfscan.Barcodes.ExternalData
 
         private static bool IsGs1(AimBarcode scanData)
         {
-            return scanData.Symbology == AimSymbology.DataBarExpanded ||
+            return scanData.Symbology == AimSymbology.GS1 ||
                 (scanData.Symbology == AimSymbology.Code128 && scanData.Modifier == '1');
         }
 

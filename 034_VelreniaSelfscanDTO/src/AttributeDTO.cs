@@ -1,6 +1,6 @@
 using System.Xml.Serialization;
 
-namespace Selfscan.DTO
+namespace Velrenia.Selfscan.DTO
 {
     public sealed class AttributeDTO
     {
