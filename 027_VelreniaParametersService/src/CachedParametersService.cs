@@ -34,7 +34,7 @@ namespace Velrenia.ParametersService
             _logWriter = logWriter ?? throw new ArgumentNullException(nameof(logWriter));
             _businessServerRestClient = businessServerRestClient ?? throw new ArgumentNullException(nameof(businessServerRestClient));
 
-            var cacheSettings = new CacheSettings();
+            var cacheSettings = new CacheSettings(null, null, null);
             _cache = MemoryCacheFactory<string, IDictionary<string, ProgramParameterInfo>>.Instance.CreateStatic(cacheSettings);
         }
 

@@ -35,7 +35,7 @@ namespace Velrenia.MyScan.Core.Selfscan.BusinessServer
         internal IRestResponse<T> Post<T>(string uriIdentifier, string errorMessage,
                                           Dictionary<string, string> parameters = null, object content = null)
         {
-            return ExecuteRequest<T>(uriIdentifier, Method.Post, errorMessage, parameters, content);
+            return ExecuteRequest<T>(uriIdentifier, Method.POST, errorMessage, parameters, content);
         }
 
         /// <summary>
@@ -45,12 +45,12 @@ namespace Velrenia.MyScan.Core.Selfscan.BusinessServer
         internal Task<IRestResponse<T>> PostAsync<T>(string uriIdentifier, string errorMessage,
                                                      Dictionary<string, string> parameters = null, object content = null)
         {
-            return ExecuteRequestAsync<T>(uriIdentifier, Method.Post, errorMessage, parameters, content);
+            return ExecuteRequestAsync<T>(uriIdentifier, Method.POST, errorMessage, parameters, content);
         }
 
         internal Task<IRestResponse<T>> PostAsync<T>(string uriIdentifier, string errorMessage, Dictionary<string, string> parameters, object content, string acceptRestRequest)
         {
-            return ExecuteRequestAsync<T>(uriIdentifier, Method.Post, errorMessage, parameters: parameters, content: content, acceptRestRequest: acceptRestRequest);
+            return ExecuteRequestAsync<T>(uriIdentifier, Method.POST, errorMessage, parameters: parameters, content: content, acceptRestRequest: acceptRestRequest);
         }
 
         /// <summary>
@@ -62,7 +62,7 @@ namespace Velrenia.MyScan.Core.Selfscan.BusinessServer
         internal IRestResponse<T> Get<T>(string uriIdentifier, string errorMessage,
                                          Dictionary<string, string> parameters = null, string acceptRestRequest = "")
         {
-            return ExecuteRequest<T>(uriIdentifier, Method.Get, errorMessage, parameters: parameters, acceptRestRequest: acceptRestRequest);
+            return ExecuteRequest<T>(uriIdentifier, Method.GET, errorMessage, parameters: parameters, acceptRestRequest: acceptRestRequest);
         }
 
         /// <summary>
@@ -74,7 +74,7 @@ namespace Velrenia.MyScan.Core.Selfscan.BusinessServer
         internal Task<IRestResponse<T>> GetAsync<T>(string uriIdentifier, string errorMessage,
                                                     Dictionary<string, string> parameters = null, string acceptRestRequest = "")
         {
-            return ExecuteRequestAsync<T>(uriIdentifier, Method.Get, errorMessage, parameters, acceptRestRequest: acceptRestRequest);
+            return ExecuteRequestAsync<T>(uriIdentifier, Method.GET, errorMessage, parameters, acceptRestRequest: acceptRestRequest);
         }
 
         /// <summary>
@@ -83,7 +83,7 @@ namespace Velrenia.MyScan.Core.Selfscan.BusinessServer
         internal void Get(string uriIdentifier, string errorMessage,
                           Dictionary<string, string> parameters = null)
         {
-            ExecuteRequest(uriIdentifier, Method.Get, errorMessage, parameters);
+            ExecuteRequest(uriIdentifier, Method.GET, errorMessage, parameters);
         }
 
         /// <summary>
@@ -94,7 +94,7 @@ namespace Velrenia.MyScan.Core.Selfscan.BusinessServer
         internal void Delete(string uriIdentifier, string errorMessage,
                              Dictionary<string, string> parameters = null)
         {
-            ExecuteRequest(uriIdentifier, Method.Delete, errorMessage, parameters);
+            ExecuteRequest(uriIdentifier, Method.DELETE, errorMessage, parameters);
         }
 
         private static string BuildUri(string uriIdentifier, Dictionary<string, string> parameters)

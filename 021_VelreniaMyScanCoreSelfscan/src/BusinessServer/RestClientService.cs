@@ -24,7 +24,7 @@ namespace Velrenia.MyScan.Core.Selfscan.BusinessServer
         {
             ParameterCheck.CheckNotNull(settings, nameof(settings));
 
-            RestClientMode restMode = settings.UseSecuredParameterTransfer ? RestClientMode.Encrypted : RestClientMode.ForcePlainText;
+            RestClientMode restMode = settings.UseSecuredParameterTransfer ? RestClientMode.Secure : RestClientMode.PureRest;
 
            Rest.Rest.Factory.AuthenticationSettings authenticationSettings = null;
             List<IStrategy<HttpWebRequest, HttpWebRequest>> httpExtenders = null;
