@@ -78,6 +78,76 @@ namespace Velrenia.MyScan.Core.Baskets
         /// <summary>
         /// Basket is cancelled.
         /// </summary>
-        BasketCancelled = 14
+        BasketCancelled = 14,
+
+        /// <summary>
+        /// No error.
+        /// </summary>
+        None,
+
+        /// <summary>
+        /// Barcode not found.
+        /// </summary>
+        BarcodeNotFound,
+
+        /// <summary>
+        /// The item is recalled and out of retail.
+        /// </summary>
+        RecalledItemOutOfRetail,
+
+        /// <summary>
+        /// The item is excluded.
+        /// </summary>
+        ItemExcluded,
+
+        /// <summary>
+        /// The item is gluten free.
+        /// </summary>
+        GlutenFree,
+
+        /// <summary>
+        /// The item is vegetarian friendly.
+        /// </summary>
+        VegetarianFriendly,
+
+        /// <summary>
+        /// The item is excluded by its product mark.
+        /// </summary>
+        ItemExcludedByProductMark,
+
+        /// <summary>
+        /// The item is excluded by handle.
+        /// </summary>
+        ItemExcludedByHandle,
+
+        /// <summary>
+        /// The item is rejected.
+        /// </summary>
+        ItemRejected,
+
+        /// <summary>
+        /// The item is unmatched.
+        /// </summary>
+        ItemUnmatched,
+
+        /// <summary>
+        /// The weight is under the minimum.
+        /// </summary>
+        UnderMinimumWeight,
+
+        /// <summary>
+        /// The item is on sale.
+        /// </summary>
+        ItemOnSale,
+
+        /// <summary>
+        /// Second handset.
+        /// </summary>
+        SecondHandset,
+
+        /// <summary>
+        /// The item is not allowed.
+        /// </summary>
+        ItemNotAllowed
     }
 }

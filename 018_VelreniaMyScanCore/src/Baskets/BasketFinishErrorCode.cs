@@ -28,6 +28,31 @@ namespace Velrenia.MyScan.Core.Baskets
         /// <summary>
         /// Basket is cancelled.
         /// </summary>
-        BasketCancelled
+        BasketCancelled,
+
+        /// <summary>
+        /// No error.
+        /// </summary>
+        None,
+
+        /// <summary>
+        /// The basket is not paid.
+        /// </summary>
+        NotPaid,
+
+        /// <summary>
+        /// The payment is canceled.
+        /// </summary>
+        PaymentCanceled,
+
+        /// <summary>
+        /// The finish of the basket is rejected.
+        /// </summary>
+        BasketFinishRejected,
+
+        /// <summary>
+        /// Communication error.
+        /// </summary>
+        CommunicationError
     }
 }

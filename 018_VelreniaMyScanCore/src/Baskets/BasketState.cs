@@ -33,6 +33,81 @@ namespace Velrenia.MyScan.Core.Baskets
         /// <summary>
         /// The basket is finished.
         /// </summary>
-        Finished
+        Finished,
+
+        /// <summary>
+        /// The state of the shopping trip is unknown.
+        /// </summary>
+        Undefined,
+
+        /// <summary>
+        /// The basket is new.
+        /// </summary>
+        New,
+
+        /// <summary>
+        /// The customer is authenticated.
+        /// </summary>
+        Authenticated,
+
+        /// <summary>
+        /// The basket waits for its activation.
+        /// </summary>
+        Activation,
+
+        /// <summary>
+        /// The shopping trip is started and nothing is scanned yet.
+        /// </summary>
+        TripStarted,
+
+        /// <summary>
+        /// Nothing is scanned yet.
+        /// </summary>
+        NothingScannedYet,
+
+        /// <summary>
+        /// The shopping trip is started and items are scanned.
+        /// </summary>
+        ReadingItems,
+
+        /// <summary>
+        /// The basket is open.
+        /// </summary>
+        Open,
+
+        /// <summary>
+        /// The basket is being abandoned.
+        /// </summary>
+        AbandoningBasket,
+
+        /// <summary>
+        /// The basket waits for a host's assistance.
+        /// </summary>
+        HostAssistance,
+
+        /// <summary>
+        /// The finish of the basket is started.
+        /// </summary>
+        StartFinished,
+
+        /// <summary>
+        /// The basket is being paid.
+        /// </summary>
+        Paying,
+
+        /// <summary>
+        /// The receipt is being printed.
+        /// </summary>
+        PrintingReceipt,
+
+        /// <summary>
+        /// The basket is cancelled.
+        /// </summary>
+        Cancelled,
+
+        /// <summary>
+        /// Any state.
+        /// </summary>
+        Any
     }
 }

@@ -19,5 +19,10 @@ namespace Velrenia.MyScan.Core.MyPromo
         /// The advertisement is an video.
         /// </summary>
         Video = 2,
+
+        /// <summary>
+        /// The advertisement is a message.
+        /// </summary>
+        Message
     }
 }

@@ -34,6 +34,16 @@ namespace Velrenia.MyScan.Core.MyPromo
         /// Is specific to a part of the user interface, which requested the media.
         /// This should be unique for each part of the user interface.
         /// </summary>
-        Context = 5
+        Context = 5,
+
+        /// <summary>
+        /// Media of a product in the catalog.
+        /// </summary>
+        CatalogProduct,
+
+        /// <summary>
+        /// System media, not bound to an item or a promotion.
+        /// </summary>
+        TotalSystemPromotion
     }
 }

@@ -19,19 +19,19 @@ namespace Velrenia.MyScan.Core.Selfscan.Baskets
             { TicketResult.ExclusionByHandle, AddItemErrorCode.ItemExcludedByHandle  }, // 7
             { TicketResult.RejectedItem, AddItemErrorCode.ItemRejected  }, // 8
             { TicketResult.UnmatchedItem, AddItemErrorCode.ItemUnmatched  }, // 9
-            { TicketResult.RecallInvalidCode, AddItemErrorCode.ItemUnknown}, // 11
+            { TicketResult.RecallInvalidCode, AddItemErrorCode.ItemNotFound}, // 11
             { TicketResult.WeightItemNegative, AddItemErrorCode.UnderMinimumWeight  }, // 12
             { TicketResult.Okay, AddItemErrorCode.None  }, // 13 
             { TicketResult.ItemOnSale, AddItemErrorCode.ItemOnSale  }, // 16
-            { TicketResult.Ok, AddItemErrorCode.OtherError  }, // 14
-            { TicketResult.ItemMultiple, AddItemErrorCode.OtherError  }, // 15
+            { TicketResult.Ok, AddItemErrorCode.Other  }, // 14
+            { TicketResult.ItemMultiple, AddItemErrorCode.Other  }, // 15
             { TicketResult.SecondHandset, AddItemErrorCode.SecondHandset  }, // 17
         };
 
         internal static AddItemErrorCode Map(TicketResult ticketResult)
         {
             AddItemErrorCode result;
-            return _resultsDictionary.TryGetValue(ticketResult, out result) ? result : AddItemErrorCode.OtherError;
+            return _resultsDictionary.TryGetValue(ticketResult, out result) ? result : AddItemErrorCode.Other;
         }
     }
 }

@@ -35,11 +35,11 @@ namespace Velrenia.MyScan.Core.Selfscan.BusinessServer
                     case AuthenticationType.None:
                         authenticationSettings = CreateAuthenticationSettings(settings.Authentication.ServerCertificateThumbprint);
                         break;
-                    case AuthenticationType.Certificate:
+                    case AuthenticationType.MutualHttpsAuthentication:
                         authenticationSettings = CreateAuthenticationSettings(settings.Authentication.ServerCertificateThumbprint);
                         httpExtenders = CreateHttpExtenders(settings.Authentication.Certificate);
                         break;
-                    case AuthenticationType.UsernamePasswordAndCertificate:
+                    case AuthenticationType.BasicAuthentication:
                         authenticationSettings = CreateAuthenticationSettings(settings.Authentication.Username, settings.Authentication.Password, settings.Authentication.ServerCertificateThumbprint);
                         break;
                     default:

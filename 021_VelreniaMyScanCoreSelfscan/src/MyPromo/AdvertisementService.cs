@@ -25,13 +25,13 @@ namespace Velrenia.MyScan.Core.Selfscan.MyPromo
             return _mediaProviderService.GetShowInMyPromoScreenMedia();
         }
 
-        public IEnumerable<Advertisement> GetSystem(string language, EventType eventType = EventType.Idle, string storeId = "")
+        public IEnumerable<Advertisement> GetSystem(string language, EventType eventType = EventType.All, string storeId = "")
         {
             _mediaProviderService.InitializeMediaProvider(language, true, string.Empty, storeId);
             return _mediaProviderService.GetShowInMyPromoScreenMedia(eventType);
         }
 
-        public async Task<IEnumerable<Advertisement>> GetSystemAsync(string language, EventType eventType = EventType.Idle, string storeId = "")
+        public async Task<IEnumerable<Advertisement>> GetSystemAsync(string language, EventType eventType = EventType.All, string storeId = "")
         {
             await _mediaProviderService.InitializeMediaProviderAsync(language, true, string.Empty, storeId).ConfigureAwait(false);
             return _mediaProviderService.GetShowInMyPromoScreenMedia(eventType);

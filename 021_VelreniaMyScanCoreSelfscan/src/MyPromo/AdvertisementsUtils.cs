@@ -97,16 +97,16 @@ namespace Velrenia.MyScan.Core.Selfscan.MyPromo
             if (activateCombinationIdentifier != null)
             {
                 promotionReferenceId = activateCombinationIdentifier.Value;
-                return AdvertisementType.TotalActivatedPromotionGroup;
+                return AdvertisementType.ActivatedPromotion;
             }
             if (combinationReferenceIdentifier != null)
             {
                 promotionReferenceId = combinationReferenceIdentifier.Value;
-                return AdvertisementType.ActivablePromotionGroup;
+                return AdvertisementType.AvailablePromotion;
             }
             if (productIdentifier != null)
             {
-                return AdvertisementType.EveryScannedProduct;
+                return AdvertisementType.ItemMedia;
             }
             if (allProductsIdentifier != null)
             {

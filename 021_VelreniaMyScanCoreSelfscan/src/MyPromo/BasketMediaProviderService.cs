@@ -199,7 +199,7 @@ namespace Velrenia.MyScan.Core.Selfscan.MyPromo
                 var getInformation =
                     AdvertisementsUtils.ConvertInfoCollection(info, _mediaProviderServiceSettings.MediaUriPath);
                 return getInformation
-                    ?.Where(adv => adv.Type != AdvertisementType.System)
+                    ?.Where(adv => adv.Type != AdvertisementType.TotalSystemPromotion)
                     .ToList();
             }
             else return new List<Advertisement>();

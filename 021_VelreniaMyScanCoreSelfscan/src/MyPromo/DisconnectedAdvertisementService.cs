@@ -19,13 +19,13 @@ namespace Velrenia.MyScan.Core.Selfscan.MyPromo
             return Task.FromResult<IEnumerable<Advertisement>>(new List<Advertisement>());
         }
 
-        public IEnumerable<Advertisement> GetSystem(string language, EventType eventType = EventType.None, string storeId = "")
+        public IEnumerable<Advertisement> GetSystem(string language, EventType eventType = EventType.All, string storeId = "")
         {
             LogService.Instance.Info("In DisconnectedAdvertisementService.GetSystem");
             return new List<Advertisement>();
         }
 
-        public Task<IEnumerable<Advertisement>> GetSystemAsync(string language, EventType eventType = EventType.None, string storeId = "")
+        public Task<IEnumerable<Advertisement>> GetSystemAsync(string language, EventType eventType = EventType.All, string storeId = "")
         {
             LogService.Instance.Info("In DisconnectedAdvertisementService.GetSystemAsync");
             return Task.FromResult<IEnumerable<Advertisement>>(new List<Advertisement>());

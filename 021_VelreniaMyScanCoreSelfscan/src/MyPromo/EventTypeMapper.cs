@@ -9,7 +9,7 @@ namespace Velrenia.MyScan.Core.Selfscan.MyPromo
     {
         private static Dictionary<EventType, SelfScanEvents> _resultsDictionary = new Dictionary<EventType, SelfScanEvents>
         {
-            {EventType.Timeout, SelfScanEvents.EnterTimeout}
+            {EventType.ScreenSaverScreen, SelfScanEvents.EnterTimeout}
         };
 
         internal static SelfScanEvents Map(EventType eventType)

@@ -13,6 +13,6 @@ namespace Velrenia.MyScan.Core.Selfscan.MyPromo
         /// </summary>
         /// <param name="eventType">The event</param>
         /// <returns>AppEngine media</returns>
-        IEnumerable<Advertisement> GetShowInMyPromoScreenMedia(EventType eventType = EventType.Normal);
+        IEnumerable<Advertisement> GetShowInMyPromoScreenMedia(EventType eventType = EventType.All);
     }
 }

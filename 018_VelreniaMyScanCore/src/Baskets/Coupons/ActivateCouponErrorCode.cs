@@ -33,6 +33,36 @@ namespace Velrenia.MyScan.Core.Baskets.Coupons
         /// <summary>
         /// Basket is cancelled.
         /// </summary>
-        BasketCancelled = 5
+        BasketCancelled = 5,
+
+        /// <summary>
+        /// The coupon is not available.
+        /// </summary>
+        NotAvailableCoupon,
+
+        /// <summary>
+        /// The list of coupons is full.
+        /// </summary>
+        SaturedCouponList,
+
+        /// <summary>
+        /// Invalid coupon.
+        /// </summary>
+        InvalidCoupon,
+
+        /// <summary>
+        /// An item in the basket prevents the activation.
+        /// </summary>
+        ItemInBasket,
+
+        /// <summary>
+        /// The coupon is blocked.
+        /// </summary>
+        CouponBlocked,
+
+        /// <summary>
+        /// The coupon is not valid on this day.
+        /// </summary>
+        UnavailableDay
     }
 }

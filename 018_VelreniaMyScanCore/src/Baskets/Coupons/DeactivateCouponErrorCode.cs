@@ -38,6 +38,31 @@ namespace Velrenia.MyScan.Core.Baskets.Coupons
         /// <summary>
         /// Basket is cancelled.
         /// </summary>
-        BasketCancelled = 6
+        BasketCancelled = 6,
+
+        /// <summary>
+        /// The coupon is already deactivated.
+        /// </summary>
+        AlreadyDeactivated,
+
+        /// <summary>
+        /// The deactivation failed.
+        /// </summary>
+        DeactivationFailed,
+
+        /// <summary>
+        /// Invalid coupon.
+        /// </summary>
+        InvalidCoupon,
+
+        /// <summary>
+        /// The coupon is not applied.
+        /// </summary>
+        NotAppliedCoupon,
+
+        /// <summary>
+        /// The coupon is not available.
+        /// </summary>
+        NotAvailableCoupon
     }
 }

@@ -16,6 +16,21 @@ namespace Velrenia.MyScan.Core.Baskets.Data
         /// <summary>
         /// Printed extended received receipt description.
         /// </summary>
-        Long = 2
+        Long = 2,
+
+        /// <summary>
+        /// The description of the scan.
+        /// </summary>
+        Scan,
+
+        /// <summary>
+        /// The first description.
+        /// </summary>
+        One,
+
+        /// <summary>
+        /// The second description.
+        /// </summary>
+        Two
     }
 }

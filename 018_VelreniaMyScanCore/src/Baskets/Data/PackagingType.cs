@@ -24,5 +24,25 @@ namespace Velrenia.MyScan.Core.Baskets.Data
         /// The item is a multipack.
         /// </summary>
         Multipack = 3,
+
+        /// <summary>
+        /// The packaging type is not defined.
+        /// </summary>
+        Undefined,
+
+        /// <summary>
+        /// The item is returnable by its recipient.
+        /// </summary>
+        Recipient,
+
+        /// <summary>
+        /// The recommended packaging.
+        /// </summary>
+        RecommendedPackaging,
+
+        /// <summary>
+        /// The item is a single bottle.
+        /// </summary>
+        SingleBottle
     }
 }

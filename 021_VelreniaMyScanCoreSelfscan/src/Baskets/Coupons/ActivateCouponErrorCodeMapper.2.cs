@@ -11,14 +11,14 @@ namespace Velrenia.MyScan.Core.Selfscan.Baskets.Coupons
             { TicketResult.CrmCampaignIdNotPresentError, ActivateCouponErrorCode.NotAvailableCoupon },
             { TicketResult.WorkingTicketCampaignListSaturatedError, ActivateCouponErrorCode.SaturedCouponList},
             { TicketResult.EwalletApplicationError, ActivateCouponErrorCode.InvalidCoupon},
-            { TicketResult.WorkingTicketCampaignAlreadyUsedError, ActivateCouponErrorCode.AlreadyActivated},
+            { TicketResult.WorkingTicketCampaignAlreadyUsedError, ActivateCouponErrorCode.CouponAlreadyActive},
             { TicketResult.CampaignNotApplicable, ActivateCouponErrorCode.InvalidCoupon},
             { TicketResult.GenericCampaignError, ActivateCouponErrorCode.InvalidCoupon}
         };
 
         internal static ActivateCouponErrorCode Map(TicketResult ticketResult)
         {
-            return _resultsDictionary.TryGetValue(ticketResult, out ActivateCouponErrorCode code) ? code : ActivateCouponErrorCode.UnknownError;
+            return _resultsDictionary.TryGetValue(ticketResult, out ActivateCouponErrorCode code) ? code : ActivateCouponErrorCode.Other;
         }
     }
 }

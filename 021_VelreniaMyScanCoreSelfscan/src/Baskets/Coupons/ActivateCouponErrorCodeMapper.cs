@@ -9,11 +9,11 @@ namespace Velrenia.MyScan.Core.Selfscan.Baskets.Coupons
         private static Dictionary<TicketResult, ActivateCouponErrorCode> _resultsDictionary =
             new Dictionary<TicketResult, ActivateCouponErrorCode>
             {
-                {TicketResult.CouponAlreadyUsed, ActivateCouponErrorCode.CouponAlreadyActivated},
-                {TicketResult.CouponAlreadyActivated, ActivateCouponErrorCode.CouponAlreadyActivated},
+                {TicketResult.CouponAlreadyUsed, ActivateCouponErrorCode.CouponAlreadyActive},
+                {TicketResult.CouponAlreadyActivated, ActivateCouponErrorCode.CouponAlreadyActive},
                 {TicketResult.ItemInBasket, ActivateCouponErrorCode.ItemInBasket},
                 {TicketResult.CouponBlacklisted, ActivateCouponErrorCode.CouponBlocked},
-                {TicketResult.UnknownCoupon, ActivateCouponErrorCode.Unknown},
+                {TicketResult.UnknownCoupon, ActivateCouponErrorCode.CouponNotFound},
                 {TicketResult.DayNotValidForCoupon, ActivateCouponErrorCode.UnavailableDay}
             };
 
@@ -21,7 +21,7 @@ namespace Velrenia.MyScan.Core.Selfscan.Baskets.Coupons
         {
             return _resultsDictionary.TryGetValue(ticketResult, out var result)
                 ? result
-                : ActivateCouponErrorCode.UnknownError;
+                : ActivateCouponErrorCode.Other;
         }
     }
 }

@@ -64,7 +64,7 @@ namespace Velrenia.MyScan.Core.Selfscan.Baskets.Coupons
             if (_activated.Any(c => c.Barcode == coupon.Barcode))
             {
                 var eventArgs =
-                    new ActivateCouponFailedEventArgs(_basket, coupon, ActivateCouponErrorCode.AlreadyActivated);
+                    new ActivateCouponFailedEventArgs(_basket, coupon, ActivateCouponErrorCode.CouponAlreadyActive);
                 ActivateCouponFailed?.Invoke(this, eventArgs);
             }
             else
@@ -97,7 +97,7 @@ namespace Velrenia.MyScan.Core.Selfscan.Baskets.Coupons
                 }
                 catch
                 {
-                    var eventArgs = new ActivateCouponFailedEventArgs(_basket, coupon, ActivateCouponErrorCode.UnknownError);
+                    var eventArgs = new ActivateCouponFailedEventArgs(_basket, coupon, ActivateCouponErrorCode.Other);
                     ActivateCouponFailed?.Invoke(this, eventArgs);
                     throw;
                 }
@@ -112,7 +112,7 @@ namespace Velrenia.MyScan.Core.Selfscan.Baskets.Coupons
             if (!_activated.Any(c => c.Barcode == coupon.Barcode))
             {
                 var eventArgs = new DeactivateCouponFailedEventArgs(_basket, coupon,
-                    DeactivateCouponErrorCode.NotActivatedCoupon);
+                    DeactivateCouponErrorCode.CouponNotActive);
                 DeactivateCouponFailed?.Invoke(this, eventArgs);
             }
             else
@@ -140,7 +140,7 @@ namespace Velrenia.MyScan.Core.Selfscan.Baskets.Coupons
                 catch
                 {
                     var eventArgs = new DeactivateCouponFailedEventArgs(_basket, coupon,
-                        DeactivateCouponErrorCode.UnknownError);
+                        DeactivateCouponErrorCode.Other);
                     DeactivateCouponFailed?.Invoke(this, eventArgs);
                     throw;
                 }
@@ -177,7 +177,7 @@ namespace Velrenia.MyScan.Core.Selfscan.Baskets.Coupons
             catch (Exception e)
             {
                 LogService.Instance.Error($"{GetType().Name}.LoadAndActivate exception", e);
-                var eventArgs = new ActivateCouponFailedEventArgs(this._basket, Coupon.Empty, ActivateCouponErrorCode.UnknownError);
+                var eventArgs = new ActivateCouponFailedEventArgs(this._basket, Coupon.Empty, ActivateCouponErrorCode.Other);
                 ActivateCouponFailed?.Invoke(this, eventArgs);
             }
         }

@@ -21,7 +21,7 @@ namespace Velrenia.MyScan.Core.Selfscan.Baskets.Coupons
         {
             return _resultsDictionary.TryGetValue(ticketResult, out var errorCode)
                 ? errorCode
-                : DeactivateCouponErrorCode.UnknownError;
+                : DeactivateCouponErrorCode.Other;
         }
     }
 }
