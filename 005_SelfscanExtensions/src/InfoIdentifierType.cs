@@ -21,6 +21,16 @@ namespace Selfscan.Extensions
     /// This used to be the item's INTERNALID which is no longer available
     /// </summary>
     [Obsolete("This used to be the item's INTERNALID which is no longer available")]
-    ItemDatabaseId
+    ItemDatabaseId,
+
+    SelfscanEvent,
+    PromotionGroupType,
+
+    // The names that the MyScan advertisements (021) give to the identifiers above.
+    ScannedCode = Barcode,
+    ProductID = ItemReferenceId,
+    PromotionGroupReferenceId = PromotionReferenceId,
+    ActivatedPromotionGroupReferenceId = HitPromotionReferenceId,
+    Event = SelfscanEvent
   }
 }

@@ -15,6 +15,17 @@ namespace Selfscan.Extensions
     DuplicateMessage,
     Error,
     HardwareEffect,
-    DiscountTypeMessage
+    DiscountTypeMessage,
+    Unknown,
+
+    /// <summary>
+    /// The name the MyScan advertisements give to <see cref="AdvertisementImage"/>.
+    /// </summary>
+    FullScreenImage = AdvertisementImage,
+
+    /// <summary>
+    /// The name the MyScan advertisements give to <see cref="AdvertisementVideo"/>.
+    /// </summary>
+    FullScreenVideo = AdvertisementVideo
   }
 }

@@ -1,4 +1,3 @@
-using Velrenia.AdditionalInformation.Plugins;
 using VELRENIA.Text;
 using System;
 

@@ -1,4 +1,3 @@
-using Velrenia.AdditionalInformation.Plugins;
 using VELRENIA.General;
 using System;
 using System.Collections.Generic;

@@ -1,4 +1,3 @@
-using Velrenia.AdditionalInformation.Plugins;
 using Selfscan.Extensions.Providers.MediaObjects.MediaXMLObject;
 using System;
 
@@ -25,7 +24,7 @@ namespace Selfscan.Extensions.Providers.MediaObjects
 
             if(string.IsNullOrEmpty(nParentObject.Mediatype))
             {
-                this.InfoType = InfoType.PromotionImage;
+                this.InfoType = InfoType.AdvertisementImage;
             }
             else
             {
@@ -33,33 +32,33 @@ namespace Selfscan.Extensions.Providers.MediaObjects
                 {
                     case "audio":
                     case "advertisementaudio":
-                        this.InfoType = InfoType.PromotionSound; break;
+                        this.InfoType = InfoType.AdvertisementAudio; break;
                     case "video":
                     case "advertisementvideo":
-                        this.InfoType = InfoType.PromotionVideo; break;
+                        this.InfoType = InfoType.AdvertisementVideo; break;
                     case "highresimage":
                     case "advertisementimage":
-                        this.InfoType = InfoType.PromotionImage; break;
+                        this.InfoType = InfoType.AdvertisementImage; break;
                     case "hardwareeffect":
                         this.InfoType = InfoType.HardwareEffect; break;
                     case "additionalinformation":
                         this.InfoType = InfoType.AdditionalInformation; break;
                     case "agerequirementmessage":
-                        this.InfoType = InfoType.AgeRequirement; break;
+                        this.InfoType = InfoType.AgeRequirementMessage; break;
                     case "allergyinformation":
-                        this.InfoType = InfoType.Allergy; break;
+                        this.InfoType = InfoType.AllergyInformation; break;
                     case "detaileditemdescription":
                         this.InfoType = InfoType.DetailedItemDescription; break;
                     case "discounttypemessage":
                         this.InfoType = InfoType.DiscountTypeMessage; break;
                     case "duplicatemessage":
-                        this.InfoType = InfoType.DuplicateItemMessage; break;
+                        this.InfoType = InfoType.DuplicateMessage; break;
                     case "itemmessage":
                         this.InfoType = InfoType.ItemMessage; break;
                     case "nutritionalinformation":
-                        this.InfoType = InfoType.Nutritional; break;
+                        this.InfoType = InfoType.NutritionalInformation; break;
                     case "promotionmessage":
-                        this.InfoType = InfoType.Promotion; break;
+                        this.InfoType = InfoType.PromotionMessage; break;
                     default: this.InfoType = InfoType.Unknown; break;
                 }
             }       

@@ -38,7 +38,7 @@ namespace Selfscan.Extensions.DTO
     }
     public override InfoIdentifier CreateObject()
     {
-      return new InfoIdentifier(this.MapTo(this.Type), this.Value);
+      return new InfoIdentifier(this.MapTo<InfoIdentifierType>(this.Type), this.Value);
     }
   }
   #endregion

@@ -67,7 +67,7 @@ namespace Selfscan.Extensions.DTO
 
     public override InfoItem CreateObject()
     {
-      InfoType type = this.MapTo(this.Type);
+      InfoType type = this.MapTo<InfoType>(this.Type);
       var ids = this.MatchedIdentifiers;
       InfoIdentifier[] mappedIds = DataTransferObject<InfoIdentifier>.CreateObjectArray(ids);
       string language = this.Language;

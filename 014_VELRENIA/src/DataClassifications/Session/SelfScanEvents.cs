@@ -38,5 +38,10 @@ namespace DataClassifications.Session
         ScanButtonPushedButNoScanCount = 33,
         RescanWeightEntryItemRejected = 34,
         ScreenSaverScreen = 35,
+        ItemScan = 36,
+        InvalidItem = 37,
+        EnterTimeout = 38,
+        BasketFinished = 39,
+        BasketFinishFailed = 40,
     }
 }

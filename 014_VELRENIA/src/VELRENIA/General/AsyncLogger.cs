@@ -12,7 +12,7 @@ using System.Security.Cryptography;
 using System.Text;
 using System.Threading;
 using System.Collections.Generic;
-using VELRENIA.General.Cryptography;
+using VELRENIA.Security;
 
 namespace VELRENIA.General
 {

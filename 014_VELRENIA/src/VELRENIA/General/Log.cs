@@ -3,7 +3,7 @@ using System.IO;
 using System.Xml;
 using System.Text;
 using System.Collections;
-using VELRENIA.General.Cryptography;
+using VELRENIA.Security;
 
 namespace VELRENIA.General
 {

@@ -402,6 +402,51 @@ namespace VELRENIA.General
 		}
 		#endregion
 
+		#region Bits
+
+		/// <summary>
+		/// Returns the characters of a string in reverse order.
+		/// </summary>
+		public static string Reverse(string nValue)
+		{
+			char[] lChars = nValue.ToCharArray();
+			Array.Reverse(lChars);
+			return new string(lChars);
+		}
+
+		/// <summary>
+		/// Returns the 32 bits of a value, least significant first.
+		/// </summary>
+		public static BitArray IntToBitArray(int nValue)
+		{
+			return IntToBitArray(nValue, 32);
+		}
+
+		/// <summary>
+		/// Returns the lowest nLength bits of a value, least significant first.
+		/// </summary>
+		public static BitArray IntToBitArray(int nValue, int nLength)
+		{
+			BitArray lBits = new BitArray(nLength);
+			for (int i = 0; i < nLength && i < 32; i++)
+				lBits[i] = ((nValue >> i) & 1) == 1;
+			return lBits;
+		}
+
+		/// <summary>
+		/// Returns the value of bits given least significant first.
+		/// </summary>
+		public static int BitArrayToInt(BitArray nBits)
+		{
+			int lValue = 0;
+			for (int i = 0; i < nBits.Length && i < 32; i++)
+				if (nBits[i])
+					lValue |= 1 << i;
+			return lValue;
+		}
+
+		#endregion
+
 		#region GetFileVersion
 
 		public static Version GetFileVersion(string nFilename)

@@ -25,6 +25,13 @@ namespace VELRENIA.General.DatabaseEntity
 		public DateTime RECORDDATETIME { get; set; }
 		public int SYNCHRONIZEID { get; set; }
 
+		public int? internalPeriodId { get; set; }
+		public DateTime? FromDateTime { get; set; }
+		public DateTime? UntilDateTime { get; set; }
+		public TimeSpan? FromTimeOfDay { get; set; }
+		public TimeSpan? UntilTimeOfDay { get; set; }
+		public DataClassifications.Period.ActiveDays Days { get; set; }
+
         public static Period GetDefaultPeriod()
         {
             Period period = new Period();

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace VELRENIA.General.Extensions
 {
@@ -109,6 +110,14 @@ namespace VELRENIA.General.Extensions
             }
 
             return true;
+        }
+
+        /// <summary>
+        /// Tells whether two string sequences hold equal strings in the same order.
+        /// </summary>
+        public static bool CompareSequences(this IEnumerable<string> first, IEnumerable<string> second, IEqualityComparer<string> comparer)
+        {
+            return first.SequenceEqual(second, comparer);
         }
     }
 }

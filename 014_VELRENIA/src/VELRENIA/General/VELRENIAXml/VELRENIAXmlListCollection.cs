@@ -1,5 +1,4 @@
 using System;
-using System.Web.Services;
 using System.Collections.Generic;
 using System.Xml;
 using System.Xml.Serialization;
@@ -413,7 +412,7 @@ namespace VELRENIA.General.VELRENIAXml
 
         public ListPeriod(Int32 activedays, DateTime StartDate, DateTime EndDate, DateTime StartTime, DateTime Endtime)
         {
-            Factivedays = (VELRENIA.General.DataClassifications.Period.ActiveDays)activedays;
+            Factivedays = (DataClassifications.Period.ActiveDays)activedays;
             FStartDate = StartDate;
             FEndDate = EndDate;
             FStartTime = StartTime;
@@ -424,7 +423,7 @@ namespace VELRENIA.General.VELRENIAXml
             FPeriodID = periodID;
         }
 
-        private VELRENIA.General.DataClassifications.Period.ActiveDays Factivedays;
+        private DataClassifications.Period.ActiveDays Factivedays;
         private DateTime FStartDate;
         private DateTime FEndDate;
         private DateTime FStartTime;
@@ -440,7 +439,7 @@ namespace VELRENIA.General.VELRENIAXml
         }
 
         [DataMember]
-        public VELRENIA.General.DataClassifications.Period.ActiveDays Activedays
+        public DataClassifications.Period.ActiveDays Activedays
         {
             get { return Factivedays; }
             set { Factivedays = value; }
@@ -480,14 +479,14 @@ namespace VELRENIA.General.VELRENIAXml
                     {
                         if (this.FEndDate >= DateTime.Now.Date)
                         {
-                            VELRENIA.General.DataClassifications.Period.ActiveDays day = new VELRENIA.General.DataClassifications.Period.ActiveDays();
+                            DataClassifications.Period.ActiveDays day = new DataClassifications.Period.ActiveDays();
                             if ((int)DateTime.Now.DayOfWeek > 0)
                             {
-                                day = (VELRENIA.General.DataClassifications.Period.ActiveDays)(int)Math.Pow(2, ((int)DateTime.Now.DayOfWeek) - 1);
+                                day = (DataClassifications.Period.ActiveDays)(int)Math.Pow(2, ((int)DateTime.Now.DayOfWeek) - 1);
                             } 
                             else
                             {
-                                day = VELRENIA.General.DataClassifications.Period.ActiveDays.Sunday;
+                                day = DataClassifications.Period.ActiveDays.Sunday;
                             }
                             if ((Activedays & day) != 0)
                             {

@@ -3,9 +3,6 @@ using Selfscan.Extensions.Providers.MediaObjects.MediaXMLObject;
 using DataClassifications;
 using VELRENIA.Data;
 using VELRENIA.General;
-using Velrenia.AdditionalInformation.Plugins;
-using Velrenia.AdditionalInformation.Plugins.Interfaces;
-using Velrenia.AdditionalInformation.Plugins.Providers;
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -281,7 +278,7 @@ namespace Selfscan.Extensions.Providers
         #region Interface Implementation IInfoProvider
         public IEnumerable<InfoItem> GetInformation(IDataAccessContext context, IList<string> acceptedLanguages, IList<InfoType> acceptedInfoTypes, params InfoIdentifier[] identifiers)
         {
-            if (!acceptedInfoTypes.Contains(InfoType.PromotionVideo) && !acceptedInfoTypes.Contains(InfoType.PromotionImage) && !acceptedInfoTypes.Contains(InfoType.PromotionSound)
+            if (!acceptedInfoTypes.Contains(InfoType.AdvertisementVideo) && !acceptedInfoTypes.Contains(InfoType.AdvertisementImage) && !acceptedInfoTypes.Contains(InfoType.AdvertisementAudio)
                 && acceptedInfoTypes.Count > 0)
             {
                 return new List<InfoItem>();
@@ -319,28 +316,28 @@ namespace Selfscan.Extensions.Providers
                     case InfoIdentifierType.Barcode:
                         barcodeIdentifiers.Add(identifier);
                         break;
-                    case InfoIdentifierType.Combination:
+                    case InfoIdentifierType.PromotionReferenceId:
                         combinationIdentifiers.Add(identifier);
                         break;
-                    case InfoIdentifierType.ItemNumber:
+                    case InfoIdentifierType.ItemReferenceId:
                         itemNumberIdentifiers.Add(identifier);
                         break;
                     case InfoIdentifierType.Department:
                         departmentIdentifiers.Add(identifier);
                         break;
-                    case InfoIdentifierType.Price:
+                    case InfoIdentifierType.ItemPrice:
                         priceIdentifiers.Add(identifier);
                         break;
-                    case InfoIdentifierType.AgeLimit:
+                    case InfoIdentifierType.AgeRequirement:
                         ageLimitIdentifiers.Add(identifier);
                         break;
                     case InfoIdentifierType.SelfscanEvent:
                         eventIdentifiers.Add(identifier);
                         break;
-                    case InfoIdentifierType.PossibleCombination:
+                    case InfoIdentifierType.PossiblePromotionReferenceId:
                         possibleCombinationIdentifiers.Add(identifier);
                         break;
-                    case InfoIdentifierType.HitCombination:
+                    case InfoIdentifierType.HitPromotionReferenceId:
                         hitCombinationIdentifiers.Add(identifier);
                         break;
                     default:

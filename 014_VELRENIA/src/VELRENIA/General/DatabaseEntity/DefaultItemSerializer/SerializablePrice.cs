@@ -85,37 +85,37 @@ namespace VELRENIA.General.DatabaseEntity.DefaultItemSerializer
 
             if (String.IsNullOrEmpty(ActiveMon) || ActiveMon.Equals("T", StringComparison.OrdinalIgnoreCase))
             {
-                period.Days = period.Days & ActiveDays.Monday;
+                period.Days = period.Days | ActiveDays.Monday;
             }
 
             if (String.IsNullOrEmpty(ActiveTue) || ActiveTue.Equals("T", StringComparison.OrdinalIgnoreCase))
             {
-                period.Days = period.Days & ActiveDays.Tuesday;
+                period.Days = period.Days | ActiveDays.Tuesday;
             }
 
             if (String.IsNullOrEmpty(ActiveWed) || ActiveWed.Equals("T", StringComparison.OrdinalIgnoreCase))
             {
-                period.Days = period.Days & ActiveDays.Wednesday;
+                period.Days = period.Days | ActiveDays.Wednesday;
             }
 
             if (String.IsNullOrEmpty(ActiveThu) || ActiveThu.Equals("T", StringComparison.OrdinalIgnoreCase))
             {
-                period.Days = period.Days & ActiveDays.Thursday;
+                period.Days = period.Days | ActiveDays.Thursday;
             }
 
             if (String.IsNullOrEmpty(ActiveFri) || ActiveFri.Equals("T", StringComparison.OrdinalIgnoreCase))
             {
-                period.Days = period.Days & ActiveDays.Friday;
+                period.Days = period.Days | ActiveDays.Friday;
             }
 
             if (String.IsNullOrEmpty(ActiveSat) || ActiveSat.Equals("T", StringComparison.OrdinalIgnoreCase))
             {
-                period.Days = period.Days & ActiveDays.Saturday;
+                period.Days = period.Days | ActiveDays.Saturday;
             }
 
             if (String.IsNullOrEmpty(ActiveSun) || ActiveSun.Equals("T", StringComparison.OrdinalIgnoreCase))
             {
-                period.Days = period.Days & ActiveDays.Sunday;
+                period.Days = period.Days | ActiveDays.Sunday;
             }
 
             period.internalPeriodId = this.PeriodInternalId;

@@ -4,7 +4,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Reflection;
 using System.Runtime.Serialization;
-using VELRENIA.General.Text;
 
 namespace VELRENIA.General.Serialization.Text
 {

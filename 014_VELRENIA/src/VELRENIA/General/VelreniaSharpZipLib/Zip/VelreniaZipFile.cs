@@ -52,6 +52,7 @@ namespace VELRENIA.General.VelreniaSharpZipLib.Zip
         /// Initialises a default instance of <see cref="VelreniaZipFile"/>.
         /// </summary>
         internal VelreniaZipFile()
+            : base(new MemoryStream(), true)
         {
             // Sets up the state of a brand-new archive, an empty entry list and the new-archive
             // flag, so that a later update writes it from scratch.
