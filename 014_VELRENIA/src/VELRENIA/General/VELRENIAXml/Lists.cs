@@ -1,7 +1,7 @@
 namespace VELRENIA.General.VELRENIAXml
 {
     /// <summary>
-    /// A shopping list of a customer, as the server lists it.
+    /// A customer's shopping list as the server names it.
     /// </summary>
     public class Lists
     {
