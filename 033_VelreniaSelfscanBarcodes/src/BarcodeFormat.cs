@@ -1,3 +1,5 @@
+using NumericString = Selfscan.Barcodes.NumericString;
+using Selfscan.Barcodes.FieldPatterns;
 using System;
 using System.Collections.Generic;
 using System.Reflection;

@@ -1,3 +1,6 @@
+using Velrenia.Selfscan.Barcodes;
+using Velrenia.Selfscan.Barcodes.ExternalData;
+using Velrenia.Selfscan.Barcodes.FieldPatterns;
 using System;
 using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;

@@ -1,3 +1,5 @@
+using Velrenia.Selfscan.Barcodes;
+using Velrenia.Selfscan.Barcodes.ExternalData;
 using System;
 using System.Collections;
 using System.Collections.Generic;

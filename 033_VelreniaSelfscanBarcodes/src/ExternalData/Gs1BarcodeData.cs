@@ -1,3 +1,5 @@
+using AIMetadata = Selfscan.Barcodes.ExternalData.GS1.AIDefinition;
+using AIValue = Selfscan.Barcodes.ExternalData.GS1.AIValue;
 using System;
 using System.Collections.Generic;
 

@@ -1,3 +1,6 @@
+using AIMetadata = Selfscan.Barcodes.ExternalData.GS1.AIDefinition;
+using AIValue = Selfscan.Barcodes.ExternalData.GS1.AIValue;
+using NumericString = Selfscan.Barcodes.NumericString;
 using System;
 using System.Collections.Generic;
 using System.Text;

@@ -1,3 +1,4 @@
+using Velrenia.Selfscan.Barcodes.ExternalData;
 using Selfscan.Barcodes.ExternalData.GS1;
 using System;
 using System.Collections.Generic;

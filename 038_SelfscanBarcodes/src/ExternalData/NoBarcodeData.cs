@@ -1,3 +1,5 @@
+using Velrenia.Selfscan.Barcodes.ExternalData;
+
 namespace Selfscan.Barcodes.ExternalData
 {
     /// <summary>

@@ -1,3 +1,4 @@
+using Velrenia.Selfscan.Barcodes.FieldPatterns;
 using System;
 
 namespace Selfscan.Barcodes.FieldPatterns

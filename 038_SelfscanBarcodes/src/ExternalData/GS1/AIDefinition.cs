@@ -1,3 +1,4 @@
+using Velrenia.Selfscan.Barcodes.ExternalData;
 using System;
 using System.Collections.Generic;
 
