@@ -613,8 +613,8 @@ namespace Selfscan.DTO
             }
             else
             {
-                tripCommandResultDTO.FullRescan = shoppingTripInfoDTO.RescanProperties.RescanType == RescanType.RescanFull;
-                tripCommandResultDTO.RescanRequired = shoppingTripInfoDTO.RescanProperties.RescanType != RescanType.RescanNone;
+                tripCommandResultDTO.FullRescan = shoppingTripInfoDTO.RescanProperties.RescanType == RescanType.Full;
+                tripCommandResultDTO.RescanRequired = shoppingTripInfoDTO.RescanProperties.RescanType != RescanType.None;
             }
 
             return tripCommandResultDTO;

@@ -37,6 +37,16 @@ namespace Selfscan.Items
     /// <summary>
     /// Add or replace to/with points.
     /// </summary>
-    Points = 5
+    Points = 5,
+
+    /// <summary>
+    /// An amount off the price (a monetary price reduction), given per unit of the item.
+    /// </summary>
+    Off = MonetaryPriceReduction,
+
+    /// <summary>
+    /// A special price (a price replacement), given per unit of the item.
+    /// </summary>
+    Special = PriceReplacement
   }
 }

@@ -2,7 +2,6 @@ using System;
 using System.Diagnostics;
 
 namespace Selfscan.Tickets.View {
-  using Selfscan.Progress;
   using Selfscan.Items;
   using Selfscan.Tickets.Calculation;
   using Selfscan.Tickets.Snapshots;

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 
 namespace Selfscan.Tickets.View {
-  using Selfscan.Progress;
   using Selfscan.Items;
 
   internal sealed class WorkTicket : Selfscan.Tickets.View.TicketBase {

@@ -2,12 +2,8 @@ using System;
 using System.Xml.Serialization;
 
 namespace Selfscan.Tickets.Xml {
-  using Selfscan.Tickets.Presentation;
   using Selfscan.Tickets.Snapshots;
-  using Selfscan.Progress;
   using Selfscan.Items;
-  using Selfscan.Lanlato;
-  using Selfscan.Jalnera;
   using Selfscan.Promotions;
 
   public class RescanTicketElement : System.Attribute {

@@ -3,6 +3,7 @@ namespace Selfscan.Tickets.Serialization.Text {
     using Selfscan.Items;
     using Selfscan.Settings;
     using Selfscan.Tickets.Xml;
+    using Item = Selfscan.Tickets.Xml.Item;
     using Selfscan.Trip;
     using System;
     using System.Collections.Generic;
