@@ -480,7 +480,7 @@ namespace Velrenia.Selfscan
                 result = new TicketResponse(TicketResult.InvalidQuantity,entry);
             }
             else
-            if(entry.Packaging.Type!=PackagingType.Individual && quantity > entry.Packaging.Capacity)
+            if(entry.Packaging.Type!=PackagingType.None && quantity > entry.Packaging.Capacity)
             {
                 result = new TicketResponse(TicketResult.InvalidQuantity,entry);
             }

@@ -103,6 +103,176 @@ namespace Velrenia.Selfscan
         /// <summary>
         /// The attempted operation was cancelled.
         /// </summary>
-        Cancelled
+        Cancelled,
+
+        /// <summary>
+        /// The item was excluded by a handle the user added.
+        /// </summary>
+        AddedByUserHandle,
+
+        /// <summary>
+        /// The coupon's alphanumeric GS barcode is not present.
+        /// </summary>
+        AlphanumericGsBarcodeNotPresent,
+
+        /// <summary>
+        /// The campaign does not apply to the ticket.
+        /// </summary>
+        CampaignNotApplicable,
+
+        /// <summary>
+        /// The coupon is already activated.
+        /// </summary>
+        CouponAlreadyActivated,
+
+        /// <summary>
+        /// The coupon has already been used.
+        /// </summary>
+        CouponAlreadyUsed,
+
+        /// <summary>
+        /// The coupon is blocked.
+        /// </summary>
+        CouponBlacklisted,
+
+        /// <summary>
+        /// The coupon's campaign id is not present.
+        /// </summary>
+        CrmCampaignIdNotPresentError,
+
+        /// <summary>
+        /// The coupon is not valid on this day.
+        /// </summary>
+        DayNotValidForCoupon,
+
+        /// <summary>
+        /// The coupon could not be deactivated.
+        /// </summary>
+        DeactivationError,
+
+        /// <summary>
+        /// The e-wallet refused the coupon.
+        /// </summary>
+        EwalletApplicationError,
+
+        /// <summary>
+        /// The item is excluded by a product mark.
+        /// </summary>
+        ExcludedByProductMark,
+
+        /// <summary>
+        /// The item is excluded by a handle.
+        /// </summary>
+        ExclusionByHandle,
+
+        /// <summary>
+        /// The campaign failed.
+        /// </summary>
+        GenericCampaignError,
+
+        /// <summary>
+        /// The item is refused as not gluten free.
+        /// </summary>
+        GlutenFree,
+
+        /// <summary>
+        /// A parameter of the request is invalid.
+        /// </summary>
+        InvalidParameter,
+
+        /// <summary>
+        /// The coupon's item is already in the basket.
+        /// </summary>
+        ItemInBasket,
+
+        /// <summary>
+        /// The item matches several items.
+        /// </summary>
+        ItemMultiple,
+
+        /// <summary>
+        /// The item is on sale.
+        /// </summary>
+        ItemOnSale,
+
+        /// <summary>
+        /// The ticket was not paid.
+        /// </summary>
+        NotPaid,
+
+        /// <summary>
+        /// The ticket was paid.
+        /// </summary>
+        Paid,
+
+        /// <summary>
+        /// The payment was canceled.
+        /// </summary>
+        PaymentCanceled,
+
+        /// <summary>
+        /// The recalled item's code is invalid.
+        /// </summary>
+        RecallInvalidCode,
+
+        /// <summary>
+        /// The item is recalled and not for sale.
+        /// </summary>
+        RecallNoRetail,
+
+        /// <summary>
+        /// The item is recalled from sale.
+        /// </summary>
+        RecallOutOfRetail,
+
+        /// <summary>
+        /// The item was rejected.
+        /// </summary>
+        RejectedItem,
+
+        /// <summary>
+        /// The coupon's scan entry is already deactivated.
+        /// </summary>
+        ScanEntryIsAlreadyDeactivated,
+
+        /// <summary>
+        /// The customer is shopping with a second handset.
+        /// </summary>
+        SecondHandset,
+
+        /// <summary>
+        /// The coupon's position lies beyond the ticket.
+        /// </summary>
+        StringsPositionMoreThanTicketSize,
+
+        /// <summary>
+        /// The coupon is unknown.
+        /// </summary>
+        UnknownCoupon,
+
+        /// <summary>
+        /// The item matches no item.
+        /// </summary>
+        UnmatchedItem,
+
+        /// <summary>
+        /// The item is refused as not vegetarian friendly.
+        /// </summary>
+        VegetarianFriendly,
+
+        /// <summary>
+        /// The weight item's weight is under the minimum.
+        /// </summary>
+        WeightItemNegative,
+
+        /// <summary>
+        /// The campaign has already been used on the ticket.
+        /// </summary>
+        WorkingTicketCampaignAlreadyUsedError,
+
+        /// <summary>
+        /// The ticket holds as many campaigns as it can.
+        /// </summary>
+        WorkingTicketCampaignListSaturatedError
     }
 }

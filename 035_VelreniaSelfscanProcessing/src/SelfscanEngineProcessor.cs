@@ -71,7 +71,7 @@ namespace Velrenia.Selfscan.Processing
 
 			var result = ProcessStartTripRequest(request, out var ticketDto);
 
-			if (result != TicketResult.Ok)
+			if (result != TicketResult.Success)
 			{
 				after = null;
 				return result;
@@ -95,7 +95,7 @@ namespace Velrenia.Selfscan.Processing
 			{
 				var request = CreateGetRestRequest(id, "GetShoppingTripDataByTicketIdAnyStatus");
 				ticketGetResult = ProcessShoppingTripDataRequest(request, out var ticketDto);
-				if(ticketGetResult == TicketResult.Ok)
+				if(ticketGetResult == TicketResult.Success)
 				{
 					after = TicketDtoMapper.DeserializeResponseData(ticketDto, ticketDto);
 				}
@@ -104,7 +104,7 @@ namespace Velrenia.Selfscan.Processing
 			{
 				var request = CreateGetRestRequest(id, "GetTicket");
 				ticketGetResult = ProcessTicketResultRequest(request, out var ticketDto);
-				if (ticketGetResult == TicketResult.Ok)
+				if (ticketGetResult == TicketResult.Success)
 				{
 					after = TicketDtoMapper.DeserializeResponseData(ticketDto, ticketDto);
 				}
@@ -159,7 +159,7 @@ namespace Velrenia.Selfscan.Processing
 		
 			var response = ProcessTicketResponseRequest(request, out var ticketDto);
 
-			if (response.Result != TicketResult.Ok)
+			if (response.Result != TicketResult.Success)
 			{
 				// On any failure, after is the unchanged input ticket rather than null.
 				after = before;
@@ -190,11 +190,11 @@ namespace Velrenia.Selfscan.Processing
 					if (!response.Success)
 					{
 						after = null;
-						return new TicketResponse(TicketResult.Unavailable, null);
+						return new TicketResponse(TicketResult.ServiceUnavailable, null);
 					}
 
 					var result = TicketDtoMapper.CreateTicketResponse(response.Data, out after);
-					if (result.Result != TicketResult.Ok)
+					if (result.Result != TicketResult.Success)
 					{
 						after = null;
 						return result;
@@ -208,7 +208,7 @@ namespace Velrenia.Selfscan.Processing
 					_logWriter?.Write($"Exception processing rest request: {exception}", LogLevel.Critical);
 				}
 
-				return new TicketResponse(TicketResult.Unavailable, null);
+				return new TicketResponse(TicketResult.ServiceUnavailable, null);
 			}
 		}
 		
@@ -223,7 +223,7 @@ namespace Velrenia.Selfscan.Processing
 			// the ShoppingTripStatus attribute before ApplyDelta.
 			var result = ProcessTicketResultRequest(request, out var ticketDto);
 
-			if (result != TicketResult.Ok)
+			if (result != TicketResult.Success)
 			{
 				after = before;
 				return result;
@@ -247,7 +247,7 @@ namespace Velrenia.Selfscan.Processing
 			request.Content = serialized;
 			var response = ProcessTicketResponseRequest(request, out var ticketResponseDTO);
 
-			if (response.Result != TicketResult.Ok)
+			if (response.Result != TicketResult.Success)
 			{
 				priceCheck = null;
 				return response;
@@ -272,7 +272,7 @@ namespace Velrenia.Selfscan.Processing
 
 			var result = ProcessTicketResultRequest(request, out var ticketResultDTO);
 
-			if (result != TicketResult.Ok)
+			if (result != TicketResult.Success)
 			{
 				after = null;
 				return result;
@@ -331,13 +331,13 @@ namespace Velrenia.Selfscan.Processing
 		}
 
 		/// <summary>
-		/// Values that don't parse to ShoppingTripStartResult map to Error, which
+		/// Values that don't parse to ShoppingTripStartResult map to Unkown, which
 		/// ProcessStartTripRequest turns into Unavailable.
 		/// </summary>
 		private ShoppingTripStartResult GetShoppingTripStartResult(string value)
 		{
 			if (!Enum.TryParse(value, out ShoppingTripStartResult result))
-				return ShoppingTripStartResult.Error;
+				return ShoppingTripStartResult.Unkown;
 
 			return result;
 		}
@@ -353,7 +353,7 @@ namespace Velrenia.Selfscan.Processing
 					var response = _client.Execute<ShoppingTripStartResultDTO>(request);
 					if (!response.Success)
 					{
-						return TicketResult.Unavailable;
+						return TicketResult.ServiceUnavailable;
 					}
 
 					var responseData = response.Data;
@@ -367,23 +367,23 @@ namespace Velrenia.Selfscan.Processing
 					{
 						// A trip already in progress is treated like a fresh start: the ticket in
 						// the reply is mapped and returned the same way.
-						case ShoppingTripStartResult.NoError:
+						case ShoppingTripStartResult.Success:
 						case ShoppingTripStartResult.RejectedAlreadyTripInProgress:
 							result = TicketDtoMapper.CreateTicketResult(responseData.TicketResult, out after);
 							SetTicketTransferIdAsAttribute(responseData, after);
 							break;
 						// These outcomes and any unknown value give Unavailable without a ticket.
-						case ShoppingTripStartResult.Error:
+						case ShoppingTripStartResult.Unkown:
 						case ShoppingTripStartResult.TripAlreadyEnded:
 						case ShoppingTripStartResult.PoAndLaneNotMatch:
-							result = TicketResult.Unavailable;
+							result = TicketResult.ServiceUnavailable;
 							break;
 						default:
-							result = TicketResult.Unavailable;
+							result = TicketResult.ServiceUnavailable;
 							break;
 					}
 
-					if (result != TicketResult.Ok)
+					if (result != TicketResult.Success)
 					{
 						after = null;
 						return result;
@@ -397,7 +397,7 @@ namespace Velrenia.Selfscan.Processing
 					_logWriter?.Write($"Exception processing rest request: {exception}", LogLevel.Critical);
 				}
 
-				return TicketResult.Unavailable;
+				return TicketResult.ServiceUnavailable;
 			}
 		}
 
@@ -436,14 +436,14 @@ namespace Velrenia.Selfscan.Processing
 					if (!response.Success)
 					{
 						after = null;
-						return TicketResult.Unavailable;
+						return TicketResult.ServiceUnavailable;
 					}
 
 					SetTicketInterfaceVersion(response.Data.TicketInterfaceVersion);
 					response.Data.Ticket.Attributes = GetTicketAttributesForTicketInterfaceVersionLowerThanMinimalVersionForGetActiveTicket(response);
 
 					var result = TicketDtoMapper.CreateTicketResult(response.Data, out after);
-					if (result != TicketResult.Ok)
+					if (result != TicketResult.Success)
 					{
 						after = null;
 						return result;
@@ -457,7 +457,7 @@ namespace Velrenia.Selfscan.Processing
 					_logWriter?.Write($"Exception processing rest request: {exception}", LogLevel.Critical);
 				}
 
-				return TicketResult.Unavailable;
+				return TicketResult.ServiceUnavailable;
 			}
 		}
 
@@ -499,14 +499,14 @@ namespace Velrenia.Selfscan.Processing
 							return TicketResult.TicketNotFound;
 						}
 						after = null;
-						return TicketResult.Unavailable;
+						return TicketResult.ServiceUnavailable;
 					}
 
 					// Success always gives Ok, because the ticket is taken straight from the reply
 					// without the result mapping the other paths use.
 					after = response.Data.Ticket;
 					AddShoppingTripStatusAttribute(after, response);
-					return TicketResult.Ok;
+					return TicketResult.Success;
 				}
 				catch (Exception exception)
 				{
@@ -514,7 +514,7 @@ namespace Velrenia.Selfscan.Processing
 					_logWriter?.Write($"Exception processing rest request: {exception}", LogLevel.Critical);
 				}
 
-				return TicketResult.Unavailable;
+				return TicketResult.ServiceUnavailable;
 			}
 		}
 
@@ -578,7 +578,7 @@ namespace Velrenia.Selfscan.Processing
 
 			var response = ProcessTicketResponseRequest(request, out var ticketDto);
 
-			if (response.Result != TicketResult.Ok)
+			if (response.Result != TicketResult.Success)
 			{
 				after = before;
 				return response;
@@ -602,7 +602,7 @@ namespace Velrenia.Selfscan.Processing
 			if (quantity < 0)
 			{
 				after = before;
-				response = new TicketResponse(TicketResult.LineItemNotFound, null);
+				response = new TicketResponse(TicketResult.ItemNotFound, null);
 				return response;
 			}
 
@@ -617,7 +617,7 @@ namespace Velrenia.Selfscan.Processing
 			if (quantityDifference == 0)
 			{
 				after = before;
-				response = new TicketResponse(TicketResult.Ok, scanEntry);
+				response = new TicketResponse(TicketResult.Success, scanEntry);
 			}
 			else if (quantityDifference < 0)
 			{
@@ -625,7 +625,7 @@ namespace Velrenia.Selfscan.Processing
 				// timestamp and QuantitySpecified=true is inserted at the same index into the
 				// ticket RemoveAt returned.
 				var result = RemoveAt(before, index, out var newBefore);
-				if (result == TicketResult.Ok)
+				if (result == TicketResult.Success)
 				{
 					var newAttributes = new ReadOnlyAttributeCollection(scanEntry.Attributes);
 					newAttributes.SetValue("QuantitySpecified", new AttributeValues(new[] { "true" }));

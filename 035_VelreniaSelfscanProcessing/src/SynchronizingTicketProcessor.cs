@@ -44,10 +44,10 @@ namespace Velrenia.Selfscan.Processing
                 throw new ArgumentNullException(nameof(insert));
 
             var response = _ticketProcessor.Insert(before, index, insert, out after);
-            if (response.Result == TicketResult.OutOfSync)
+            if (response.Result == TicketResult.SynchronizationRequired)
             {
                 var result = Synchronize(before, out var syncedTicket);
-                if (result == TicketResult.Ok)
+                if (result == TicketResult.Success)
                 {
                     // The index is reused unchanged against the synced ticket.
                     response = _ticketProcessor.Insert(syncedTicket, index, insert, out after);
@@ -70,11 +70,11 @@ namespace Velrenia.Selfscan.Processing
                 throw new ArgumentNullException(nameof(before));
             
             var response = _ticketProcessor.ModifyQuantity(before, index, quantity, out after);
-            if (response.Result == TicketResult.OutOfSync)
+            if (response.Result == TicketResult.SynchronizationRequired)
             {
                 // Same single retry as Insert, but the quantity is applied to the synced ticket.
                 var result = Synchronize(before, out var syncedTicket);
-                if (result == TicketResult.Ok)
+                if (result == TicketResult.Success)
                 {
                     response = _ticketProcessor.ModifyQuantity(syncedTicket, index, quantity, out after);
                 }
@@ -100,12 +100,12 @@ namespace Velrenia.Selfscan.Processing
                 throw new ArgumentNullException(nameof(before));
 
             var result = _ticketProcessor.RemoveAt(before, index, out after);
-            if (result == TicketResult.OutOfSync)
+            if (result == TicketResult.SynchronizationRequired)
             {
                 // result is overwritten by the synchronize outcome, so on a synchronize failure
                 // that outcome is what the caller sees.
                 result = Synchronize(before, out var syncedTicket);
-                if (result == TicketResult.Ok)
+                if (result == TicketResult.Success)
                 {
                     result = _ticketProcessor.RemoveAt(syncedTicket, index, out after);
                 }

@@ -57,6 +57,21 @@ namespace Velrenia.ShoppingTripInfo.DTO
         /// <summary>
         /// Something went wrong when searching for the customer.
         /// </summary>
-        CustomerValidationError = 4
+        CustomerValidationError = 4,
+
+        /// <summary>
+        /// A trip is already in progress for the customer; it goes on.
+        /// </summary>
+        RejectedAlreadyTripInProgress = 5,
+
+        /// <summary>
+        /// The trip has already ended.
+        /// </summary>
+        TripAlreadyEnded = 6,
+
+        /// <summary>
+        /// The point of sale and the lane don't match.
+        /// </summary>
+        PoAndLaneNotMatch = 7
     }
 }

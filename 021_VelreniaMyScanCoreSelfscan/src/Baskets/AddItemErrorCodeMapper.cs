@@ -21,9 +21,8 @@ namespace Velrenia.MyScan.Core.Selfscan.Baskets
             { TicketResult.UnmatchedItem, AddItemErrorCode.ItemUnmatched  }, // 9
             { TicketResult.RecallInvalidCode, AddItemErrorCode.ItemNotFound}, // 11
             { TicketResult.WeightItemNegative, AddItemErrorCode.UnderMinimumWeight  }, // 12
-            { TicketResult.Okay, AddItemErrorCode.None  }, // 13 
+            { TicketResult.Success, AddItemErrorCode.None  }, // 13 
             { TicketResult.ItemOnSale, AddItemErrorCode.ItemOnSale  }, // 16
-            { TicketResult.Ok, AddItemErrorCode.Other  }, // 14
             { TicketResult.ItemMultiple, AddItemErrorCode.Other  }, // 15
             { TicketResult.SecondHandset, AddItemErrorCode.SecondHandset  }, // 17
         };

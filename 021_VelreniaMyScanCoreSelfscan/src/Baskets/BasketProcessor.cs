@@ -189,7 +189,7 @@ namespace Velrenia.MyScan.Core.Selfscan.Baskets
             if (scanEntry is null)
             {
                 // Unable to find item to remove.
-                return new BasketProcessorResponse(TicketResult.ItemNotFoundError);
+                return new BasketProcessorResponse(TicketResult.ItemNotFound);
             }
 
             TicketResult result = _basketData.Ticket.Remove(scanEntry);
@@ -216,7 +216,7 @@ namespace Velrenia.MyScan.Core.Selfscan.Baskets
                 }
                 else
                 {
-                    result = TicketResult.ItemNotFoundError;
+                    result = TicketResult.ItemNotFound;
                     LogService.Instance.Error($"No display item found for id {viewItem.Id}.");
                 }
             }
@@ -251,7 +251,7 @@ namespace Velrenia.MyScan.Core.Selfscan.Baskets
                 }
                 else
                 {
-                    result = TicketResult.ItemNotFoundError;
+                    result = TicketResult.ItemNotFound;
                     LogService.Instance.Error($"No display item found for id {item.Id}.");
                 }
             }
@@ -312,7 +312,7 @@ namespace Velrenia.MyScan.Core.Selfscan.Baskets
             if (scanEntry is null)
             {
                 // Unable to find coupon to deactivate.
-                return new BasketProcessorResponse(TicketResult.ItemNotFoundError);
+                return new BasketProcessorResponse(TicketResult.ItemNotFound);
             }
 
             TicketResult result = _basketData.Ticket.Remove(scanEntry);

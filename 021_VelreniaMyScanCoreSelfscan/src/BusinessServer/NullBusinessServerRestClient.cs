@@ -176,7 +176,7 @@ namespace Velrenia.MyScan.Core.Selfscan.BusinessServer
         {
             return new EndOfTicketResultDTO
             {
-                TicketResult = Velrenia.Selfscan.TicketResult.OK.ToString(),
+                TicketResult = Velrenia.Selfscan.TicketResult.Success.ToString(),
                 PosTicketResult = new PosTicketResultDTO
                 {
                     Result = true

@@ -3,21 +3,19 @@
  * flattens one part of the source into a DTO sequence: scan-entry and item attributes, short and
  * long descriptions, item and liquidation discounts, activated promotions per activation token,
  * and regular, additional and container items. Because they use yield, nothing is built until the
- * caller enumerates, and each enumeration walks the current source data again. Convert reduces a
- * ticket view to one reference record per main item.
+ * caller enumerates, and each enumeration walks the current source data again.
+ * CreateItemDefinitionByReferenceDtos reduces a ticket view to one reference record per main item.
  */
 using System;
 using System.Collections.Generic;
 using System.Resources;
 using Velrenia.Barcodes.Aim;
-using Velrenia.Dto;
-using Velrenia.Dto.Extensions;
-using Velrenia.Dto.Serialization;
+using Velrenia.DTO;
+using AttributeDTO = Velrenia.Selfscan.DTO.AttributeDTO;
 using Velrenia.Selfscan.Attributes;
-using Velrenia.Selfscan.Attributes.ReadOnly.DTO;
+using AttributeFormatter = Selfscan.Attributes.AttributeFormatter;
 using Velrenia.Selfscan.DTO.Extensions;
 using Velrenia.Selfscan.Processing;
-using Velrenia.Selfscan.Processing.Requests;
 using Selfscan.DTO;
 using SelfscanDTO = Selfscan.DTO;
 using Velrenia.Selfscan.View;
@@ -49,7 +47,7 @@ namespace Velrenia.Selfscan.Legacy
         /// Copies every attribute except the unit price key, then decides separately whether to add
         /// a derived unit price record at the end.
         /// </summary>
-        private static IEnumerable<AttributeDTO> AttributeValues(SnapshotItem x)
+        private static IEnumerable<AttributeDTO> CreateAttributeDtos(Item x)
         {
             bool hasUnitPrice = false;
 
@@ -140,7 +138,7 @@ namespace Velrenia.Selfscan.Legacy
             }
         }
 
-        private static IEnumerable<ItemDefinitionByReferenceDTO> Convert( TicketRequest x )
+        private static IEnumerable<ItemDefinitionByReferenceDTO> CreateItemDefinitionByReferenceDtos( TicketView x )
         {
             // The view merges additional items into their main items, so several display items can
             // point to the same main item.
@@ -158,7 +156,7 @@ namespace Velrenia.Selfscan.Legacy
             }
         }
 
-        private static IEnumerable<ItemDefinitionDTO> CreateAdditionalItemDefinitionDtos( Snapshot x )
+        private static IEnumerable<ItemDefinitionDTO> CreateAdditionalItemDefinitionDtos( DisplayItem x )
         {
             foreach ( var item in x.AdditionalItems )
             {
@@ -186,7 +184,7 @@ namespace Velrenia.Selfscan.Legacy
         /// Output order is regular items, then the items of each additional group in turn, then
         /// container items when a container item exists.
         /// </summary>
-        private static IEnumerable<SnapshotItemDTO> CreateSnapshotItemDtos( Snapshot x )
+        private static IEnumerable<SnapshotItemDTO> CreateSnapshotItemDtos( DisplayItem x )
         {
             foreach ( var item in x.Items )
             {

@@ -131,7 +131,7 @@ namespace Velrenia.Selfscan.Legacy
             }
             return new LegacyDto.ItemDefinitionDTO
             {
-                Attributes = new List<LegacyDto.AttributeDTO>(CreateAttributeDtos(item)).ToArray(),
+                Attributes = new List<Velrenia.Selfscan.DTO.AttributeDTO>(CreateAttributeDtos(item)).ToArray(),
                 Department = item.Department,
                 DepositItems = depositItems.ToArray(),
                 Descriptions = new List<LegacyDto.ItemDescriptionDTO>(CreateItemDescriptionDtos(item)).ToArray(),
@@ -299,7 +299,7 @@ namespace Velrenia.Selfscan.Legacy
                 {
                     OriginalString = scanEntry.Barcode.OriginalString,
                     Referrer = regularItem.Identity,
-                    Attributes = CreateScanAttributeDtos(scanEntry).ToArray()
+                    Attributes = CreateScanEntryAttributeDtos(scanEntry).ToArray()
                 };
                 break;
             }
@@ -343,7 +343,7 @@ namespace Velrenia.Selfscan.Legacy
                 }
                 foreach (Item item in items)
                 {
-                    if (item.Attributes.TryGetValue<int>(ResourceStringDecoder.DecodeString(-1348426950), ref groupId))
+                    if (item.Attributes.TryGetValue<int>(ResourceStringDecoder.DecodeString(-1348426950), out groupId))
                     {
                         groupIds.Add(groupId);
                     }
@@ -485,7 +485,7 @@ namespace Velrenia.Selfscan.Legacy
             writer.WriteElementString(ResourceStringDecoder.DecodeString(-1348425907), eot.MultipleHandsetsConfirmed ? ResourceStringDecoder.DecodeString(-1348427653) : ResourceStringDecoder.DecodeString(-1348427755));
 
             string priceLine = null;
-            if (view.MetaData.Attributes.TryGetValue<string>(ResourceStringDecoder.DecodeString(-1348427190), ref priceLine) && !string.IsNullOrEmpty(priceLine))
+            if (view.MetaData.Attributes.TryGetValue<string>(ResourceStringDecoder.DecodeString(-1348427190), out priceLine) && !string.IsNullOrEmpty(priceLine))
             {
                 writer.WriteElementString(ResourceStringDecoder.DecodeString(-1348427190), priceLine);
             }
@@ -533,7 +533,7 @@ namespace Velrenia.Selfscan.Legacy
             private static int GetSortKey(DisplayItem displayItem)
             {
                 int sortKey = 0;
-                if (!displayItem.MainItem.Attributes.TryGetValue<int>(ResourceStringDecoder.DecodeString(-1348427064), ref sortKey))
+                if (!displayItem.MainItem.Attributes.TryGetValue<int>(ResourceStringDecoder.DecodeString(-1348427064), out sortKey))
                 {
                     return int.MaxValue;
                 }

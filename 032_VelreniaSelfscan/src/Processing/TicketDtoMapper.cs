@@ -50,7 +50,12 @@ namespace Velrenia.Selfscan.Processing
                     { PackagingType.None, "NONE" },
                     { PackagingType.Multipack, "MULTIPACK" },
                     { PackagingType.Container, "CONTAINER" },
-                    { PackagingType.FullContainerItem, "FULL_CONTAINER_ITEM" }
+                    { PackagingType.FullContainerItem, "FULL_CONTAINER_ITEM" },
+                    { PackagingType.HalfContainerDeposit, "HALF_CONTAINER_DEPOSIT" },
+                    { PackagingType.HalfContainerReturnItem, "HALF_CONTAINER_RETURN_ITEM" },
+                    { PackagingType.Recipient, "RECIPIENT" },
+                    { PackagingType.Recommended, "RECOMMENDED" },
+                    { PackagingType.Undefined, "UNDEFINED" }
                 });
 
             Mapper.RegisterDtoMapping(new EnumDtoMapper<ItemReferenceType>
@@ -85,7 +90,37 @@ namespace Velrenia.Selfscan.Processing
                     { TicketResult.TicketNotFound, "TICKET_NOT_FOUND" },
                     { TicketResult.UniqueGroupAlreadyScanned, "UNIQUE_GROUP_ALREADY_SCANNED" },
                     { TicketResult.UniqueItemAlreadyScanned, "UNIQUE_ITEM_ALREADY_SCANNED" },
-                    { TicketResult.Cancelled, "CANCELLED" }
+                    { TicketResult.Cancelled, "CANCELLED" },
+                    { TicketResult.AddedByUserHandle, "ADDED_BY_USER_HANDLE" },
+                    { TicketResult.AlphanumericGsBarcodeNotPresent, "ALPHANUMERIC_GS_BARCODE_NOT_PRESENT" },
+                    { TicketResult.CampaignNotApplicable, "CAMPAIGN_NOT_APPLICABLE" },
+                    { TicketResult.CouponAlreadyActivated, "COUPON_ALREADY_ACTIVATED" },
+                    { TicketResult.CouponAlreadyUsed, "COUPON_ALREADY_USED" },
+                    { TicketResult.CouponBlacklisted, "COUPON_BLACKLISTED" },
+                    { TicketResult.CrmCampaignIdNotPresentError, "CRM_CAMPAIGN_ID_NOT_PRESENT_ERROR" },
+                    { TicketResult.DayNotValidForCoupon, "DAY_NOT_VALID_FOR_COUPON" },
+                    { TicketResult.DeactivationError, "DEACTIVATION_ERROR" },
+                    { TicketResult.EwalletApplicationError, "EWALLET_APPLICATION_ERROR" },
+                    { TicketResult.ExcludedByProductMark, "EXCLUDED_BY_PRODUCT_MARK" },
+                    { TicketResult.ExclusionByHandle, "EXCLUSION_BY_HANDLE" },
+                    { TicketResult.GenericCampaignError, "GENERIC_CAMPAIGN_ERROR" },
+                    { TicketResult.GlutenFree, "GLUTEN_FREE" },
+                    { TicketResult.ItemInBasket, "ITEM_IN_BASKET" },
+                    { TicketResult.ItemMultiple, "ITEM_MULTIPLE" },
+                    { TicketResult.ItemOnSale, "ITEM_ON_SALE" },
+                    { TicketResult.RecallInvalidCode, "RECALL_INVALID_CODE" },
+                    { TicketResult.RecallNoRetail, "RECALL_NO_RETAIL" },
+                    { TicketResult.RecallOutOfRetail, "RECALL_OUT_OF_RETAIL" },
+                    { TicketResult.RejectedItem, "REJECTED_ITEM" },
+                    { TicketResult.ScanEntryIsAlreadyDeactivated, "SCAN_ENTRY_IS_ALREADY_DEACTIVATED" },
+                    { TicketResult.SecondHandset, "SECOND_HANDSET" },
+                    { TicketResult.StringsPositionMoreThanTicketSize, "STRINGS_POSITION_MORE_THAN_TICKET_SIZE" },
+                    { TicketResult.UnknownCoupon, "UNKNOWN_COUPON" },
+                    { TicketResult.UnmatchedItem, "UNMATCHED_ITEM" },
+                    { TicketResult.VegetarianFriendly, "VEGETARIAN_FRIENDLY" },
+                    { TicketResult.WeightItemNegative, "WEIGHT_ITEM_NEGATIVE" },
+                    { TicketResult.WorkingTicketCampaignAlreadyUsedError, "WORKING_TICKET_CAMPAIGN_ALREADY_USED_ERROR" },
+                    { TicketResult.WorkingTicketCampaignListSaturatedError, "WORKING_TICKET_CAMPAIGN_LIST_SATURATED_ERROR" }
                 });
 
             Mapper.RegisterDtoMapping(new AdditionalInformationMapping());

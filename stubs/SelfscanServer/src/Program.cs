@@ -26,6 +26,7 @@ namespace SelfscanServer
             var storeData = new StoreData(Path.Combine(AppContext.BaseDirectory, "Data"));
 
             ParametersEndpoints.Map(app.MapGroup("/SelfscanEnginePlugin"), storeData);
+            TicketEngineEndpoints.Map(app.MapGroup("/SelfscanEnginePlugin"), new TicketEngine(storeData));
 
             return app;
         }

@@ -38,7 +38,7 @@ namespace Velrenia.MyScan.Core.Selfscan.Baskets.Add
 
         private void Handle(BasketProcessorResponse response, bool isUnknownItem)
         {
-            if (response.TicketResult == Velrenia.Selfscan.TicketResult.OK) // Check for no error
+            if (response.TicketResult == Velrenia.Selfscan.TicketResult.Success) // Check for no error
             {
                 BasketAddHelper.UpdateAgeVerificationData(ItemMapper.GetAddedItemScanEntryFromTicket(Barcode, BasketAddHelper.BasketData.Ticket, response.AdditionalItemInfo), out bool ageVerificationIsRequired, out byte minimumAge);
 

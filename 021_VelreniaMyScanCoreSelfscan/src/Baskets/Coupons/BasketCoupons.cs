@@ -74,7 +74,7 @@ namespace Velrenia.MyScan.Core.Selfscan.Baskets.Coupons
                     if (_available.Any(c => c.Barcode == coupon.Barcode))
                     {
                         var response = _basketProcessor.ActivateCoupon(coupon);
-                        if (response.TicketResult == TicketResult.NoError)
+                        if (response.TicketResult == TicketResult.Success)
                         {
                             _activated.Add(coupon);
                             _available.Remove(_available.Single(c => c.Barcode == coupon.Barcode));
@@ -120,7 +120,7 @@ namespace Velrenia.MyScan.Core.Selfscan.Baskets.Coupons
                 try
                 {
                     var response = _basketProcessor.DeactivateCoupon(coupon);
-                    if (response.TicketResult == TicketResult.NoError)
+                    if (response.TicketResult == TicketResult.Success)
                     {
                         _activated.Remove(_activated.Single(c => c.Barcode == coupon.Barcode));
                         if (!_available.Any(c => c.Barcode == coupon.Barcode))

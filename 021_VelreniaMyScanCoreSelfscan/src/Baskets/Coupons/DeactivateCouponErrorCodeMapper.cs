@@ -11,7 +11,7 @@ namespace Velrenia.MyScan.Core.Selfscan.Baskets.Coupons
             {
                 {TicketResult.AlphanumericGsBarcodeNotPresent, DeactivateCouponErrorCode.NotAvailableCoupon},
                 {TicketResult.CrmCampaignIdNotPresentError, DeactivateCouponErrorCode.NotAvailableCoupon},
-                {TicketResult.ScanEntryNotFound, DeactivateCouponErrorCode.NotAppliedCoupon},
+                {TicketResult.ItemNotFound, DeactivateCouponErrorCode.NotAppliedCoupon},
                 {TicketResult.ScanEntryIsAlreadyDeactivated, DeactivateCouponErrorCode.AlreadyDeactivated},
                 {TicketResult.StringsPositionMoreThanTicketSize, DeactivateCouponErrorCode.InvalidCoupon},
                 {TicketResult.DeactivationError, DeactivateCouponErrorCode.DeactivationFailed}

@@ -9,9 +9,9 @@ namespace Velrenia.MyScan.Core.Selfscan.Baskets.Data
         private static Dictionary<ItemDescriptionType, Velrenia.Selfscan.ItemDescriptionType> _itemDescriptionTypeDictionary =
             new Dictionary<ItemDescriptionType, Velrenia.Selfscan.ItemDescriptionType>
             {
-                {ItemDescriptionType.Scan, Velrenia.Selfscan.ItemDescriptionType.Scan},
-                {ItemDescriptionType.One, Velrenia.Selfscan.ItemDescriptionType.One},
-                {ItemDescriptionType.Two, Velrenia.Selfscan.ItemDescriptionType.Two}
+                {ItemDescriptionType.Scan, Velrenia.Selfscan.ItemDescriptionType.Default},
+                {ItemDescriptionType.One, Velrenia.Selfscan.ItemDescriptionType.Short},
+                {ItemDescriptionType.Two, Velrenia.Selfscan.ItemDescriptionType.Long}
             };
 
         internal static ItemDescriptionType Map(Velrenia.Selfscan.ItemDescriptionType selfscanItemDescriptionType)
@@ -23,7 +23,7 @@ namespace Velrenia.MyScan.Core.Selfscan.Baskets.Data
         {
             return _itemDescriptionTypeDictionary.TryGetValue(itemDescriptionType, out var result)
                 ? result
-                : Velrenia.Selfscan.ItemDescriptionType.Scan;
+                : Velrenia.Selfscan.ItemDescriptionType.Default;
         }
     }
 }

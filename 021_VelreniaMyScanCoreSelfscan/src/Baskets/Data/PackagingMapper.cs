@@ -16,12 +16,12 @@ namespace Velrenia.MyScan.Core.Selfscan.Baskets.Data
             string itemId = null;
             switch (selfscanPackaging.ContainerReference.Type)
             {
-                case Velrenia.Selfscan.ItemReferenceType.Undefined:
+                case Velrenia.Selfscan.ItemReferenceType.None:
                     break;
-                case Velrenia.Selfscan.ItemReferenceType.Barcode:
+                case Velrenia.Selfscan.ItemReferenceType.Identity:
                     barcode = selfscanPackaging.ContainerReference.Value;
                     break;
-                case Velrenia.Selfscan.ItemReferenceType.ItemId:
+                case Velrenia.Selfscan.ItemReferenceType.Id:
                     itemId = selfscanPackaging.ContainerReference.Value;
                     break;
                 default:
@@ -61,12 +61,12 @@ namespace Velrenia.MyScan.Core.Selfscan.Baskets.Data
             Velrenia.Selfscan.Packaging selfscanPackaging;
             if (!string.IsNullOrEmpty(packaging.ItemId))
             {
-                selfscanPackaging = new Velrenia.Selfscan.Packaging(PackagingTypeMapper.ReverseMap(packaging.Type), capacity, new Velrenia.Selfscan.ItemReference(Velrenia.Selfscan.ItemReferenceType.ItemId, packaging.ItemId), ItemDescriptionMapper.MultipleReverseMap(packaging.Descriptions));
+                selfscanPackaging = new Velrenia.Selfscan.Packaging(PackagingTypeMapper.ReverseMap(packaging.Type), capacity, new Velrenia.Selfscan.ItemReference(Velrenia.Selfscan.ItemReferenceType.Id, packaging.ItemId), ItemDescriptionMapper.MultipleReverseMap(packaging.Descriptions));
             }
             else
             {
                 selfscanPackaging =
-                    new Velrenia.Selfscan.Packaging(PackagingTypeMapper.ReverseMap(packaging.Type), capacity, packaging.Barcode != null ? new Velrenia.Selfscan.ItemReference(Velrenia.Selfscan.ItemReferenceType.Barcode, packaging.Barcode) : new Velrenia.Selfscan.ItemReference(Velrenia.Selfscan.ItemReferenceType.Undefined, packaging.Barcode), ItemDescriptionMapper.MultipleReverseMap(packaging.Descriptions));
+                    new Velrenia.Selfscan.Packaging(PackagingTypeMapper.ReverseMap(packaging.Type), capacity, packaging.Barcode != null ? new Velrenia.Selfscan.ItemReference(Velrenia.Selfscan.ItemReferenceType.Identity, packaging.Barcode) : new Velrenia.Selfscan.ItemReference(Velrenia.Selfscan.ItemReferenceType.None, packaging.Barcode), ItemDescriptionMapper.MultipleReverseMap(packaging.Descriptions));
             }
 
             return selfscanPackaging;

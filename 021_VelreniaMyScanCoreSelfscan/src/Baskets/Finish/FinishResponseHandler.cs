@@ -17,7 +17,7 @@ namespace Velrenia.MyScan.Core.Selfscan.Baskets.Finish
 
         internal void Handle(BasketState oldBasketState, EndOfTicketResultDTO response, TicketResult ticketResult)
         {
-            if (ticketResult == TicketResult.OK && response.PosTicketResult != null)
+            if (ticketResult == TicketResult.Success && response.PosTicketResult != null)
             {
                 if (response.PosTicketResult.RescanMessage)
                 {

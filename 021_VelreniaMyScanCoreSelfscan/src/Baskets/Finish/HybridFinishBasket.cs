@@ -35,7 +35,7 @@ namespace Velrenia.MyScan.Core.Selfscan.Baskets.Finish
             {
                 return new EndOfTicketResultDTO()
                 {
-                    TicketResult = TicketResult.RemoteCommunicationError.ToString()
+                    TicketResult = TicketResult.ServiceUnavailable.ToString()
                 };
             }
         }

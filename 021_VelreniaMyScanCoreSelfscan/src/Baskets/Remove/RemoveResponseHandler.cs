@@ -21,7 +21,7 @@ namespace Velrenia.MyScan.Core.Selfscan.Baskets.Remove
 
         internal void Handle<TItem>(TItem item, Item responseItem, BasketProcessorResponse response) where TItem : AbstractItem
         {
-            if (response.TicketResult == Velrenia.Selfscan.TicketResult.OK)
+            if (response.TicketResult == Velrenia.Selfscan.TicketResult.Success)
             {
                 BasketRemoveHelper.UpdateAgeRequired(BasketRemoveHelper.BasketData.Ticket.Items);
                 SetSuccessResponse(responseItem, BasketRemoveHelper.GetEventAdvertisements(SelfScanEvents.ItemRemoved));

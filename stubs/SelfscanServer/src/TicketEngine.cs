@@ -1,0 +1,372 @@
+/*
+ * Part of the stand-in for the store's self-scan server: the ticket engine that 035's
+ * SelfscanEngineProcessor calls. It keeps the trips in memory and prices scan entries from the
+ * store's item file, Data/Stores/{storeId}/Items.json: one regular item per unit, and one container
+ * item when the chosen packaging refers to an item of the file. A change names the ticket version
+ * it was made on; on the current version it answers with the delta (013 DtoMapper.GetDelta), on
+ * any other it asks the client to synchronize. The models and the wire text come from 032
+ * (TicketDtoMapper) and the DTO parts 034/037.
+ */
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using Velrenia.DTO;
+using Velrenia.Selfscan;
+using Velrenia.Selfscan.Attributes;
+using Velrenia.Selfscan.DTO;
+using Velrenia.Selfscan.Processing;
+using Velrenia.Serialization;
+using Velrenia.Serialization.Json;
+using Velrenia.ShoppingTripInfo.DTO;
+
+namespace SelfscanServer
+{
+    public sealed class TicketEngine
+    {
+        /// <summary>
+        /// The interface version the engine serves: quantity changes (1) and trip data by ticket id (2).
+        /// </summary>
+        public const int TicketInterfaceVersion = 2;
+
+        private const string TripStarted = "TripStarted";
+
+        private static readonly ISerializer _serializer = new JsonSerializer();
+
+        private readonly StoreData _storeData;
+        private readonly Dictionary<string, Trip> _trips = new Dictionary<string, Trip>();
+        private readonly object _lock = new object();
+
+        public TicketEngine(StoreData storeData)
+        {
+            _storeData = storeData;
+        }
+
+        public ShoppingTripStartResultDTO StartTrip(ShoppingTripStartDataDTO start)
+        {
+            var metaData = start.TicketMetaData;
+            if (LoadItems(metaData.StoreId) == null)
+            {
+                return new ShoppingTripStartResultDTO
+                {
+                    Result = ShoppingTripStartResult.CreateTicketError.ToString(),
+                    TicketResult = TicketDtoMapper.CreateTicketResultDto(TicketResult.ServiceUnavailable, null, TicketInterfaceVersion)
+                };
+            }
+
+            var ticket = Build(new TicketDTO { Id = UniqueIdGenerator.CreateUniqueId(), Version = "0", MetaData = metaData }, new ScanEntryDTO[0], new ScanEntryDTO[0], new ItemDTO[0]);
+            var startProperties = new ShoppingTripStartPropertiesDTO(UniqueIdGenerator.CreateUniqueId())
+            {
+                TicketId = ticket.Id,
+                CustomerId = metaData.CustomerId,
+                CustomerLanguage = metaData.Language,
+                Origin = start.Origin,
+                StoreId = metaData.StoreId,
+                Timestamp = metaData.Started
+            };
+            var trip = new Trip { Ticket = ticket, Info = new ShoppingTripInfoDTO { TripStartProperties = startProperties }, LastAction = "TripStart" };
+            lock (_lock)
+            {
+                _trips[ticket.Id] = trip;
+            }
+
+            return new ShoppingTripStartResultDTO
+            {
+                Result = ShoppingTripStartResult.Success.ToString(),
+                TicketResult = TicketDtoMapper.CreateTicketResultDto(TicketResult.Success, ticket, TicketInterfaceVersion),
+                ShoppingTripResult = new ShoppingTripInfoResultDTO { Result = ShoppingTripStartResult.Success.ToString(), ShoppingTripInfo = trip.Info }
+            };
+        }
+
+        /// <summary>
+        /// Gets the trip data of a ticket, or null if there is no such ticket.
+        /// </summary>
+        public object GetShoppingTripData(string ticketId)
+        {
+            lock (_lock)
+            {
+                return ticketId != null && _trips.TryGetValue(ticketId, out var trip)
+                    ? new { trip.Ticket, ShoppingTripInfo = trip.Info, ShoppingTripStatus = trip.Status, trip.LastAction }
+                    : null;
+            }
+        }
+
+        public TicketResultDTO GetTicket(string ticketId)
+        {
+            lock (_lock)
+            {
+                return ticketId != null && _trips.TryGetValue(ticketId, out var trip)
+                    ? TicketDtoMapper.CreateTicketResultDto(TicketResult.Success, trip.Ticket, TicketInterfaceVersion)
+                    : TicketDtoMapper.CreateTicketResultDto(TicketResult.TicketNotFound, new TicketDTO { Id = ticketId }, TicketInterfaceVersion);
+            }
+        }
+
+        public TicketResponseDTO Insert(string ticketId, string ticketVersion, int index, ScanEntryDTO entry)
+        {
+            lock (_lock)
+            {
+                if (!TryGetTrip(ticketId, ticketVersion, out var trip, out var result))
+                    return Response(result, entry, null, null, null);
+
+                var priced = Price(trip.Ticket.MetaData.StoreId, entry, true);
+                if (priced.Result != TicketResult.Success)
+                    return Response(priced.Result, entry, priced.Packagings, priced.Information, null);
+
+                var entries = trip.Ticket.ScanEntries.ToList();
+                entries.Insert(Math.Clamp(index, 0, entries.Count), entry);
+                var delta = Update(trip, "InsertDelta", entries, trip.Ticket.RemovedEntries, trip.Ticket.Items.Concat(priced.Items));
+                return Response(TicketResult.Success, entry, null, priced.Information, delta);
+            }
+        }
+
+        public TicketResultDTO RemoveAt(string ticketId, string ticketVersion, int index)
+        {
+            lock (_lock)
+            {
+                if (!TryGetTrip(ticketId, ticketVersion, out var trip, out var result))
+                    return TicketDtoMapper.CreateTicketResultDto(result, trip?.Ticket ?? new TicketDTO { Id = ticketId }, TicketInterfaceVersion);
+
+                var entries = trip.Ticket.ScanEntries.ToList();
+                if (index < 0 || index >= entries.Count)
+                    return TicketDtoMapper.CreateTicketResultDto(TicketResult.ItemNotFound, trip.Ticket, TicketInterfaceVersion);
+
+                var removedEntries = trip.Ticket.RemovedEntries.Append(entries[index]);
+                entries.RemoveAt(index);
+                var delta = Update(trip, "RemoveAtDelta", entries, removedEntries, trip.Ticket.Items);
+                return TicketDtoMapper.CreateTicketResultDto(TicketResult.Success, delta, TicketInterfaceVersion);
+            }
+        }
+
+        public TicketResponseDTO ModifyQuantity(string ticketId, string ticketVersion, int index, int quantity)
+        {
+            lock (_lock)
+            {
+                if (!TryGetTrip(ticketId, ticketVersion, out var trip, out var result))
+                    return Response(result, null, null, null, null);
+
+                var entries = trip.Ticket.ScanEntries.ToList();
+                if (index < 0 || index >= entries.Count)
+                    return Response(TicketResult.ItemNotFound, null, null, null, null);
+
+                var entry = entries[index];
+                var modified = new ScanEntryDTO { Id = entry.Id, Quantity = quantity, Attributes = entry.Attributes, Timestamp = entry.Timestamp, Barcode = entry.Barcode, Packaging = entry.Packaging };
+                var priced = Price(trip.Ticket.MetaData.StoreId, modified, true);
+                if (priced.Result != TicketResult.Success)
+                    return Response(priced.Result, entry, priced.Packagings, priced.Information, null);
+
+                entries[index] = modified;
+                var items = trip.Ticket.Items.Where(item => item.ScanEntryId != entry.Id).Concat(priced.Items);
+                var delta = Update(trip, "ModifyQuantityDelta", entries, trip.Ticket.RemovedEntries, items);
+                return Response(TicketResult.Success, modified, null, priced.Information, delta);
+            }
+        }
+
+        /// <summary>
+        /// Answers with the whole ticket as it would be with the entry added; the ticket stays as it is.
+        /// </summary>
+        public TicketResponseDTO PriceCheck(string ticketId, ScanEntryDTO entry)
+        {
+            lock (_lock)
+            {
+                if (ticketId == null || !_trips.TryGetValue(ticketId, out var trip))
+                    return Response(TicketResult.TicketNotFound, entry, null, null, null);
+
+                var priced = Price(trip.Ticket.MetaData.StoreId, entry, false);
+                if (priced.Result != TicketResult.Success)
+                    return Response(priced.Result, entry, priced.Packagings, priced.Information, null);
+
+                var ticket = Build(trip.Ticket, trip.Ticket.ScanEntries.Append(entry), trip.Ticket.RemovedEntries, trip.Ticket.Items.Concat(priced.Items));
+                return Response(TicketResult.Success, entry, priced.Packagings, priced.Information, ticket);
+            }
+        }
+
+        /// <summary>
+        /// Takes over what the client changed: its entries that are new or have another quantity
+        /// (entries of unknown items are dropped) and its removed entries. Entries that only this side
+        /// holds stay. A ticket this side doesn't know is started from the client's.
+        /// </summary>
+        public TicketResultDTO Synchronize(TicketDTO client)
+        {
+            lock (_lock)
+            {
+                if (!_trips.TryGetValue(client.Id, out var trip))
+                {
+                    var ticket = Build(new TicketDTO { Id = client.Id, Version = "0", MetaData = client.MetaData }, new ScanEntryDTO[0], new ScanEntryDTO[0], new ItemDTO[0]);
+                    trip = new Trip { Ticket = ticket, Info = new ShoppingTripInfoDTO() };
+                    _trips[client.Id] = trip;
+                }
+
+                var clientRemoved = client.RemovedEntries ?? new ScanEntryDTO[0];
+                var removedIds = new HashSet<string>(clientRemoved.Select(entry => entry.Id));
+                var entries = trip.Ticket.ScanEntries.Where(entry => !removedIds.Contains(entry.Id)).ToList();
+                var items = trip.Ticket.Items.ToList();
+                foreach (var entry in client.ScanEntries ?? new ScanEntryDTO[0])
+                {
+                    var index = entries.FindIndex(known => known.Id == entry.Id);
+                    if (index >= 0 && entries[index].Quantity == entry.Quantity)
+                        continue;
+
+                    var priced = Price(trip.Ticket.MetaData.StoreId, entry, false);
+                    if (priced.Result != TicketResult.Success)
+                        continue;
+
+                    items.RemoveAll(item => item.ScanEntryId == entry.Id);
+                    items.AddRange(priced.Items);
+                    if (index >= 0)
+                        entries[index] = entry;
+                    else
+                        entries.Add(entry);
+                }
+
+                var knownRemoved = new HashSet<string>(trip.Ticket.RemovedEntries.Select(entry => entry.Id));
+                var removedEntries = trip.Ticket.RemovedEntries.Concat(clientRemoved.Where(entry => !knownRemoved.Contains(entry.Id)));
+                Update(trip, "Synchronize", entries, removedEntries, items);
+                return TicketDtoMapper.CreateTicketResultDto(TicketResult.Success, trip.Ticket, TicketInterfaceVersion);
+            }
+        }
+
+        private bool TryGetTrip(string ticketId, string ticketVersion, out Trip trip, out TicketResult result)
+        {
+            if (ticketId == null || !_trips.TryGetValue(ticketId, out trip))
+            {
+                trip = null;
+                result = TicketResult.TicketNotFound;
+            }
+            else
+            {
+                result = trip.Ticket.Version == ticketVersion ? TicketResult.Success : TicketResult.SynchronizationRequired;
+            }
+
+            return result == TicketResult.Success;
+        }
+
+        /// <summary>
+        /// Makes the changed ticket the trip's current one, one version on, and gives the delta.
+        /// </summary>
+        private static TicketDTO Update(Trip trip, string action, IEnumerable<ScanEntryDTO> entries, IEnumerable<ScanEntryDTO> removedEntries, IEnumerable<ItemDTO> items)
+        {
+            var before = trip.Ticket;
+            trip.Ticket = Build(before, entries, removedEntries, items);
+            trip.LastAction = action;
+            return DtoMapper.GetDelta(before, trip.Ticket);
+        }
+
+        /// <summary>
+        /// Builds the next version of a ticket; its items follow the order of their entries, and
+        /// items of entries it no longer holds are left out.
+        /// </summary>
+        private static TicketDTO Build(TicketDTO before, IEnumerable<ScanEntryDTO> entries, IEnumerable<ScanEntryDTO> removedEntries, IEnumerable<ItemDTO> items)
+        {
+            var entryArray = entries.ToArray();
+            var positions = new Dictionary<string, int>();
+            for (var i = 0; i < entryArray.Length; i++)
+                positions.TryAdd(entryArray[i].Id, i);
+
+            return new TicketDTO
+            {
+                Id = before.Id,
+                Version = (int.Parse(before.Version) + 1).ToString(),
+                MetaData = before.MetaData,
+                ScanEntries = entryArray,
+                RemovedEntries = removedEntries.ToArray(),
+                Items = items.Where(item => positions.ContainsKey(item.ScanEntryId)).OrderBy(item => positions[item.ScanEntryId]).ToArray(),
+                ActivatedTicketPromotions = before.ActivatedTicketPromotions ?? new ActivatedPromotionDTO[0],
+                Attributes = before.Attributes,
+                Tags = before.Tags
+            };
+        }
+
+        /// <summary>
+        /// Prices a scan entry from the store's item file.
+        /// </summary>
+        /// <param name="requirePackaging">Whether an item that needs packaging is refused without one.</param>
+        private Priced Price(string storeId, ScanEntryDTO entry, bool requirePackaging)
+        {
+            var items = LoadItems(storeId) ?? new StoreItem[0];
+            var scanEntry = TicketDtoMapper.CreateScanEntry(entry);
+            var storeItem = items.FirstOrDefault(item => item.Barcode == scanEntry.Barcode.BarcodeString);
+            if (storeItem == null)
+                return new Priced(TicketResult.ItemNotFound, null);
+
+            var priced = new Priced(TicketResult.Success, storeItem.AdditionalInformation) { Packagings = storeItem.Packagings ?? new PackagingDTO[0] };
+            var packagings = priced.Packagings.Select(TicketDtoMapper.CreatePackaging).ToList();
+            var packaging = scanEntry.Packaging;
+            // An undefined packaging asks for the item's recommended one, the first it offers.
+            if (packaging.Type == PackagingType.Undefined && packagings.Count > 0)
+                packaging = packagings[0];
+
+            if (scanEntry.Quantity < 0)
+                priced.Result = TicketResult.InvalidQuantity;
+            else if (packaging == Packaging.None && packagings.Count > 0 && requirePackaging)
+                priced.Result = TicketResult.PackagingRequired;
+            else if (packaging != Packaging.None && !packagings.Contains(packaging))
+                priced.Result = TicketResult.InvalidPackaging;
+            if (priced.Result != TicketResult.Success)
+                return priced;
+
+            priced.Items.AddRange(Enumerable.Range(0, scanEntry.Quantity).Select(unit => CreateItem(scanEntry, ItemType.Regular, storeItem)));
+            var container = items.FirstOrDefault(item => packaging != Packaging.None && item.Barcode == packaging.ContainerReference.Value);
+            if (container != null)
+                priced.Items.Add(CreateItem(scanEntry, ItemType.Container, container));
+
+            return priced;
+        }
+
+        private static ItemDTO CreateItem(ScanEntry scanEntry, ItemType itemType, StoreItem storeItem)
+        {
+            var attributes = new AttributeCollection();
+            if (storeItem.AgeLimit > 0)
+                attributes.SetValue("AgeRequired", storeItem.AgeLimit);
+
+            var price = new Price(storeItem.Price, 0m, storeItem.Price, 0m, 0m, 0m, 0, 0);
+            return TicketDtoMapper.CreateItemDto(new Item(scanEntry, itemType, storeItem.Id, storeItem.Price, true, price, null,
+                storeItem.ShortDescription, storeItem.LongDescription, storeItem.Department, attributes, storeItem.Barcode, new Promotion[0], new ActivatedPromotion[0]));
+        }
+
+        private StoreItem[] LoadItems(string storeId)
+        {
+            var file = _storeData.GetStoreFile(storeId, "Items", ".json");
+            if (file == null)
+                return null;
+
+            using (var stream = File.OpenRead(file))
+            {
+                return _serializer.Deserialize<StoreItem[]>(stream);
+            }
+        }
+
+        private static TicketResponseDTO Response(TicketResult result, ScanEntryDTO entry, PackagingDTO[] packagings, AdditionalInformationDto information, TicketDTO ticket)
+        {
+            return new TicketResponseDTO
+            {
+                Result = TicketDtoMapper.CreateTicketResultDto(result, null).Result,
+                ScanEntry = entry,
+                AvaliablePackagings = packagings,
+                Ticket = ticket,
+                AdditionalInformation = information ?? new AdditionalInformationDto()
+            };
+        }
+
+        private sealed class Trip
+        {
+            public TicketDTO Ticket;
+            public ShoppingTripInfoDTO Info;
+            public string Status = TripStarted;
+            public string LastAction;
+        }
+
+        private sealed class Priced
+        {
+            public Priced(TicketResult result, AdditionalInformationDto information)
+            {
+                Result = result;
+                Information = information;
+            }
+
+            public TicketResult Result;
+            public AdditionalInformationDto Information;
+            public PackagingDTO[] Packagings;
+            public readonly List<ItemDTO> Items = new List<ItemDTO>();
+        }
+    }
+}
