@@ -95,6 +95,22 @@ namespace Velrenia.Tests.Tickets
         }
 
         [Fact]
+        public void An_item_that_needs_packaging_offers_its_packagings_and_takes_one()
+        {
+            var ticket = StartTrip();
+            const string water = "]E04000001000067";
+
+            var refused = ticket.Add(new ScanEntry(water));
+            var crate = refused.AvailablePackagings.First(packaging => packaging.Type == PackagingType.Container);
+            var response = ticket.Add(new ScanEntry(12, water, crate));
+
+            Assert.Equal(TicketResult.PackagingRequired, refused.Result);
+            Assert.Equal("Crate of 12", crate.ContainerDescriptions.First(description => description.Language == "en").Description);
+            Assert.Equal(TicketResult.Success, response.Result);
+            Assert.Equal("Crate deposit", Assert.Single(ticket.GetItems(ticket[0], ItemType.Container)).ShortDescription);
+        }
+
+        [Fact]
         public void A_change_on_an_old_version_is_made_after_a_synchronize()
         {
             var ticket = StartTrip();
