@@ -16,6 +16,7 @@ using MvvmCross;
 
 using System.Linq;
 using Velrenia.MyScan.Core.AppEngine;
+using ItemMessage = Velrenia.MyScan.Shared.Models.ItemMessage;
 
 namespace Velrenia.MyScan.Shared
 {

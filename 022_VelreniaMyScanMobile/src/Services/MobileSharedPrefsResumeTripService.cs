@@ -95,7 +95,7 @@ namespace Velrenia.MyScan.Mobile.Services
                 NotificationService.Publish(new DismissProgressPopupMessage(
                     sender: this,
                     eventArgs: new DisplayAlertPopupEventArgs(
-                        buttonActionOK: () =>
+                        popupTransitionCompletedAction: () =>
                         {
                             if (Session.Instance.CartItems != null && Session.Instance.CartItems.Count > 0)
                             {

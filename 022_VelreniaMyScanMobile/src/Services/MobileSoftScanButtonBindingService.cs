@@ -41,7 +41,7 @@ namespace Velrenia.MyScan.Mobile.Services
                                              this.TextSource.GetText(TranslationKeys.MobileScannerScreenInstructions));
                 var result = await this._scanner.Scan(input);
 
-                if (result != null && result.State == ScannerResultState.Cancelled ||
+                if (result != null && result.State == ScannerResultState.Canceled ||
                     result?.State == ScannerResultState.Error)
                 {
                     Mvx.IoCProvider.Resolve<IMvxMessenger>().Publish(new DisplayAlertPopupMessage(this,

@@ -7,7 +7,6 @@ using Velrenia.MyScan.Mobile.ViewModels;
 using Velrenia.MyScan.Shared;
 using Velrenia.MyScan.Shared.Models;
 using Velrenia.MyScan.Shared.Services;
-using Velrenia.MyScan.Shared.Services.BasketDataProvider;
 using Velrenia.MyScan.Shared.Translations;
 using Velrenia.MyScan.Shared.Utils;
 using Velrenia.MyScan.Shared.ViewModels;

@@ -18,17 +18,17 @@ namespace Velrenia.MyScan.Shared.Messages
         public int NumberOfItems { get; }
 
         public PackagingRequiredCompletedMessage(object sender,
-                                                    bool shouldAddItem,
+                                                    bool hasSelectedOption,
                                                     ItemBarcode barcode = null,
-                                                    PackagingTypeFlow flowType = PackagingTypeFlow.SingleBottles,
+                                                    PackagingTypeFlow packagingTypeFlow = PackagingTypeFlow.SingleBottles,
                                                     Packaging packaging = null,
-                                                    int numberOfItems = 0) : base(sender)
+                                                    int numberOfBottles = 0) : base(sender)
         {
-            ShouldAddItem = shouldAddItem;
+            ShouldAddItem = hasSelectedOption;
             Barcode = barcode;
-            FlowType = flowType;
+            FlowType = packagingTypeFlow;
             Packaging = packaging;
-            NumberOfItems = numberOfItems;
+            NumberOfItems = numberOfBottles;
         }
     }
 }

@@ -6,7 +6,7 @@ namespace Velrenia.MyScan.Shared.Models
     {
         public PackagingCrateSelectionPopupViewModelParamModel(PackagingTypeFlow packagingTypeFlow,
                                                                PackagingRequiredEventArgs packagingRequiredEventArgs,
-                                                               int? numberOfBottles)
+                                                               int? numberOfBottles = null)
         {
             PackagingTypeFlow = packagingTypeFlow;
             PackagingRequiredEventArgs = packagingRequiredEventArgs;

@@ -5,6 +5,7 @@ namespace Velrenia.MyScan.Shared.Models
         SingleBottles,
         Crate,
         FullCrate,
-        Multipack
+        Multipack,
+        NoPackaging
     }
 }

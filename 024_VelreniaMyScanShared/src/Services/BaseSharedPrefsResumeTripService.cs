@@ -1,7 +1,6 @@
 using System;
 using Velrenia.MyScan.Core.Baskets;
 using Velrenia.MyScan.Core.Logging;
-using Velrenia.MyScan.Core.UIFlow;
 using MvvmCross.Commands;
 using MvvmCross.Localization;
 using MvvmCross.Plugin.Messenger;

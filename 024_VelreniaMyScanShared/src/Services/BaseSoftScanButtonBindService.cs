@@ -1,4 +1,3 @@
-using Velrenia.MyScan.Core.Setting;
 
 namespace Velrenia.MyScan.Shared.Services
 {

@@ -81,7 +81,7 @@ namespace Velrenia.MyScan.Shared.ViewModels
         {
             await Task.Run(() =>
         {
-            LogService.LogWriter(Tag, "BarcodeScannerBarcodeScanned:" + e.Barcode.BarcodeString, LogLevels.DEBUG);
+            LogService.LogWriter(Tag, "BarcodeScannerBarcodeScanned:" + e.Barcode.BarcodeString, LogLevel.Debug);
 
             if (SpecialBarcodeHandler.Handle(e?.Barcode.BarcodeString))
             {
@@ -95,7 +95,7 @@ namespace Velrenia.MyScan.Shared.ViewModels
             else if (e.Barcode is FinishBasketBarcode)
             {
                 BarcodeScannerService?.DisableBarcodeScanner();
-                LogService.LogWriter(Tag, "BarcodeScannerBarcodeScanned: FinishBasketBarcode:" + e.Barcode.BarcodeString + " => Show unscanned items confirmation!", LogLevels.DEBUG);
+                LogService.LogWriter(Tag, "BarcodeScannerBarcodeScanned: FinishBasketBarcode:" + e.Barcode.BarcodeString + " => Show unscanned items confirmation!", LogLevel.Debug);
                 FinishBasketBarcode = e.Barcode as FinishBasketBarcode;
                 BasketFinish();
             }
@@ -103,11 +103,11 @@ namespace Velrenia.MyScan.Shared.ViewModels
             {
                 // Clear current basket and start over
                 Session.Instance.ClearBasketId();
-                GoToIdentityScreenCommand?.Execute(new IdentityNavigationArgs(false));
+                GoToIdentityScreenCommand?.Execute(new IdentityNavigationArgs(false, true));
             }
             else if (e.Barcode is InvalidBarcode invalidItemBarcode)
             {
-                LogService.LogWriter(Tag, "Invalid barcode scanned:" + e.Barcode?.ToString(), LogLevels.DEBUG);
+                LogService.LogWriter(Tag, "Invalid barcode scanned:" + e.Barcode?.ToString(), LogLevel.Debug);
                 if (invalidItemBarcode.ItemMessage != null)
                 {
                     var itemNumber = invalidItemBarcode.ItemMessage.Number.ToString("D3");
@@ -154,7 +154,7 @@ namespace Velrenia.MyScan.Shared.ViewModels
                     CanProcessBarcodeScannedOfTypeItem = false;
 
                     BarcodeScannerService?.DisableBarcodeScanner();
-                    LogService.LogWriter(Tag, "OnBarcodeScannedProcessItemBarcode: ItemBarcode:" + e.Barcode.BarcodeString + " => add to basket", LogLevels.DEBUG);
+                    LogService.LogWriter(Tag, "OnBarcodeScannedProcessItemBarcode: ItemBarcode:" + e.Barcode.BarcodeString + " => add to basket", LogLevel.Debug);
                     var itemBarcode = e.Barcode as ItemBarcode;
                     _errorHandlerService.Execute(() =>
                     {
@@ -164,13 +164,13 @@ namespace Velrenia.MyScan.Shared.ViewModels
             }
             else
             {
-                LogService.LogWriter(Tag, "OnBarcodeScannedProcessItemBarcode: ItemBarcode:" + e.Barcode.BarcodeString + " will NOT be processed.", LogLevels.DEBUG);
+                LogService.LogWriter(Tag, "OnBarcodeScannedProcessItemBarcode: ItemBarcode:" + e.Barcode.BarcodeString + " will NOT be processed.", LogLevel.Debug);
             }
         }
 
         protected void BasketFinish()
         {
-            LogService.LogWriter(Tag, "Unscanned items confirmation dialog => Finish shopping trip!", LogLevels.DEBUG);
+            LogService.LogWriter(Tag, "Unscanned items confirmation dialog => Finish shopping trip!", LogLevel.Debug);
             var barcode = FinishBasketBarcode;
             FinishBasketBarcode = null;
 
@@ -189,7 +189,7 @@ namespace Velrenia.MyScan.Shared.ViewModels
         {
             Session.Instance.LoadItems();
             var cartItem = Session.Instance.CartItems.LastOrDefault(i => i.Barcode == e.Item.Barcode);
-            LogService.LogWriter(Tag,"OnItemAdded: Item added to basket:" + cartItem?.Barcode, LogLevels.DEBUG);
+            LogService.LogWriter(Tag,"OnItemAdded: Item added to basket:" + cartItem?.Barcode, LogLevel.Debug);
             Session.Instance.SelectedItemId = cartItem?.Id;
 
             CanProcessBarcodeScannedOfTypeItem = true;
@@ -200,9 +200,9 @@ namespace Velrenia.MyScan.Shared.ViewModels
         /// </summary>
         protected virtual void OnAddItemFailed(object sender, AddItemFailedEventArgs e)
         {
-            LogService.LogWriter(Tag,"OnAddItemFailed Add item failed:" + e.Barcode.BarcodeString, LogLevels.DEBUG);
+            LogService.LogWriter(Tag,"OnAddItemFailed Add item failed:" + e.Barcode.BarcodeString, LogLevel.Debug);
             NotificationService.Publish(new DismissProgressPopupMessage(this, new DisplayAlertPopupEventArgs()));
-            var messageKey = e.ErrorCode == AddItemErrorCode.FullItemNotAllowed ? TranslationKeys.ItemNotAllowedMessage : TranslationKeys.GenericItemNotAddedMessage;
+            var messageKey = e.ErrorCode == AddItemErrorCode.ItemNotAllowed ? TranslationKeys.ItemNotAllowedMessage : TranslationKeys.GenericItemNotAddedMessage;
             NotificationService.Publish(new DisplayAlertPopupMessage(this, new DisplayAlertPopupEventArgs(e.ErrorInfo.ErrorCode,
                 null,
                 TextSource.GetText(TranslationKeys.GenericItemNotAddedTitle),
@@ -213,7 +213,7 @@ namespace Velrenia.MyScan.Shared.ViewModels
 
         private void OnBasketFinishFailed(object sender, BasketFinishFailedEventArgs e)
         {
-            LogService.LogWriter(Tag, "OnBasketFinishFailed: ErrorCode: " + e.ErrorCode.ToString(), LogLevels.DEBUG);
+            LogService.LogWriter(Tag, "OnBasketFinishFailed: ErrorCode: " + e.ErrorCode.ToString(), LogLevel.Debug);
             NotificationService.Publish(new DismissProgressPopupMessage(this, new DisplayAlertPopupEventArgs()));
             NotificationService.Publish(new DisplayAlertPopupMessage(this,
                 new DisplayAlertPopupEventArgs(null,
@@ -261,7 +261,7 @@ namespace Velrenia.MyScan.Shared.ViewModels
 
         private void OnRescanMessage(object sender, BasketRescanMessageEventArgs e)
         {
-            LogService.LogWriter(Tag, "HandleRescanMessage",LogLevels.DEBUG);
+            LogService.LogWriter(Tag, "HandleRescanMessage",LogLevel.Debug);
             NotificationService.Publish(new DismissProgressPopupMessage(this, new DisplayAlertPopupEventArgs(null, () =>
             {
                 Session.Instance.ClearBasketId();
@@ -271,7 +271,7 @@ namespace Velrenia.MyScan.Shared.ViewModels
 
         private void OnRescanRequired(object sender, BasketRescanRequiredEventArgs e)
         {
-            LogService.LogWriter(Tag, "HandleRescanRequired", LogLevels.DEBUG);
+            LogService.LogWriter(Tag, "HandleRescanRequired", LogLevel.Debug);
             NotificationService.Publish(new DismissProgressPopupMessage(this, new DisplayAlertPopupEventArgs(null, () =>
             {
                 Session.Instance.ClearBasketId();
@@ -281,7 +281,7 @@ namespace Velrenia.MyScan.Shared.ViewModels
 
         private void OnFinished(object sender, BasketFinishedEventArgs e)
         {
-            LogService.LogWriter(Tag, "HandleFinished: EOT", LogLevels.DEBUG);
+            LogService.LogWriter(Tag, "HandleFinished: EOT", LogLevel.Debug);
             NotificationService.Publish(new DismissProgressPopupMessage(this, new DisplayAlertPopupEventArgs(null, () =>
             {
                 Session.Instance.ClearBasketId();
@@ -298,7 +298,7 @@ namespace Velrenia.MyScan.Shared.ViewModels
                 _packagingRequiredCompletedMessageToken = MessengerService.Subscribe<PackagingRequiredCompletedMessage>(
                     OnPackagingRequiredCompleted);
 
-                if (e.AvailablePackagings.Any(p => p.Type == PackagingType.Crate))
+                if (e.AvailablePackagings.Any(p => p.Type == PackagingType.Container))
                 {
                     GoToPackagingTypeSelectionCommand.Execute(e);
                 }
@@ -315,7 +315,7 @@ namespace Velrenia.MyScan.Shared.ViewModels
                     _packagingRequiredCompletedMessageToken = MessengerService.Subscribe<PackagingRequiredCompletedMessage>(
                         OnPackagingRequiredCompleted);
 
-                    if (e.AvailablePackagings.Any(p => p.Type == PackagingType.Crate))
+                    if (e.AvailablePackagings.Any(p => p.Type == PackagingType.Container))
                     {
                         GoToPackagingTypeSelectionCommand.Execute(e);
                     }
@@ -349,7 +349,7 @@ namespace Velrenia.MyScan.Shared.ViewModels
 
                         LogService.LogWriter(Tag,
                             $"Basket Add method called for barcode: {message.Barcode?.BarcodeString}, packaging type: {message.FlowType},  packaging barcode: {packagingBarcode}, number of bottles: {message.NumberOfItems}",
-                            LogLevels.DEBUG);
+                            LogLevel.Debug);
                     }
                     else if (message.FlowType == PackagingTypeFlow.Crate)
                     {
@@ -360,7 +360,7 @@ namespace Velrenia.MyScan.Shared.ViewModels
 
                         LogService.LogWriter(Tag,
                             $"Basket Add method called for barcode: {message.Barcode?.BarcodeString}, packaging type: {message.FlowType},  packaging barcode: {packagingBarcode}, number of bottles: {message.NumberOfItems}",
-                            LogLevels.DEBUG);
+                            LogLevel.Debug);
                     }
                     else
                     {
@@ -371,14 +371,14 @@ namespace Velrenia.MyScan.Shared.ViewModels
 
                         LogService.LogWriter(Tag,
                             $"Basket Add method called for barcode: {message.Barcode?.BarcodeString}, packaging type: {message.FlowType}, packaging barcode: {packagingBarcode}",
-                            LogLevels.DEBUG);
+                            LogLevel.Debug);
                     }
                 }
                 else
                 {
                     LogService.LogWriter(Tag,
                         "Packaging required event handler did not add any item for barcode " +
-                        message.Barcode.BarcodeString, LogLevels.DEBUG);
+                        message.Barcode.BarcodeString, LogLevel.Debug);
                 }
 
                 NotificationService.Publish(new DismissProgressPopupMessage(this, new DisplayAlertPopupEventArgs()));

@@ -11,7 +11,6 @@ using Velrenia.MyScan.Shared.Messages;
 using Velrenia.MyScan.Shared.Models;
 using Velrenia.MyScan.Shared.Services;
 using Velrenia.MyScan.Shared.Translations;
-using Velrenia.MyScan.Shared.ViewModelResults;
 
 namespace Velrenia.MyScan.Shared.ViewModels
 {
@@ -58,7 +57,7 @@ namespace Velrenia.MyScan.Shared.ViewModels
         {
             base.OnItemAdded(sender, e);
 
-            NotificationService.Publish(new DismissProgressPopupMessage(this, new DisplayAlertPopupEventArgs(onCloseAction: () => { GoToItemDetailsScreenCommand.Execute(e); })));
+            NotificationService.Publish(new DismissProgressPopupMessage(this, new DisplayAlertPopupEventArgs(popupTransitionCompletedAction: () => { GoToItemDetailsScreenCommand.Execute(e); })));
 
             var item = Session.Instance.CartItems.LastOrDefault(i => i.Barcode == e.Item.Barcode);
             Session.Instance.SelectedItemId = item?.Id;

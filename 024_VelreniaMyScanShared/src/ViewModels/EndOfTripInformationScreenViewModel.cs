@@ -7,7 +7,6 @@ using Velrenia.MyScan.Shared.Messages;
 using Velrenia.MyScan.Shared.Services;
 using Velrenia.MyScan.Shared.Translations;
 using Velrenia.MyScan.Shared.Utils;
-using Velrenia.MyScan.Shared.ViewModelResults;
 
 namespace Velrenia.MyScan.Shared.ViewModels
 {
@@ -57,7 +56,7 @@ namespace Velrenia.MyScan.Shared.ViewModels
         {
             base.OnItemAdded(sender, e);
 
-            NotificationService.Publish(new DismissProgressPopupMessage(this, new DisplayAlertPopupEventArgs(onCloseAction: () => { GoToCartScreenCommand?.Execute(Tuple.Create(e, false)); })));
+            NotificationService.Publish(new DismissProgressPopupMessage(this, new DisplayAlertPopupEventArgs(popupTransitionCompletedAction: () => { GoToCartScreenCommand?.Execute(Tuple.Create(e, false)); })));
         }
     }
 }

@@ -4,7 +4,6 @@ using MvvmCross.ViewModels;
 using Velrenia.MyScan.Shared.Services;
 using Velrenia.MyScan.Shared.Translations;
 using Velrenia.MyScan.Shared.ViewModels;
-using Velrenia.MyScan.Shared.ViewModelResults;
 
 namespace Velrenia.MyScan.Shared.ViewModels
 {

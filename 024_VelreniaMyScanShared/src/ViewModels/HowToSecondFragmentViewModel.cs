@@ -1,6 +1,5 @@
 using Velrenia.MyScan.Shared.Services;
 using Velrenia.MyScan.Shared.Translations;
-using Velrenia.MyScan.Shared.ViewModelResults;
 
 namespace Velrenia.MyScan.Shared.ViewModels
 {

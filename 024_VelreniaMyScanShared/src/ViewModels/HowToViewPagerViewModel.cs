@@ -1,5 +1,4 @@
 using Velrenia.MyScan.Shared.Services;
-using Velrenia.MyScan.Shared.ViewModelResults;
 
 namespace Velrenia.MyScan.Shared.ViewModels
 {

@@ -16,7 +16,6 @@ using Velrenia.MyScan.Shared.Models;
 using Velrenia.MyScan.Shared.Services;
 using Velrenia.MyScan.Shared.Translations;
 using Velrenia.MyScan.Shared.Utils;
-using Velrenia.MyScan.Shared.ViewModelResults;
 
 namespace Velrenia.MyScan.Shared.ViewModels
 {

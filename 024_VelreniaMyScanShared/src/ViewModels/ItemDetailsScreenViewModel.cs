@@ -17,10 +17,10 @@ namespace Velrenia.MyScan.Shared.ViewModels
     using Services;
     using Translations;
     using Utils;
-    using static Core.CoreAppEngine;
     
     public class ItemDetailsScreenViewModel : BaseBasketAwareViewModel, IMvxViewModel<ItemAddedEventArgs>
     {
+        private IBasket Basket => CoreAppEngine.Basket;
         public IMvxAsyncCommand GoToWelcomeOrCartScreenCommand { get; set; }
         public IMvxAsyncCommand GoToCouponsScreenCommand { get; set; }
         public IMvxAsyncCommand GoToEotInformationScreenCommand { get; set; }

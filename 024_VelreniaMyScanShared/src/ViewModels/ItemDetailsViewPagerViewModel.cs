@@ -27,7 +27,7 @@ namespace Velrenia.MyScan.Shared.ViewModels
             {
                 var selectedItem = Session.Instance.GetSelectedItem();
 
-                return selectedItem?.AdditionalItemInfo?.Advertisements != null ? selectedItem.AdditionalItemInfo.Advertisements.Any(a => a.Media.Type == AdvertisementMediaType.VIDEO || a.Media.Type == AdvertisementMediaType.PICTURE) : false;
+                return selectedItem?.AdditionalItemInfo?.Advertisements != null ? selectedItem.AdditionalItemInfo.Advertisements.Any(a => a.Media.Type == AdvertisementMediaType.Video || a.Media.Type == AdvertisementMediaType.Image) : false;
             }
         }
 

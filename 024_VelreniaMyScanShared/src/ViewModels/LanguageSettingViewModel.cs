@@ -1,9 +1,7 @@
-using Velrenia.MyScan.Shared.Commands;
 using Velrenia.MyScan.Shared.Enums;
 using Velrenia.MyScan.Shared.Services;
 using Velrenia.MyScan.Shared.Translations;
 using Velrenia.MyScan.Shared.ViewModels;
-using Velrenia.MyScan.Shared.Extensions;
 using MvvmCross.Commands;
 
 namespace Velrenia.MyScan.Shared.ViewModels

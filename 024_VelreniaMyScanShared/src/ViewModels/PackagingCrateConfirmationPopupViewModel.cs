@@ -37,7 +37,7 @@ namespace Velrenia.MyScan.Shared.ViewModels
             {
                 var packagingTypeCrateList = _paramModel.PackagingRequiredEventArgs
                                                     .AvailablePackagings
-                                                    .Where(p => p.Type == PackagingType.Crate && p.Capacity >= _paramModel.NumberOfBottles)
+                                                    .Where(p => p.Type == PackagingType.Container && p.Capacity >= _paramModel.NumberOfBottles)
                                                     .ToList();
 
                 if (packagingTypeCrateList.Count > 1)

@@ -82,7 +82,7 @@ namespace Velrenia.MyScan.Shared.ViewModels
             {
                 Packagings = argsModel.PackagingRequiredEventArgs
                     .AvailablePackagings
-                    .Where(p => p.Type == PackagingType.Crate && p.Capacity >= argsModel.NumberOfBottles)
+                    .Where(p => p.Type == PackagingType.Container && p.Capacity >= argsModel.NumberOfBottles)
                     .ToList();
             }
             else if (argsModel.PackagingTypeFlow == PackagingTypeFlow.Crate
@@ -90,7 +90,7 @@ namespace Velrenia.MyScan.Shared.ViewModels
             {
                 Packagings = argsModel.PackagingRequiredEventArgs
                     .AvailablePackagings
-                    .Where(p => p.Type == PackagingType.FullCrate)
+                    .Where(p => p.Type == PackagingType.FullContainer)
                     .ToList();
             }
 

@@ -126,7 +126,7 @@ namespace Velrenia.MyScan.Shared.ViewModels
                 case PackagingTypeFlow.SingleBottles:
                     return PackagingType.SingleBottle;
                 case PackagingTypeFlow.Crate:
-                    return PackagingType.Crate;
+                    return PackagingType.Container;
                 case PackagingTypeFlow.Multipack:
                     return PackagingType.Multipack;
                 default:

@@ -1,0 +1,41 @@
+/*
+ * Stand-in for MvvmCross.IoC.IMvxIoCProvider: the container the app registers its services in and
+ * resolves them from; constructors of the types it builds get their parameters from it.
+ */
+using System;
+
+namespace MvvmCross.IoC
+{
+    public interface IMvxIoCProvider
+    {
+        bool CanResolve<T>() where T : class;
+
+        bool CanResolve(Type type);
+
+        T Resolve<T>() where T : class;
+
+        object Resolve(Type type);
+
+        bool TryResolve<T>(out T resolved) where T : class;
+
+        bool TryResolve(Type type, out object resolved);
+
+        void RegisterSingleton<TInterface>(TInterface instance) where TInterface : class;
+
+        void RegisterSingleton<TInterface>(Func<TInterface> constructor) where TInterface : class;
+
+        void RegisterType<TFrom, TTo>() where TFrom : class where TTo : class, TFrom;
+
+        void RegisterType<TInterface>(Func<TInterface> constructor) where TInterface : class;
+
+        T IoCConstruct<T>() where T : class;
+
+        object IoCConstruct(Type type);
+
+        object ConstructAndRegisterSingleton(Type type);
+
+        TInterface ConstructAndRegisterSingleton<TInterface, TType>() where TInterface : class where TType : class, TInterface;
+
+        void LazyConstructAndRegisterSingleton<TInterface, TType>() where TInterface : class where TType : class, TInterface;
+    }
+}
