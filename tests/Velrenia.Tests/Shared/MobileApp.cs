@@ -65,7 +65,7 @@ namespace Velrenia.Tests.Shared
             }));
             ioc.RegisterSingleton<IBarcodeScannerService>(new DummyBarcodeScannerService());
             ioc.RegisterSingleton<IErrorHandlerService>(new ErrorHandlerService());
-            ioc.RegisterType<ISettingsService, MobileSettingsService>();
+            ioc.LazyConstructAndRegisterSingleton<ISettingsService, MobileSettingsService>();
             ioc.LazyConstructAndRegisterSingleton<IUIFlowService, MobileUIFlowService>();
             ioc.LazyConstructAndRegisterSingleton<IResumeTripService, MobileSharedPrefsResumeTripService>();
         }

@@ -6,7 +6,6 @@ using System.Threading.Tasks;
 using MvvmCross;
 using MvvmCross.Plugin.JsonLocalization;
 using MvvmCross.Plugin.ResourceLoader;
-using Velrenia.BarcodeParser.Barcodes;
 using Velrenia.MyScan.Core.AppEngine;
 using Velrenia.MyScan.Core.Barcodes;
 using Velrenia.MyScan.Core.Baskets;

@@ -8,10 +8,6 @@ namespace MvvmCross.IoC
 {
     public interface IMvxIoCProvider
     {
-        bool CanResolve<T>() where T : class;
-
-        bool CanResolve(Type type);
-
         T Resolve<T>() where T : class;
 
         object Resolve(Type type);
@@ -21,12 +17,6 @@ namespace MvvmCross.IoC
         bool TryResolve(Type type, out object resolved);
 
         void RegisterSingleton<TInterface>(TInterface instance) where TInterface : class;
-
-        void RegisterSingleton<TInterface>(Func<TInterface> constructor) where TInterface : class;
-
-        void RegisterType<TFrom, TTo>() where TFrom : class where TTo : class, TFrom;
-
-        void RegisterType<TInterface>(Func<TInterface> constructor) where TInterface : class;
 
         T IoCConstruct<T>() where T : class;
 

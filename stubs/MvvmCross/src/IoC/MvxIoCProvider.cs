@@ -1,6 +1,6 @@
 /*
- * Stand-in for MvvmCross.IoC.MvxIoCProvider: a thread-safe container of singletons (built at once or
- * on first use) and types built anew on every resolve. A type is built through its public
+ * Stand-in for MvvmCross.IoC.MvxIoCProvider: a thread-safe container of singletons, built at once or
+ * on first use. A type is built through its public
  * constructor with the most parameters whose types all resolve. Initialize() makes the container
  * that Mvx.IoCProvider returns.
  */
@@ -20,16 +20,6 @@ namespace MvvmCross.IoC
         public static IMvxIoCProvider Initialize()
         {
             return Instance ?? new MvxIoCProvider();
-        }
-
-        public bool CanResolve<T>() where T : class => CanResolve(typeof(T));
-
-        public bool CanResolve(Type type)
-        {
-            lock (_lock)
-            {
-                return _resolvers.ContainsKey(type);
-            }
         }
 
         public T Resolve<T>() where T : class => (T)Resolve(typeof(T));
@@ -65,15 +55,6 @@ namespace MvvmCross.IoC
 
         public void RegisterSingleton<TInterface>(TInterface instance) where TInterface : class
             => SetResolver(typeof(TInterface), () => instance);
-
-        public void RegisterSingleton<TInterface>(Func<TInterface> constructor) where TInterface : class
-            => SetResolver(typeof(TInterface), Lazily(() => constructor()));
-
-        public void RegisterType<TFrom, TTo>() where TFrom : class where TTo : class, TFrom
-            => SetResolver(typeof(TFrom), () => IoCConstruct(typeof(TTo)));
-
-        public void RegisterType<TInterface>(Func<TInterface> constructor) where TInterface : class
-            => SetResolver(typeof(TInterface), () => constructor());
 
         public T IoCConstruct<T>() where T : class => (T)IoCConstruct(typeof(T));
 

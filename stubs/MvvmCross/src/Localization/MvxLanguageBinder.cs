@@ -8,8 +8,6 @@ namespace MvvmCross.Localization
     public interface IMvxLanguageBinder
     {
         string GetText(string entryKey);
-
-        string GetText(string entryKey, params object[] args);
     }
 
     public class MvxLanguageBinder : IMvxLanguageBinder
@@ -31,11 +29,6 @@ namespace MvvmCross.Localization
             }
 
             return $"{_namespaceName}|{_typeName}|{entryKey}";
-        }
-
-        public string GetText(string entryKey, params object[] args)
-        {
-            return string.Format(GetText(entryKey), args);
         }
     }
 }
