@@ -16,7 +16,7 @@ namespace Com.Renrino.Dms.Imported {
 
 	// Metadata.xml XPath class reference: path="/api/package[@name='com.renrino.dms.imported']/class[@name='CpmBase']"
 	[global::Android.Runtime.Register ("com/renrino/dms/imported/CpmBase", DoNotGenerateAcw=true)]
-	public class CpmBase : global::Java.Lang.Object {
+	public unsafe class CpmBase : global::Java.Lang.Object {
 
 		/// <summary>
 		/// One table shared by all instances and bound to the Java class by its JNI name. It

@@ -1,0 +1,12 @@
+/*
+ * Stand-in for Mono.Android's Android.OS.IBinder: what a bound service hands its clients (001 passes it only).
+ */
+using Android.Runtime;
+
+namespace Android.OS
+{
+    [Register("android/os/IBinder")]
+    public interface IBinder : IJavaObject
+    {
+    }
+}

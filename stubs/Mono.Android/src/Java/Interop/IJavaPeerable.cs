@@ -1,0 +1,13 @@
+/*
+ * Stand-in for Java.Interop's IJavaPeerable: a managed object that is the peer of a Java object.
+ */
+using System;
+
+namespace Java.Interop
+{
+    public interface IJavaPeerable : IDisposable
+    {
+        JniPeerMembers JniPeerMembers { get; }
+        JniObjectReference PeerReference { get; }
+    }
+}
