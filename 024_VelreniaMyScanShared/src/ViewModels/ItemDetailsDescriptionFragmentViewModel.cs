@@ -476,8 +476,8 @@ namespace Velrenia.MyScan.Shared.ViewModels
                 ExtraInfoVisibility = HasAgeRestriction || !string.IsNullOrEmpty(ExtraInfo);
                 ItemImage = selectedItem.ItemImage;
                 HasDeposit = selectedItem.HasDeposit;
-                DepositPriceAndDescription = string.Format(TextSource.GetText(TranslationKeys.PackagingDeposit),
-                                                           PriceFormater.FormatWhole(selectedItem.Price.Deposit / selectedItem.Quantity));
+                DepositPriceAndDescription = TextSource.GetText(TranslationKeys.PackagingDeposit) +
+                                             PriceFormater.FormatWhole(selectedItem.Price.Deposit / selectedItem.Quantity);
                 IncreaseItemQuantityVisibility = selectedItem?.Attributes?.UpdateQuantityAllowed ?? true;
                 ImageUri = selectedItem.ImageUri;
 
