@@ -2,6 +2,8 @@ using Velrenia.Selfscan.Barcodes;
 
 namespace Velrenia.MyScan.Core.Selfscan
 {
+	using BarcodeParser = global::Velrenia.Selfscan.Barcodes.BarcodeParser;
+
 	internal static class SelfscanBarcodeParserExtensions
 	{
 		public static void AddAllFormats<BarcodeType>(this BarcodeParser subject, params string[] formats)

@@ -5,6 +5,8 @@ using System;
 
 namespace Velrenia.MyScan.Core.Selfscan
 {
+	using BarcodeParser = global::Velrenia.Selfscan.Barcodes.BarcodeParser;
+
 	internal static class SelfscanBarcodeParserFactory
 	{
 		public static BarcodeParser Create(BarcodeParameters barcodeParameters)

@@ -23,6 +23,7 @@ using Velrenia.MyScan.Core.Selfscan.PassThrough;
 using Velrenia.ParametersService;
 using Velrenia.MyScan.Core.Mobile.Basket;
 using Velrenia.MyScan.Core.Selfscan.Barcodes;
+using Velrenia.MyScan.Core.Selfscan.Barcodes.Factory;
 using Velrenia.MyScan.Core.Selfscan.BarcodeParsing;
 using Velrenia.MyScan.Core.ShoppingLists;
 using Velrenia.MyScan.Core.HistoricalBaskets;
@@ -50,7 +51,7 @@ namespace Velrenia.MyScan.Core.Mobile.AppEngine
 
 			var parameters = CreateAndLoadParameters(settings, cookieContainer, logWriter, restClientService);
 
-			if (parameters.OfflineTicketProcessorParameters.TicketProcessorType == Enums.TicketProcessorType.Hybrid)
+			if (parameters.OfflineTicketProcessorParameters.TicketProcessorType == Selfscan.ProgramParameters.Enums.TicketProcessorType.HybridTicketProcessor)
 			{
 				throw new InvalidOperationException("HybridTicketProcessor configuration is not supported in MobileAppEngine.");
 			}
@@ -117,10 +118,10 @@ namespace Velrenia.MyScan.Core.Mobile.AppEngine
 			var legacyPluginUri = true;
 			var myScanPluginUris = myScanPluginUriParser.Get(settings.ServerUri, legacyPluginUri);
 
-			var parameterService = ParametersServiceFactory.Create(myScanPluginUris.SelfScanEnginePluginUri, restClient, logWriter, legacyDeviceMode:false);
+			var parameterService = ParametersServiceFactory.Create(myScanPluginUris.SelfScanEnginePluginUri, restClient, logWriter, isCachingRequired: false);
 			var resolveParameterSettings = new ParametersServiceSettings
 			{
-				ProgramName = SelfscanConstants.Requests.ProgramName,
+				ProgramName = Selfscan.BusinessServer.SelfscanConstants.Requests.ProgramName,
 				StoreId = settings.Store.Id,
 			};
 

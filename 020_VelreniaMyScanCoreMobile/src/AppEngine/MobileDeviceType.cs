@@ -6,7 +6,9 @@ namespace Velrenia.MyScan.Core.Mobile.AppEngine
 	public enum MobileDeviceType
 	{
 		Android,
-		IPhone
+		IPhone,
+
+		AndroidMobile
 	}
 
 	internal static class MobileDeviceTypeToOriginConverter
@@ -16,6 +18,7 @@ namespace Velrenia.MyScan.Core.Mobile.AppEngine
 			switch (mobileDeviceType)
 			{
 				case MobileDeviceType.Android:
+				case MobileDeviceType.AndroidMobile:
 					return Origin.Android;
 				case MobileDeviceType.IPhone:
 					return Origin.IPhone;

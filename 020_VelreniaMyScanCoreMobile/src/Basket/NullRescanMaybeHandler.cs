@@ -1,6 +1,8 @@
 using Velrenia.MyScan.Core.Selfscan.Baskets;
 using Velrenia.MyScan.Core.Selfscan.Baskets.Finish;
 using Velrenia.MyScan.Core.Selfscan.BusinessServer;
+using Velrenia.ShoppingTripInfo.DTO;
+using EndOfTicketResultDTO = global::Selfscan.DTO.EndOfTicketResultDTO;
 
 namespace Velrenia.MyScan.Core.Mobile.Basket
 {

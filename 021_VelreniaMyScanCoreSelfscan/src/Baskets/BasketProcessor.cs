@@ -15,7 +15,6 @@ using Velrenia.MyScan.Core.Selfscan.Baskets.Data;
 using Velrenia.MyScan.Core.Selfscan.Baskets.View;
 using Velrenia.MyScan.Core.Selfscan.Cache;
 using Velrenia.MyScan.Core.Selfscan.MyPromo;
-using Velrenia.MyScan.Core.Selfscan.Thread;
 using Velrenia.Selfscan;
 using Velrenia.Selfscan.Attributes;
 using Velrenia.Selfscan.Processing;
@@ -337,7 +336,7 @@ namespace Velrenia.MyScan.Core.Selfscan.Baskets
         public void InitializeMediaProvider(BasketStartData startData)
         {
             ParameterCheck.CheckNotNull(startData, nameof(startData));
-            _mediaProviderService.InitializeMediaProvider(startData.Language, false, customerId: startData.CustomerId, storeId: startData.StoreId);
+            _mediaProviderService.InitializeMediaProvider(startData.Language, false, cardNumber: startData.CustomerId, storeId: startData.StoreId);
         }
 
         private IEnumerable<Advertisement> GetItemAdvertisements(ScanEntry scanEntry)

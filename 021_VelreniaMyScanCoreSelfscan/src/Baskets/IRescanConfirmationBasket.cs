@@ -4,6 +4,7 @@
  * type together with the server's end-of-ticket result.
  */
 using Velrenia.MyScan.Core.Selfscan.Baskets.Finish;
+using Velrenia.ShoppingTripInfo.DTO;
 
 namespace Velrenia.MyScan.Core.Selfscan.Baskets
 {

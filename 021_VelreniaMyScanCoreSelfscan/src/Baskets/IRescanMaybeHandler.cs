@@ -1,4 +1,6 @@
 using Velrenia.MyScan.Core.Selfscan.Baskets.Finish;
+using Velrenia.ShoppingTripInfo.DTO;
+using EndOfTicketResultDTO = global::Selfscan.DTO.EndOfTicketResultDTO;
 
 namespace Velrenia.MyScan.Core.Selfscan.Baskets
 {

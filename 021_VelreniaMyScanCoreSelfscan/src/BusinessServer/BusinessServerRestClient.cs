@@ -6,13 +6,15 @@ using Velrenia.MyScan.Core.Selfscan.Baskets;
 using Velrenia.MyScan.Core.Selfscan.Baskets.Finish;
 using Velrenia.MyScan.Core.Selfscan.Coupons;
 using Velrenia.Selfscan.DTO;
+using Velrenia.ShoppingTripInfo.DTO;
+using EndOfTicketResultDTO = global::Selfscan.DTO.EndOfTicketResultDTO;
 
 namespace Velrenia.MyScan.Core.Selfscan.BusinessServer
 {
     using System.Threading.Tasks;
     using AgeVerification = Velrenia.AgeVerification.Dto.AgeVerificationResultDto;
     using AgeVerificationDTO = Velrenia.AgeVerification.Dto.AgeVerificationDataDto;
-    using ShoppingTripDataDTO = Velrenia.MyScan.Core.Selfscan.Baskets.Data.ShoppingTripDataDTO;
+    using ShoppingTripDataDTO = Velrenia.Selfscan.Processing.ShoppingTripDataDTO;
     using ReceiptResultDto = Velrenia.MyScan.Core.Selfscan.Baskets.Finish.ReceiptResultDto;
     using VELRENIA.General.ShoppingLists;
     using VELRENIA.General.VELRENIAXml;
@@ -384,7 +386,7 @@ namespace Velrenia.MyScan.Core.Selfscan.BusinessServer
             };
 
             var response = await PostAsync<AdvertisementMapping>(getSystemAdvertisementsMappingUri, "Could not retrieve the system advertisements!",
-                                                                 getAdvertismentMappingParameters, null, contentType: S.BusinessServerGenerateAdvertisementMappingApplicationXmlContent)
+                                                                 getAdvertismentMappingParameters, null, acceptRestRequest: S.BusinessServerGenerateAdvertisementMappingApplicationXmlContent)
                                                                  .ConfigureAwait(false);
 
             return response.Data;
@@ -446,7 +448,7 @@ namespace Velrenia.MyScan.Core.Selfscan.BusinessServer
                                      };
 
                 var response = await PostAsync<AdvertisementMapping>(getDynamicAdvertisementsMappingUri, "Could not retrieve the customer advertisements!",
-                                                                     getAdvertismentMappingParameters, null, contentType: S.BusinessServerGenerateAdvertisementMappingApplicationXmlContent)
+                                                                     getAdvertismentMappingParameters, null, acceptRestRequest: S.BusinessServerGenerateAdvertisementMappingApplicationXmlContent)
                                                                      .ConfigureAwait(false);
                 result = response.Data;
             }

@@ -25,6 +25,9 @@ using System.Net;
 using Velrenia.Logging;
 using Velrenia.Rest;
 using Velrenia.MyScan.Core.Settings;
+using Velrenia.ShoppingTripInfo.DTO;
+using EndOfTicketResultDTO = global::Selfscan.DTO.EndOfTicketResultDTO;
+using ShoppingTripDataDTO = Velrenia.Selfscan.Processing.ShoppingTripDataDTO;
 
 namespace Velrenia.MyScan.Core.Selfscan.BusinessServer
 {

@@ -16,6 +16,10 @@ using System.Collections.Generic;
 using System.IO;
 using System.Threading.Tasks;
 using Velrenia.MyScan.Core.Selfscan.StorageFilePath;
+using Velrenia.ShoppingTripInfo.DTO;
+using EndOfTicketResultDTO = global::Selfscan.DTO.EndOfTicketResultDTO;
+using PosTicketResultDTO = global::Selfscan.DTO.PosTicketResultDTO;
+using ShoppingTripDataDTO = Velrenia.Selfscan.Processing.ShoppingTripDataDTO;
 
 namespace Velrenia.MyScan.Core.Selfscan.BusinessServer
 {
@@ -46,20 +50,20 @@ namespace Velrenia.MyScan.Core.Selfscan.BusinessServer
         /// <param name="ticketVersion">ticket version. Can be null if the ticket was not already created</param>
         public EndOfTicketResultDTO EndTrip(ShoppingTripEndPropertiesDTO shoppingTripEndPropertiesDto, string ticketId, string ticketVersion)
         {
-            _logWriter.Write("End Trip - Offline Mode");
+            _logWriter.WriteInfo("End Trip - Offline Mode");
             return GetEndTripResult();
         }
 
         public EndOfTicketResultDTO EndTripWithTransfer(ShoppingTripEndPropertiesDTO shoppingTripEndPropertiesDto, TicketDTO ticket)
         {
-            _logWriter.Write("End Trip With Transfer - Offline Mode");
+            _logWriter.WriteInfo("End Trip With Transfer - Offline Mode");
             return GetEndTripResult();
         }
 
         public EndOfTicketResultDTO EndTripWithSynchronize(ShoppingTripEndPropertiesDTO shoppingTripEndPropertiesDto,
                                                            TicketDTO ticket)
         {
-            _logWriter.Write("End Trip With Synchronize - Offline Mode");
+            _logWriter.WriteInfo("End Trip With Synchronize - Offline Mode");
             return GetEndTripResult();
         }
         #endregion
@@ -95,7 +99,7 @@ namespace Velrenia.MyScan.Core.Selfscan.BusinessServer
 
         public bool CancelTrip(string basketId)
         {
-            _logWriter.Write("Cancel Trip - Offline Mode");
+            _logWriter.WriteInfo("Cancel Trip - Offline Mode");
             return true;
         }
 

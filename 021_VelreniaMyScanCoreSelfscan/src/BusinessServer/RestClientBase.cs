@@ -193,7 +193,7 @@ namespace Velrenia.MyScan.Core.Selfscan.BusinessServer
             catch (Exception ex)
             {
                 _logWriter.Write(ex.ToString(), LogLevel.Error);
-                _logWriter.Write(ex.StackTrace);
+                _logWriter.WriteError(ex.StackTrace);
                 throw new MyScanServiceException(errorMessage);
             }
         }

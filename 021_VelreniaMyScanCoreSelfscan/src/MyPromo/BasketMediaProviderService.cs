@@ -13,6 +13,7 @@ namespace Velrenia.MyScan.Core.Selfscan.MyPromo
     using MyScan.Core.MyPromo;
     using MyScan.Core.Selfscan.BusinessServer;
     using DataClassifications.Session;
+    using AdditionalInformation = global::Selfscan.Extensions.AdditionalInformation;
 
     public class BasketMediaProviderService : IBasketMediaProvider, IMediaProviderService
     {

@@ -37,6 +37,26 @@ namespace Velrenia.MyScan.Core.Selfscan.Barcodes.Factory
             return barcode;
         }
 
+        public bool TryCreateParsedBarcode<T>(string barcodeString, out T barcode) where T : Barcode
+        {
+            barcode = null;
+            if (string.IsNullOrEmpty(barcodeString))
+            {
+                return false;
+            }
+
+            try
+            {
+                barcode = _barcodeParser.Parse(CreateBarcodeData(barcodeString)) as T;
+            }
+            catch (Exception)
+            {
+                // A string that no format parses gives no barcode.
+            }
+
+            return barcode != null;
+        }
+
         private BarcodeData CreateBarcodeData(string barcodeString)
         {
             AimBarcode aimBarcode = new AimBarcode(barcodeString);

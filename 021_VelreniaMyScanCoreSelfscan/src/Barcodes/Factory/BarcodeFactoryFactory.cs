@@ -5,6 +5,7 @@
 using Velrenia.BarcodeParser;
 using Velrenia.MyScan.Core.Barcodes.Factory;
 using Velrenia.Selfscan.Barcodes;
+using IBarcodeParser = Velrenia.BarcodeParser.IBarcodeParser;
 
 namespace Velrenia.MyScan.Core.Selfscan.Barcodes.Factory
 {

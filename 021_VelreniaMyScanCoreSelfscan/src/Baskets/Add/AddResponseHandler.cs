@@ -1,5 +1,4 @@
 using Velrenia.MyScan.Core.Baskets;
-using Velrenia.MyScan.Core.Baskets.AddItem;
 using Velrenia.MyScan.Core.Baskets.Data;
 using Velrenia.MyScan.Core.Barcodes;
 using Velrenia.MyScan.Core.MyPromo;

@@ -9,6 +9,8 @@ using Velrenia.Selfscan;
 
 namespace Velrenia.MyScan.Core.Selfscan.Baskets.Coupons
 {
+    using Barcodes = global::Velrenia.Barcodes;
+
     internal class BasketCoupons : IBasketCoupons
     {
         private readonly IBasket _basket;

@@ -8,6 +8,8 @@ using Selfscan.Shopping;
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using Velrenia.ShoppingTripInfo.DTO;
+using EndOfTicketResultDTO = global::Selfscan.DTO.EndOfTicketResultDTO;
 
 namespace Velrenia.MyScan.Core.Selfscan.Baskets.Finish
 {
@@ -39,7 +41,7 @@ namespace Velrenia.MyScan.Core.Selfscan.Baskets.Finish
                 PreventRescan = false,
                 ScanErrorCount = 0,
                 ScanMissCount = 0,
-                Timestamp = DateTime.Now.ToString(SelfscanConstants.Requests.TimestampFormat),
+                Timestamp = DateTime.Now.ToString(BusinessServer.SelfscanConstants.Requests.TimestampFormat),
                 UnknownItemCount = unknownItemCount,
                 EstimatedAge = estimatedAge,
                 Attributes = basketFinishData?.Attributes?.Select(kvp => new AttributeDTO { Name = kvp.Key, Value = kvp.Value })?.ToList() ?? new List<AttributeDTO>()
@@ -50,7 +52,7 @@ namespace Velrenia.MyScan.Core.Selfscan.Baskets.Finish
 
         public static void UpdateTripEndProperties(ShoppingTripEndPropertiesDTO shoppingTripEndProperties, bool? rescanRequired = null, bool? preventRescan = null, bool? rescanConfirmed = null)
         {
-            shoppingTripEndProperties.Timestamp = DateTime.Now.ToString(SelfscanConstants.Requests.TimestampFormat);
+            shoppingTripEndProperties.Timestamp = DateTime.Now.ToString(BusinessServer.SelfscanConstants.Requests.TimestampFormat);
             if (rescanRequired != null)
             {
                 shoppingTripEndProperties.RescanRequired = rescanRequired.Value;

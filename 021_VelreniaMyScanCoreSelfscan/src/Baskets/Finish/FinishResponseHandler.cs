@@ -3,6 +3,7 @@ using Velrenia.MyScan.Core.Baskets;
 using Velrenia.MyScan.Core.MyPromo;
 using Velrenia.Selfscan;
 using System.Collections.Generic;
+using EndOfTicketResultDTO = global::Selfscan.DTO.EndOfTicketResultDTO;
 
 namespace Velrenia.MyScan.Core.Selfscan.Baskets.Finish
 {

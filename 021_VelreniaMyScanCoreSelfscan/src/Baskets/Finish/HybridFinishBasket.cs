@@ -3,6 +3,8 @@ using Velrenia.Selfscan.Processing;
 using Velrenia.ServerAvailabilityMonitor;
 using Velrenia.Selfscan.DTO;
 using Velrenia.Selfscan;
+using Velrenia.ShoppingTripInfo.DTO;
+using EndOfTicketResultDTO = global::Selfscan.DTO.EndOfTicketResultDTO;
 
 namespace Velrenia.MyScan.Core.Selfscan.Baskets.Finish
 {

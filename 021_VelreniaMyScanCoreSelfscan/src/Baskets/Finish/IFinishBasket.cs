@@ -4,6 +4,8 @@
  * id and receipt id.
  */
 using Velrenia.Selfscan.Processing;
+using Velrenia.ShoppingTripInfo.DTO;
+using EndOfTicketResultDTO = global::Selfscan.DTO.EndOfTicketResultDTO;
 
 namespace Velrenia.MyScan.Core.Selfscan.Baskets.Finish
 {
