@@ -25,6 +25,19 @@ namespace Velrenia.MyScan.Core.Selfscan.Baskets
             { TicketResult.ItemOnSale, AddItemErrorCode.ItemOnSale  }, // 16
             { TicketResult.ItemMultiple, AddItemErrorCode.Other  }, // 15
             { TicketResult.SecondHandset, AddItemErrorCode.SecondHandset  }, // 17
+            { TicketResult.TicketNotFound, AddItemErrorCode.BasketNotFound },
+            { TicketResult.ItemNotFound, AddItemErrorCode.ItemNotFound },
+            { TicketResult.ItemOverdue, AddItemErrorCode.ItemOverdue },
+            { TicketResult.InvalidPackaging, AddItemErrorCode.InvalidPackaging },
+            { TicketResult.InvalidQuantity, AddItemErrorCode.InvalidQuantity },
+            { TicketResult.InsufficientItemCapacity, AddItemErrorCode.InsufficientItemCapacity },
+            { TicketResult.MultiplicationNotAllowed, AddItemErrorCode.MultiplicationNotAllowed },
+            { TicketResult.NoItemBarcode, AddItemErrorCode.NoItemBarcode },
+            { TicketResult.ServiceUnavailable, AddItemErrorCode.ServiceUnavailable },
+            { TicketResult.ScanningNotAllowed, AddItemErrorCode.ScanningNotAllowed },
+            { TicketResult.UniqueItemAlreadyScanned, AddItemErrorCode.UniqueItemAlreadyAdded },
+            { TicketResult.UniqueGroupAlreadyScanned, AddItemErrorCode.UniqueGroupAlreadyAdded },
+            { TicketResult.Cancelled, AddItemErrorCode.BasketCancelled },
         };
 
         internal static AddItemErrorCode Map(TicketResult ticketResult)

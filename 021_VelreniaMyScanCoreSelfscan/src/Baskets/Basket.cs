@@ -155,7 +155,7 @@ namespace Velrenia.MyScan.Core.Selfscan.Baskets
             try
             {
                 StartOrContinue(startData);
-                StartFinishing(startData);
+                LoadMediaAndCoupons(startData);
                 Started?.Invoke(this, new BasketStartedEventArgs(this, startData, GetEventAdvertisements(SelfScanEvents.WelcomeScreen)));
             }
             catch (Exception e)
@@ -214,8 +214,8 @@ namespace Velrenia.MyScan.Core.Selfscan.Baskets
         {
             lock (_lock)
             {
-                _basketState = BasketState.Starting;
                 ClearBasket();
+                _basketState = BasketState.Starting;
                 _basketProcessor.Start(startData);
                 _basketState = BasketState.Started;
             }
@@ -224,14 +224,18 @@ namespace Velrenia.MyScan.Core.Selfscan.Baskets
         /// <summary>
         /// Loads the media and the coupons of a newly started trip; coupons activate once the basket is started.
         /// </summary>
-        private void StartFinishing(BasketStartData startData)
+        private void LoadMediaAndCoupons(BasketStartData startData)
         {
             _basketProcessor.InitializeMediaProvider(startData);
             _basketCoupons.LoadAndActivate(startData);
         }
 
+        /// <summary>
+        /// Abandons the basket's trip, its coupons, age checks and shopping list.
+        /// </summary>
         private void ClearBasket()
         {
+            _basketState = BasketState.AbandoningBasket;
             _basketData.Clear();
             _basketCoupons.Clear();
             _ageVerification.Clear();
@@ -249,7 +253,6 @@ namespace Velrenia.MyScan.Core.Selfscan.Baskets
             {
                 lock (_lock)
                 {
-                    _basketState = BasketState.AbandoningBasket;
                     ClearBasket();
                     _basketState = BasketState.NotInitialized;
                 }
@@ -714,15 +717,8 @@ namespace Velrenia.MyScan.Core.Selfscan.Baskets
 
         public IEnumerable<Advertisement> GetEventAdvertisements(SelfScanEvents selfscanEvent)
         {
-            try
-            {
-                return _basketProcessor.GetEventAdvertisements(selfscanEvent).ToList();
-            }
-            catch (Exception e)
-            {
-                LogService.Instance.Error($"{GetType().Name}.GetEventAdvertisements exception", e);
-                return new List<Advertisement>();
-            }
+            // The media provider gives none before it is initialized.
+            return _basketProcessor.GetEventAdvertisements(selfscanEvent)?.ToList() ?? new List<Advertisement>();
         }
 
         /// <summary>
