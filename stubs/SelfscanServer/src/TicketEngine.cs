@@ -2,22 +2,20 @@
  * Part of the stand-in for the store's self-scan server: the ticket engine that 035's
  * SelfscanEngineProcessor calls. It keeps the trips in memory and prices scan entries from the
  * store's item file, Data/Stores/{storeId}/Items.json: one regular item per unit, and one container
- * item when the chosen packaging refers to an item of the file. A change names the ticket version
+ * item when the chosen packaging refers to an item of the file; a coupon of the customer's (Data/Coupons.json)
+ * is activated as an item without a price. A change names the ticket version
  * it was made on; on the current version it answers with the delta (013 DtoMapper.GetDelta), on
- * any other it asks the client to synchronize. The models and the wire text come from 032
+ * any other it asks the client to synchronize; an ended trip takes no more changes. The models and the wire text come from 032
  * (TicketDtoMapper) and the DTO parts 034/037.
  */
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using Velrenia.DTO;
 using Velrenia.Selfscan;
 using Velrenia.Selfscan.Attributes;
 using Velrenia.Selfscan.DTO;
 using Velrenia.Selfscan.Processing;
-using Velrenia.Serialization;
-using Velrenia.Serialization.Json;
 using Velrenia.ShoppingTripInfo.DTO;
 
 namespace SelfscanServer
@@ -30,8 +28,6 @@ namespace SelfscanServer
         public const int TicketInterfaceVersion = 2;
 
         private const string TripStarted = "TripStarted";
-
-        private static readonly ISerializer _serializer = new JsonSerializer();
 
         private readonly StoreData _storeData;
         private readonly Dictionary<string, Trip> _trips = new Dictionary<string, Trip>();
@@ -108,7 +104,7 @@ namespace SelfscanServer
                 if (!TryGetTrip(ticketId, ticketVersion, out var trip, out var result))
                     return Response(result, entry, null, null, null);
 
-                var priced = Price(trip.Ticket.MetaData.StoreId, entry, true);
+                var priced = Price(trip.Ticket, entry, true);
                 if (priced.Result != TicketResult.Success)
                     return Response(priced.Result, entry, priced.Packagings, priced.Information, null);
 
@@ -150,7 +146,7 @@ namespace SelfscanServer
 
                 var entry = entries[index];
                 var modified = new ScanEntryDTO { Id = entry.Id, Quantity = quantity, Attributes = entry.Attributes, Timestamp = entry.Timestamp, Barcode = entry.Barcode, Packaging = entry.Packaging };
-                var priced = Price(trip.Ticket.MetaData.StoreId, modified, true);
+                var priced = Price(trip.Ticket, modified, true);
                 if (priced.Result != TicketResult.Success)
                     return Response(priced.Result, entry, priced.Packagings, priced.Information, null);
 
@@ -171,7 +167,7 @@ namespace SelfscanServer
                 if (ticketId == null || !_trips.TryGetValue(ticketId, out var trip))
                     return Response(TicketResult.TicketNotFound, entry, null, null, null);
 
-                var priced = Price(trip.Ticket.MetaData.StoreId, entry, false);
+                var priced = Price(trip.Ticket, entry, false);
                 if (priced.Result != TicketResult.Success)
                     return Response(priced.Result, entry, priced.Packagings, priced.Information, null);
 
@@ -206,7 +202,7 @@ namespace SelfscanServer
                     if (index >= 0 && entries[index].Quantity == entry.Quantity)
                         continue;
 
-                    var priced = Price(trip.Ticket.MetaData.StoreId, entry, false);
+                    var priced = Price(trip.Ticket, entry, false);
                     if (priced.Result != TicketResult.Success)
                         continue;
 
@@ -225,6 +221,36 @@ namespace SelfscanServer
             }
         }
 
+        /// <summary>
+        /// Gets the ticket of a started trip, or null if there is no started trip of that id, or the
+        /// ticket has another version than the given one (if one is given).
+        /// </summary>
+        public TicketDTO GetStartedTicket(string ticketId, string ticketVersion)
+        {
+            lock (_lock)
+            {
+                return ticketId != null && _trips.TryGetValue(ticketId, out var trip) && trip.Status == TripStarted
+                    && (ticketVersion == null || trip.Ticket.Version == ticketVersion) ? trip.Ticket : null;
+            }
+        }
+
+        /// <summary>
+        /// Ends a started trip with a status as the app reads it (e.g. Finished, Rescan, Cancelled).
+        /// </summary>
+        /// <returns>False if there is no started trip of that id.</returns>
+        public bool EndTrip(string ticketId, string status, string action)
+        {
+            lock (_lock)
+            {
+                if (ticketId == null || !_trips.TryGetValue(ticketId, out var trip) || trip.Status != TripStarted)
+                    return false;
+
+                trip.Status = status;
+                trip.LastAction = action;
+                return true;
+            }
+        }
+
         private bool TryGetTrip(string ticketId, string ticketVersion, out Trip trip, out TicketResult result)
         {
             if (ticketId == null || !_trips.TryGetValue(ticketId, out trip))
@@ -234,7 +260,8 @@ namespace SelfscanServer
             }
             else
             {
-                result = trip.Ticket.Version == ticketVersion ? TicketResult.Success : TicketResult.SynchronizationRequired;
+                result = trip.Status != TripStarted ? TicketResult.ScanningNotAllowed
+                    : trip.Ticket.Version == ticketVersion ? TicketResult.Success : TicketResult.SynchronizationRequired;
             }
 
             return result == TicketResult.Success;
@@ -277,16 +304,16 @@ namespace SelfscanServer
         }
 
         /// <summary>
-        /// Prices a scan entry from the store's item file.
+        /// Prices a scan entry of a ticket from the store's item file.
         /// </summary>
         /// <param name="requirePackaging">Whether an item that needs packaging is refused without one.</param>
-        private Priced Price(string storeId, ScanEntryDTO entry, bool requirePackaging)
+        private Priced Price(TicketDTO ticket, ScanEntryDTO entry, bool requirePackaging)
         {
-            var items = LoadItems(storeId) ?? new StoreItem[0];
+            var items = LoadItems(ticket.MetaData.StoreId) ?? new StoreItem[0];
             var scanEntry = TicketDtoMapper.CreateScanEntry(entry);
             var storeItem = items.FirstOrDefault(item => item.Barcode == scanEntry.Barcode.BarcodeString);
             if (storeItem == null)
-                return new Priced(TicketResult.ItemNotFound, null);
+                return PriceCoupon(ticket, entry, scanEntry);
 
             var priced = new Priced(TicketResult.Success, storeItem.AdditionalInformation) { Packagings = storeItem.Packagings ?? new PackagingDTO[0] };
             var packagings = priced.Packagings.Select(TicketDtoMapper.CreatePackaging).ToList();
@@ -312,6 +339,25 @@ namespace SelfscanServer
             return priced;
         }
 
+        /// <summary>
+        /// Prices the scan of a coupon that the coupon file holds for the ticket's customer: it activates
+        /// the coupon as one item without a price, once per ticket. A barcode that is neither an item nor
+        /// such a coupon is not found.
+        /// </summary>
+        private Priced PriceCoupon(TicketDTO ticket, ScanEntryDTO entry, ScanEntry scanEntry)
+        {
+            var coupon = StoreCoupon.Read(_storeData, ticket.MetaData.CustomerId).FirstOrDefault(known => known.Barcode == scanEntry.Barcode.BarcodeString);
+            if (coupon == null)
+                return new Priced(TicketResult.ItemNotFound, null);
+
+            if (ticket.ScanEntries.Any(known => known.Id != entry.Id && known.Barcode == entry.Barcode))
+                return new Priced(TicketResult.CouponAlreadyActivated, null);
+
+            var priced = new Priced(TicketResult.Success, null);
+            priced.Items.Add(CreateItem(scanEntry, ItemType.Regular, coupon.ToStoreItem(ticket.MetaData.Language)));
+            return priced;
+        }
+
         private static ItemDTO CreateItem(ScanEntry scanEntry, ItemType itemType, StoreItem storeItem)
         {
             var attributes = new AttributeCollection();
@@ -325,14 +371,7 @@ namespace SelfscanServer
 
         private StoreItem[] LoadItems(string storeId)
         {
-            var file = _storeData.GetStoreFile(storeId, "Items", ".json");
-            if (file == null)
-                return null;
-
-            using (var stream = File.OpenRead(file))
-            {
-                return _serializer.Deserialize<StoreItem[]>(stream);
-            }
+            return _storeData.Read<StoreItem[]>(_storeData.GetStoreFile(storeId, "Items", ".json"));
         }
 
         private static TicketResponseDTO Response(TicketResult result, ScanEntryDTO entry, PackagingDTO[] packagings, AdditionalInformationDto information, TicketDTO ticket)
