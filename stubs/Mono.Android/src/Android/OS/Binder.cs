@@ -9,6 +9,10 @@ namespace Android.OS
     [Register("android/os/Binder", DoNotGenerateAcw = true)]
     public class Binder : Java.Lang.Object, IBinder
     {
+        public Binder()
+        {
+        }
+
         protected Binder(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer)
         {
         }
