@@ -32,6 +32,8 @@ namespace Android.Content
 
         public virtual Resources Resources => Resources.System;
 
+        public virtual AssetManager Assets => new AssetManager();
+
         public virtual string PackageName => ResourceTable.Manifest.Package;
 
         public virtual ApplicationInfo ApplicationInfo => ResourceTable.Manifest.ApplicationInfo;
