@@ -13,7 +13,7 @@ namespace Velrenia.MyScan.Core.Android.Mobile
         {
             LogStartupInfo(barcodeScanner, logWriter, settings.ServerUri, settings.Store.Id);
 
-            return MobileAppEngineFactory.Create(barcodeScanner, logWriter, MobileDeviceType.AndroidMobile, settings, positionService);
+            return MobileAppEngineFactory.Create(barcodeScanner, logWriter, MobileDeviceType.Android, settings, positionService);
         }
 
         private static void LogStartupInfo(
@@ -21,16 +21,16 @@ namespace Velrenia.MyScan.Core.Android.Mobile
         {
             BarcodeScannerInformation barcodeScannerInformation = barcodeScanner.GetBarcodeScannerInformation();
             logWriter.Write(
-                "Barcode scanner name: " + barcodeScannerInformation.BarcodeScannerName);
+                "Barcode scanner name: " + barcodeScannerInformation.BarcodeScannerName, LogLevel.Information);
             logWriter.Write(
-                "Barcode scanner version: " + barcodeScannerInformation.BarcodeScannerVersion);
+                "Barcode scanner version: " + barcodeScannerInformation.BarcodeScannerVersion, LogLevel.Information);
             logWriter.Write(
-                "Android version: " + global::Android.OS.Build.VERSION.Release);
+                "Android version: " + global::Android.OS.Build.VERSION.Release, LogLevel.Information);
             logWriter.Write(
-                "Device Type: " + global::Android.OS.Build.Model);
+                "Device Type: " + global::Android.OS.Build.Model, LogLevel.Information);
             logWriter.Write(
-                "MyScan version: " + Assembly.GetExecutingAssembly().GetName().Version.ToString(4));
-            logWriter.Write("Settings: ServerUri - " + serverUri + "; Store Number - " + storeNumber);
+                "MyScan version: " + Assembly.GetExecutingAssembly().GetName().Version.ToString(4), LogLevel.Information);
+            logWriter.Write("Settings: ServerUri - " + serverUri + "; Store Number - " + storeNumber, LogLevel.Information);
         }
     }
 }

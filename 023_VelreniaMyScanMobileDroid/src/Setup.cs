@@ -6,7 +6,6 @@ using Velrenia.BarcodeScanner.Renrino;
 using Velrenia.Logging;
 using Velrenia.MyScan.Core.Selfscan.BarcodeParsing;
 using Velrenia.MyScan.Core.Selfscan.ProgramParameters;
-using Velrenia.MyScan.Shared.Bindings;
 using Velrenia.MyScan.Shared.Droid.Bindings;
 using Velrenia.MyScan.Shared.Droid.Services;
 using Velrenia.MyScan.Shared.Services;
@@ -152,6 +151,7 @@ namespace Velrenia.MyScan.Mobile.Droid
             iocProvider.ConstructAndRegisterSingleton(typeof(Shared.Droid.Dialogs.DialogHandler));
             iocProvider.ConstructAndRegisterSingleton<IDialogService, Shared.Droid.Services.DialogService>();
             iocProvider.LazyConstructAndRegisterSingleton<Shared.Droid.Services.IAppRecoveryService, Shared.Droid.Services.AppRecoveryService>();
+            iocProvider.LazyConstructAndRegisterSingleton<IMobileAppEngineFactory, Services.MobileAppEngineFactory>();
         }
     }
 }

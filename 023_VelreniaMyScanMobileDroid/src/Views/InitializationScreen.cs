@@ -1,7 +1,6 @@
 using Android.App;
 using Android.Content.PM;
 using Android.OS;
-using Android.Telephony;
 using Android.Widget;
 using Velrenia.MyScan.Mobile.ViewModels;
 using Velrenia.MyScan.Shared.ViewModels;

@@ -93,18 +93,18 @@ namespace Velrenia.MyScan.Shared.Droid.Advertisements
                 {
                     switch (advertisement.Media.Type)
                     {
-                        case AdvertisementMediaType.MP4:
+                        case AdvertisementMediaType.Video:
                             VideoPlayerDialog videoPlayer = new VideoPlayerDialog(advertisement.Media.Uri);
                             videoPlayer.Show();
                             videoPlayer.SetOnDismissListener(this);
                             videoPlayer.SetOnCancelListener(this);
                             break;
-                        case AdvertisementMediaType.MP3:
+                        case AdvertisementMediaType.Audio:
                             AudioMediaPlayer mediaPlayer = new AudioMediaPlayer(advertisement.Media.Uri);
                             mediaPlayer.PlayMedia();
                             mediaPlayer.SetOnDismissListener(this);
                             break;
-                        case AdvertisementMediaType.JPG_PNG:
+                        case AdvertisementMediaType.Image:
                             ImageViewerDialog imageViewer = new ImageViewerDialog(advertisement.Media.Uri);
                             imageViewer.Show();
                             imageViewer.SetOnDismissListener(this);

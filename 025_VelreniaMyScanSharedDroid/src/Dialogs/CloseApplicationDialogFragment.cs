@@ -13,7 +13,6 @@ using MvvmCross.ViewModels;
 using Velrenia.MyScan.Shared.ViewModels;
 using Velrenia.MyScan.Shared.Messages;
 using MvvmCross;
-using MvvmCross.Platforms.Android.Views.Fragments;
 using MvvmCross.Plugin.Messenger;
 using MvvmCross.Platforms.Android.Presenters.Attributes;
 using Velrenia.MyScan.Shared.Translations;

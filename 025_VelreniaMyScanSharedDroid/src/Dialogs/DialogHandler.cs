@@ -21,7 +21,6 @@ using AlertDialog = Android.App.AlertDialog;
 using Exception = System.Exception;
 using MvvmCross.Droid.Support.V4;
 using MvvmCross.Droid.Support.V7.AppCompat;
-using Android.App.Job;
 using Android.Content.PM;
 using Velrenia.MyScan.Shared.Advertisements;
 using ToastLength = Android.Widget.ToastLength;

@@ -4,7 +4,6 @@ using Android.OS;
 using Android.Runtime;
 using Android.Views;
 using Android.Widget;
-using Velrenia.MyScan.Shared.Controls;
 using Velrenia.MyScan.Shared.Messages;
 using Velrenia.MyScan.Shared.ViewModels;
 using MvvmCross.Platforms.Android.Binding.BindingContext;

@@ -8,7 +8,6 @@ using Android.Views;
 using Android.Widget;
 using Velrenia.MyScan.Core.Logging;
 using Velrenia.MyScan.Core.MyPromo;
-using Velrenia.MyScan.Shared.Controls;
 using Velrenia.MyScan.Shared.Droid.Advertisements;
 using Velrenia.MyScan.Shared.Droid.Dialogs;
 using Velrenia.MyScan.Shared.Droid.Utils;
@@ -133,7 +132,7 @@ namespace Velrenia.MyScan.Shared.Droid.Fragments
                                 byte[] contents = CacheManager.DownloadBytes(uri);
                                     string path = CacheManager.Instance.Add(CacheManager.GetFilenameFromPath(uri), contents);
                                     imageBitmap = BitmapFactory.DecodeFile(path);
-                                    imageBitmap.ScaleDownImage();
+                                    DroidImageHelper.ScaleDownImage(imageBitmap);
                                 Action assignImage = () =>
                                 {
                                     if (imageView != null)
@@ -186,7 +185,7 @@ namespace Velrenia.MyScan.Shared.Droid.Fragments
                         return;
                     }
                     
-                        imageBitmap.ScaleDownImage();
+                        DroidImageHelper.ScaleDownImage(imageBitmap);
                         imageView.SetImageBitmap(imageBitmap);
                         imageView.Click += showHandler;
                          
@@ -276,8 +275,8 @@ namespace Velrenia.MyScan.Shared.Droid.Fragments
                                         new DisplayAlertPopupEventArgs(
                                             title: _textSource.GetText(TranslationKeys.DownloadResourceTitle),
                                             message: _textSource.GetText(TranslationKeys.DownloadResourceErrorMessage),
-                                            okButtonText: _textSource.GetText(TranslationKeys.GenericOk),
-                                            cancelButtonText:null)));
+                                            positiveButtonTitle: _textSource.GetText(TranslationKeys.GenericOk),
+                                            negativeButtonTitle:null)));
                             });
                             LogService.Instance.Error("Exception " + ex.Message + " was thrown while trying to play media: " + advertisement.Media.Uri, ex);
                         }

@@ -6,7 +6,6 @@ using Android.Views;
 using Android.Widget;
 using Velrenia.MyScan.Shared.Translations;
 using Velrenia.MyScan.Shared.ViewModels;
-using Velrenia.MyScan.Shared.ViewModels.Cells;
 using MvvmCross.Droid.Support.V4;
 using MvvmCross.Presenters.Attributes;
 using MvvmCross.ViewModels;

@@ -1,6 +1,4 @@
-using Velrenia.MyScan.Core.Model;
 using Velrenia.MyScan.Shared.Messages;
-using Velrenia.MyScan.Shared.Securities;
 using System;
 using Android.OS;
 using Android.Widget;
@@ -11,12 +9,10 @@ using MvvmCross;
 using MvvmCross.Localization;
 using MvvmCross.Plugin.Messenger;
 using Velrenia.MyScan.Shared.Translations;
-using Velrenia.MyScan.Shared.Droid.Interfaces;
 using Plugin.CurrentActivity;
 using Android.App;
 using Android.Content;
 using Velrenia.MyScan.Core.Settings;
-using Velrenia.MyScan.Shared.SecuredParameter;
 
 namespace Velrenia.MyScan.Shared.Droid.Services
 {

@@ -32,10 +32,10 @@ namespace Velrenia.MyScan.Shared.Droid.Views
 
             _enLanguageTextView = FindViewById<CheckedTextView>(Resource.Id.languageEN);
 
-            _enLanguageTextView.Tag = Languages.en_GB.ToString();
+            _enLanguageTextView.Tag = Languages.en.ToString();
             _enLanguageTextView.Click += Language_Click;
 
-            if (ViewModel.CurrentLanguage == Languages.en_GB)
+            if (ViewModel.CurrentLanguage == Languages.en)
             {
                 _enLanguageTextView.Checked = true;
             }

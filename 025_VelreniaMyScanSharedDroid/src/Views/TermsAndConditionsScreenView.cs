@@ -3,7 +3,6 @@ using Android.Content.PM;
 using Android.OS;
 using Android.Webkit;
 
-using Java.Util;
 using Java.Lang;
 using MvvmCross;
 using MvvmCross.Droid.Support.V7.AppCompat;

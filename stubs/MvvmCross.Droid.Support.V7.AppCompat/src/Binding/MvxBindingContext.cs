@@ -108,7 +108,8 @@ namespace MvvmCross.Platforms.Android.Binding
 
     /// <summary>
     /// The layout inflater that binds: each view that it makes gets the bindings of its local:MvxBind
-    /// attribute ("Target Source[, Converter=Name][, ConverterParameter=Value][, Mode=TwoWay]; ...") in the context.
+    /// attribute ("Target Source[, Converter=Name][, ConverterParameter=Value][, Mode=TwoWay]; ...") and its
+    /// local:MvxLang attribute ("Target key; ...": the data context's text for the key, from its TextSource).
     /// </summary>
     public class MvxLayoutInflater : LayoutInflater
     {
@@ -130,6 +131,17 @@ namespace MvvmCross.Platforms.Android.Binding
             {
                 foreach (var description in MvxBindingDescription.Parse(bindings))
                 {
+                    _bindingContext.RegisterBinding(view, new MvxFullBinding(view, description));
+                }
+            }
+            string texts = attrs.GetAttributeValue(ResAuto, "MvxLang");
+            if (!string.IsNullOrWhiteSpace(texts))
+            {
+                foreach (var description in MvxBindingDescription.Parse(texts))
+                {
+                    description.ConverterParameter = description.SourcePath;
+                    description.SourcePath = "TextSource";
+                    description.Converter = "Language";
                     _bindingContext.RegisterBinding(view, new MvxFullBinding(view, description));
                 }
             }

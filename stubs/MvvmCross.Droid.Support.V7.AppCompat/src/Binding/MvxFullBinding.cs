@@ -1,7 +1,7 @@
 /*
  * Stand-in for MvvmCross' binding engine (the Swiss binding language and MvxFullBinding): a binding carries
  * the value at a source path of the data context (e.g. "Items", "Item.Name", "." for the data context
- * itself), through a value converter, to a target binding on the view, and back from the view for two-way
+ * itself; each step a public property or field), through a value converter, to a target binding on the view, and back from the view for two-way
  * target bindings. It follows the source path through INotifyPropertyChanged, and sets the target on the
  * main thread.
  */
@@ -129,7 +129,8 @@ namespace MvvmCross.Platforms.Android.Binding
                     notifier.PropertyChanged += OnSourcePropertyChanged;
                     _observed.Add(notifier);
                 }
-                value = value == null ? null : value.GetType().GetProperty(member, BindingFlags.Public | BindingFlags.Instance)?.GetValue(value);
+                value = value == null ? null : value.GetType().GetProperty(member, BindingFlags.Public | BindingFlags.Instance)?.GetValue(value)
+                    ?? value.GetType().GetField(member, BindingFlags.Public | BindingFlags.Instance)?.GetValue(value);
             }
             if (_converter != null)
             {

@@ -66,7 +66,7 @@ namespace MvvmCross.Platforms.Android.Core
             var registry = new MvxTargetBindingFactoryRegistry();
             FillTargetFactories(registry);
             iocProvider.RegisterSingleton<IMvxTargetBindingFactoryRegistry>(registry);
-            MvxValueConverterRegistry.Add(GetViewAssemblies().Concat(GetViewModelAssemblies()).Append(typeof(MvxVisibilityValueConverter).Assembly));
+            MvxValueConverterRegistry.Add(GetViewAssemblies().Concat(GetViewModelAssemblies()).Append(typeof(MvxVisibilityValueConverter).Assembly).Append(typeof(MvxAndroidSetup).Assembly));
             InitializeLastChance();
         }
 

@@ -16,6 +16,14 @@ namespace Android.App
         {
         }
 
+        protected Service()
+        {
+        }
+
+        public virtual void OnCreate()
+        {
+        }
+
         public abstract IBinder OnBind(Intent intent);
     }
 }

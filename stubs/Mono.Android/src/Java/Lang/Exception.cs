@@ -9,6 +9,10 @@ namespace Java.Lang
     [Register("java/lang/Exception", DoNotGenerateAcw = true)]
     public class Exception : Throwable
     {
+        public Exception(string message) : base(message)
+        {
+        }
+
         public Exception(IntPtr handle, JniHandleOwnership transfer) : base(handle, transfer)
         {
         }

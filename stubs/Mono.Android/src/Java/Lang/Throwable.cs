@@ -13,6 +13,11 @@ namespace Java.Lang
     {
         private static readonly JniPeerMembers _members = new XAPeerMembers("java/lang/Throwable", typeof(Throwable));
 
+        public Throwable(string message) : base(message)
+        {
+            SetHandle(JavaHeap.New(JNIEnv.GetJniName(GetType()), message), JniHandleOwnership.TransferLocalRef);
+        }
+
         public Throwable(IntPtr handle, JniHandleOwnership transfer)
         {
             SetHandle(handle, transfer);

@@ -23,7 +23,7 @@ namespace Velrenia.MyScan.Shared.Droid.Services
 		private readonly ISettingsService _settingsService;
 
 		IMvxLanguageBinder _textSource =>
-			new MvxLanguageBinder(AppConstants.GeneralNamespace, nameof(Translations.Translations));
+			new MvxLanguageBinder(AppConstants.GeneralNamespace, "Translations");
 
 		public AppRecoveryService(IMobileResumeTripService resumeTripService,
 			ILogService logService,
