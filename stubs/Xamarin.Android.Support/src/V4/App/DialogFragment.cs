@@ -1,7 +1,8 @@
 /*
  * Stand-in for the Support library's Android.Support.V4.App.DialogFragment: a fragment shown in its own
  * dialog. Show adds it to the fragment manager: its dialog (OnCreateDialog) gets the fragment's view and is
- * shown while the fragment is started; Dismiss, or the dialog going away, removes the fragment.
+ * shown while the fragment is started; Dismiss, or the dialog going away, removes the fragment. Showing and
+ * dismissing are fragment transactions, which run on the main thread after the caller's work.
  */
 using Android.App;
 using Android.OS;
@@ -30,9 +31,10 @@ namespace Android.Support.V4.App
             return new Dialog(Activity);
         }
 
+        /// <summary>Shows the dialog fragment; as a fragment transaction, this happens on the main thread after the caller's work.</summary>
         public void Show(FragmentManager manager, string tag)
         {
-            manager.Add(this, null, 0, tag);
+            new Handler(Looper.MainLooper).Post(() => manager.Add(this, null, 0, tag));
         }
 
         public void Dismiss()
@@ -40,7 +42,7 @@ namespace Android.Support.V4.App
             if (!_dismissed)
             {
                 _dismissed = true;
-                FragmentManager?.Remove(this);
+                new Handler(Looper.MainLooper).Post(() => FragmentManager?.Remove(this));
             }
         }
 

@@ -264,9 +264,10 @@ namespace Android.Support.V4.App
             return this;
         }
 
+        /// <summary>Runs the transaction on the main thread, after the caller's work.</summary>
         public int Commit()
         {
-            _operations.ForEach(o => o());
+            new Handler(Looper.MainLooper).Post(() => _operations.ForEach(o => o()));
             return 0;
         }
     }
