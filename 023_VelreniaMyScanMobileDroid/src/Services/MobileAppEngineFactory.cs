@@ -1,12 +1,14 @@
 using System;
 using System.Threading.Tasks;
-using MvvmCross;
+using Android.App;
+using Android.Content;
 using Velrenia.BarcodeScanner;
 using Velrenia.Logging;
 using Velrenia.MyScan.Core.Mobile.Settings;
 using Velrenia.MyScan.Core.Settings;
 using Velrenia.MyScan.Mobile.Models;
 using Velrenia.MyScan.Shared;
+using Velrenia.MyScan.Shared.Droid.Advertisements;
 using Velrenia.MyScan.Shared.Droid.Utils;
 using Velrenia.MyScan.Shared.Services;
 using AppEngineFactory = Velrenia.MyScan.Core.Android.Mobile.AppEngineFactory;
@@ -16,7 +18,8 @@ namespace Velrenia.MyScan.Mobile.Droid.Services
     /// <summary>
     /// Builds the app engine for a store (its server address, store number and authentication, as the
     /// store's QR code gives them) with the phone's barcode scanner and log, off the main thread, and makes
-    /// it the session's engine with the server's app parameters.
+    /// it the session's engine with the server's app parameters; the advertisement service, which shows the
+    /// media of the engine's basket events, starts with it.
     /// </summary>
     public class MobileAppEngineFactory : IMobileAppEngineFactory
     {
@@ -52,6 +55,7 @@ namespace Velrenia.MyScan.Mobile.Droid.Services
                 AppParametersHelper.SetAppParametersToSession(appEngine);
                 Session.Instance.ServiceURL = store.ServerUri;
                 Session.Instance.StoreNumber = store.StoreId;
+                Application.Context.StartService(new Intent(Application.Context, typeof(AdvertisementManager)));
                 return true;
             }
             catch (Exception e)

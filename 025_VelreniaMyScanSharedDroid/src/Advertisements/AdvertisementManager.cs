@@ -36,10 +36,10 @@ namespace Velrenia.MyScan.Shared.Droid.Advertisements
             Session.CoreAppEngine.Basket.ItemRemoved += Basket_ItemRemoved;
 
             _notificationService = Mvx.IoCProvider.Resolve<IMvxMessenger>();
-            _notificationService.Subscribe<ReadyForMediaMessages>(MediaPlayCompleteMessageHandler, MvxReference.Strong);
+            _notificationService.Subscribe<Velrenia.MyScan.Shared.Advertisements.ReadyForMediaMessages>(MediaPlayCompleteMessageHandler, MvxReference.Strong);
         }
 
-        private void MediaPlayCompleteMessageHandler(ReadyForMediaMessages obj)
+        private void MediaPlayCompleteMessageHandler(Velrenia.MyScan.Shared.Advertisements.ReadyForMediaMessages obj)
         {
             if (_advertisementQueue.Any())
             {

@@ -1,6 +1,7 @@
 /*
  * Stand-in for Mono.Android's Android.App.Activity: a screen of the app. The host (AndroidHost) creates it
- * and runs its lifecycle; it has a window whose content the layout inflater makes from a layout resource,
+ * and runs its lifecycle (each lifecycle method tells the application's activity lifecycle callbacks, as
+ * Android's do, so an override hears of them when it calls the base method); it has a window whose content the layout inflater makes from a layout resource,
  * runs work on the main thread, starts and finishes activities through the host, and asks for runtime
  * permissions with the system's permission dialog.
  */
@@ -75,10 +76,12 @@ namespace Android.App
 
         protected virtual void OnCreate(Bundle savedInstanceState)
         {
+            Application.DispatchActivityCreated(this, savedInstanceState);
         }
 
         protected virtual void OnStart()
         {
+            Application.DispatchActivityStarted(this);
         }
 
         protected virtual void OnRestart()
@@ -87,22 +90,27 @@ namespace Android.App
 
         protected virtual void OnResume()
         {
+            Application.DispatchActivityResumed(this);
         }
 
         protected virtual void OnPause()
         {
+            Application.DispatchActivityPaused(this);
         }
 
         protected virtual void OnSaveInstanceState(Bundle outState)
         {
+            Application.DispatchActivitySaveInstanceState(this, outState);
         }
 
         protected virtual void OnStop()
         {
+            Application.DispatchActivityStopped(this);
         }
 
         protected virtual void OnDestroy()
         {
+            Application.DispatchActivityDestroyed(this);
         }
 
         public virtual void OnBackPressed()
@@ -124,7 +132,6 @@ namespace Android.App
         {
             State = LifecycleState.Created;
             OnCreate(savedInstanceState);
-            Application.DispatchActivityCreated(this, savedInstanceState);
         }
 
         internal void PerformStart()
@@ -135,28 +142,24 @@ namespace Android.App
             }
             State = LifecycleState.Started;
             OnStart();
-            Application.DispatchActivityStarted(this);
         }
 
         internal void PerformResume()
         {
             State = LifecycleState.Resumed;
             OnResume();
-            Application.DispatchActivityResumed(this);
         }
 
         internal void PerformPause()
         {
             State = LifecycleState.Paused;
             OnPause();
-            Application.DispatchActivityPaused(this);
         }
 
         internal void PerformSaveInstanceState()
         {
             var outState = new Bundle();
             OnSaveInstanceState(outState);
-            Application.DispatchActivitySaveInstanceState(this, outState);
             SavedState = outState;
             AndroidHost.SaveTask();
         }
@@ -165,14 +168,12 @@ namespace Android.App
         {
             State = LifecycleState.Stopped;
             OnStop();
-            Application.DispatchActivityStopped(this);
         }
 
         internal void PerformDestroy()
         {
             State = LifecycleState.Destroyed;
             OnDestroy();
-            Application.DispatchActivityDestroyed(this);
         }
 
         public virtual void SetContentView(int layoutResID)

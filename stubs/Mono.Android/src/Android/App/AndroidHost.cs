@@ -13,6 +13,7 @@
  *    current activity's window), Tap(view), PressBack(), Describe(view) (what a view shows).
  *  - Stop(): the user leaves the app and Android stops its activity, keeps its saved state and ends the
  *    process; the next Start brings the task back.
+ * Services that the app starts are created once and keep running.
  * Activities run their lifecycle here as Android runs it: starting one pauses the one below, creates,
  * starts and resumes the new one, then saves the old one's state and stops it; finishing one pauses it,
  * resumes the one below, then stops and destroys it.
@@ -40,6 +41,7 @@ namespace Android.App
         private static readonly List<Activity> _activities = new List<Activity>();
         private static readonly List<Dialog> _dialogs = new List<Dialog>();
         private static readonly List<string> _toasts = new List<string>();
+        private static readonly Dictionary<Type, Service> _services = new Dictionary<Type, Service>();
         private static string _dataFolder = Path.Combine(System.Environment.CurrentDirectory, "data");
 
         /// <summary>The app's data folder; set it before Start.</summary>
@@ -229,6 +231,22 @@ namespace Android.App
             {
                 _dialogs.Remove(dialog);
             }
+        }
+
+        internal static void StartService(Intent intent)
+        {
+            Looper.MainLooper.Post(() =>
+            {
+                lock (_services)
+                {
+                    if (_services.ContainsKey(intent.ComponentType))
+                    {
+                        return;
+                    }
+                    _services[intent.ComponentType] = (Service)Activator.CreateInstance(intent.ComponentType);
+                }
+                _services[intent.ComponentType].OnCreate();
+            });
         }
 
         internal static void StartActivity(Intent intent)

@@ -1,7 +1,7 @@
 /*
  * Stand-in for Mono.Android's Android.Content.Context: the app's environment for activities, services,
  * views and dialogs: its resources, package information, shared preferences and cache folder (in the host's
- * data folder), system services, starting activities and runtime permissions.
+ * data folder), system services, starting activities and services, and runtime permissions.
  */
 using System;
 using System.IO;
@@ -68,6 +68,12 @@ namespace Android.Content
         public virtual void StartActivity(Intent intent)
         {
             AndroidHost.StartActivity(intent);
+        }
+
+        /// <summary>Starts the app's service that the explicit intent names: created (OnCreate) the first time, then running.</summary>
+        public virtual void StartService(Intent service)
+        {
+            AndroidHost.StartService(service);
         }
 
         public virtual Permission CheckSelfPermission(string permission)
