@@ -122,7 +122,7 @@ namespace Velrenia.MyScan.Shared
                     IBasketView result = null;
                     if (CoreAppEngine?.Basket != null)
                     {
-                        if (CoreAppEngine.Basket.BasketState == BasketState.PrintingReceipt || CoreAppEngine.Basket.BasketState == BasketState.Paying)
+                        if (CoreAppEngine.Basket.BasketState != BasketState.PrintingReceipt && CoreAppEngine.Basket.BasketState != BasketState.Paying)
                         {
                             result = CoreAppEngine.Basket.CreateCompressedView(new CompressedBasketViewOptions { IntegrateContainers = true });
                         }

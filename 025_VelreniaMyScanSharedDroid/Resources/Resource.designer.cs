@@ -245,6 +245,9 @@ namespace Velrenia.MyScan.Shared.Droid
 			// aapt resource value: 0x7F04003E
 			public const int item_unit_price = 2130968638;
 
+			// aapt resource value: 0x7F040070
+			public const int languageDE = 2130968688;
+
 			// aapt resource value: 0x7F04004B
 			public const int languageEN = 2130968651;
 
@@ -286,6 +289,9 @@ namespace Velrenia.MyScan.Shared.Droid
 
 			// aapt resource value: 0x7F04006E
 			public const int scan_hint_text = 2130968686;
+
+			// aapt resource value: 0x7F04006F
+			public const int settings_clear_app_data = 2130968687;
 
 			// aapt resource value: 0x7F040068
 			public const int settings_current_endpoint = 2130968680;
@@ -436,6 +442,9 @@ namespace Velrenia.MyScan.Shared.Droid
 		{
 			// aapt resource value: 0x7F070001
 			public const int details = 2131165185;
+
+			// aapt resource value: 0x7F070005
+			public const int language_de = 2131165189;
 
 			// aapt resource value: 0x7F070002
 			public const int language_en = 2131165186;

@@ -155,6 +155,7 @@ namespace Velrenia.MyScan.Core.Selfscan.Baskets
             try
             {
                 StartOrContinue(startData);
+                startData.BasketId = _basketData.BasketId;
                 LoadMediaAndCoupons(startData);
                 Started?.Invoke(this, new BasketStartedEventArgs(this, startData, GetEventAdvertisements(SelfScanEvents.WelcomeScreen)));
             }

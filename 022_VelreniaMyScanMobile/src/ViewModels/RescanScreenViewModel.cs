@@ -16,6 +16,8 @@ namespace Velrenia.MyScan.Mobile.ViewModels
     {
         public RescanScreenViewModel(IUIFlowService uiFlowService) : base(uiFlowService)
         {
+            // A screen that Android brings back after the app was ended gets no parameter: the kept barcode shows.
+            PosRescanBarcode = SharedPreferencesService.Get(SharedPreferencesKeysConstants.PosRescanBarcode, string.Empty);
         }
 
         public IMvxAsyncCommand DiscardCommand { get; set; }

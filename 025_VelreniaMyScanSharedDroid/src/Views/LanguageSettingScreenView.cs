@@ -20,6 +20,7 @@ namespace Velrenia.MyScan.Shared.Droid.Views
     {
         TextView _backButton;
         CheckedTextView _enLanguageTextView;
+        CheckedTextView _deLanguageTextView;
 
         protected override void OnCreate(Bundle savedInstanceState)
         {
@@ -39,6 +40,11 @@ namespace Velrenia.MyScan.Shared.Droid.Views
             {
                 _enLanguageTextView.Checked = true;
             }
+
+            _deLanguageTextView = FindViewById<CheckedTextView>(Resource.Id.languageDE);
+            _deLanguageTextView.Tag = Languages.de.ToString();
+            _deLanguageTextView.Click += Language_Click;
+            _deLanguageTextView.Checked = ViewModel.CurrentLanguage == Languages.de;
         }
 
         private void BackButton_Click(object sender, EventArgs e)
@@ -74,6 +80,7 @@ namespace Velrenia.MyScan.Shared.Droid.Views
             _backButton.Click -= BackButton_Click;
 
             _enLanguageTextView.Click -= Language_Click;
+            _deLanguageTextView.Click -= Language_Click;
 
             base.OnDestroy();
         }

@@ -54,6 +54,7 @@ namespace Velrenia.MyScan.Shared.Droid.Views
             FindViewById<TextView>(Resource.Id.text_customer_card).Text = ViewModel.TextSource.GetText(TranslationKeys.SettingsScreenCustomerCardText);
             FindViewById<TextView>(Resource.Id.text_customer_card_value).Text = Session.Instance.CustomerId;
             FindViewById<LinearLayout>(Resource.Id.linearlayout_customer_card).Click += SettingsScreenCustomerCard_Click;
+            FindViewById<TextView>(Resource.Id.settings_clear_app_data).Click += SettingsScreenClearAppData_Click;
         }
 
         protected override void OnSaveInstanceState(Bundle outState)

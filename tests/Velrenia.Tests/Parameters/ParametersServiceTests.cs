@@ -91,7 +91,7 @@ namespace Velrenia.Tests.Parameters
                 var parameters = Resolve("1", cached);
 
                 Assert.Equal("9900000nnnnnc|n:POSNumber", parameters.Barcodes.EndOfTicketBarcodeDefinitions);
-                Assert.Equal("http://127.0.0.1:5080/Media", parameters.MobileMediaUriPath);
+                Assert.Equal(_server.BaseUri + "/Media", parameters.MobileMediaUriPath);
                 Assert.Equal(8001, parameters.Barcodes.CommandServerPort);
                 Assert.True(parameters.AppParameters.TryGet("MaxItemsPerTicket", out var maxItems));
                 Assert.Equal("100", maxItems);

@@ -11,6 +11,7 @@ namespace Velrenia.MyScan.Core.Selfscan.Baskets.Data
             {
                 {PackagingType.RecommendedPackaging, Velrenia.Selfscan.PackagingType.Undefined},
                 {PackagingType.Container, Velrenia.Selfscan.PackagingType.Container},
+                {PackagingType.FullContainer, Velrenia.Selfscan.PackagingType.FullContainerItem},
                 {PackagingType.Recipient, Velrenia.Selfscan.PackagingType.Recipient},
                 {PackagingType.Undefined, Velrenia.Selfscan.PackagingType.Recommended}
             };

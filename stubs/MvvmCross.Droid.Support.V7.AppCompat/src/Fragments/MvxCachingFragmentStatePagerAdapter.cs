@@ -1,7 +1,8 @@
 /*
  * Stand-in for MvvmCross' Support view pager adapter: its pages are fragments described by
  * MvxViewPagerFragmentInfo (title, tag, fragment type, the request for the fragment's view model); a page's
- * fragment gets the view model that the request loads.
+ * fragment gets the view model that the request loads; a request that names no view model leaves the
+ * fragment to load its own.
  */
 using System;
 using System.Collections.Generic;
@@ -51,7 +52,7 @@ namespace MvvmCross.Droid.Support.V4
         {
             var info = _fragments[position];
             var fragment = (Fragment)Activator.CreateInstance(info.FragmentType);
-            if (fragment is IMvxAndroidView view && info.Request != null)
+            if (fragment is IMvxAndroidView view && typeof(IMvxViewModel).IsAssignableFrom(info.Request?.ViewModelType))
             {
                 view.ViewModel = Mvx.IoCProvider.Resolve<IMvxViewModelLoader>().LoadViewModel(info.Request, null);
             }

@@ -2,7 +2,8 @@
  * Stand-in for Mono.Android's Android.Views.View: a view on the screen, made by code or by the layout
  * inflater through its (Context, IAttributeSet) constructor, which reads the android: attributes (id,
  * visibility, enabled, tag, contentDescription). It holds its state (id, visibility, click handlers, tag,
- * layout parameters) and raises its events when the host taps it (touch, then click).
+ * layout parameters) and raises its events when the host taps it (touch, then click; a view that takes no
+ * click passes the tap on to its parent).
  */
 using System;
 using Android.Content;
@@ -130,9 +131,10 @@ namespace Android.Views
         {
             var touch = new TouchEventArgs(false);
             Touch?.Invoke(this, touch);
-            if (!touch.Handled)
+            // A view that takes no clicks leaves the touch to the view that holds it, as Android does.
+            if (!touch.Handled && !PerformClick() && Enabled)
             {
-                PerformClick();
+                Parent?.PerformTap();
             }
         }
 

@@ -76,7 +76,7 @@ namespace Velrenia.MyScan.Shared.Droid.Services
 					}
 					else
 					{
-						_resumeTripService.TriggerResumeShoppingTrip(false);
+						_resumeTripService.TriggerResumeShoppingTrip();
 					}
 				}
 				else
