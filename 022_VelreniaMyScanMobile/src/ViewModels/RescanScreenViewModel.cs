@@ -1,5 +1,6 @@
 using MvvmCross.Commands;
 using MvvmCross.ViewModels;
+using Velrenia.MyScan.Shared;
 using Velrenia.MyScan.Shared.Models;
 using Velrenia.MyScan.Shared.Services;
 using Velrenia.MyScan.Shared.Translations;
@@ -9,13 +10,14 @@ using Velrenia.MyScan.Shared.ViewModels;
 namespace Velrenia.MyScan.Mobile.ViewModels
 {
     /// <summary>
-    /// The rescan the server asked for: shows the POS rescan barcode (kept, so that a restarted app
-    /// resumes here) for the staff to scan.
+    /// The rescan the server asked for: the trip ends here (the session keeps only the customer) and the POS
+    /// rescan barcode shows (kept, so that a restarted app resumes here) for the staff to scan.
     /// </summary>
     public class RescanScreenViewModel : BaseViewModel, IRescanScreenViewModel, IMvxViewModel<RescanParamsModel>
     {
         public RescanScreenViewModel(IUIFlowService uiFlowService) : base(uiFlowService)
         {
+            Session.ClearButKeepCustomerId();
             // A screen that Android brings back after the app was ended gets no parameter: the kept barcode shows.
             PosRescanBarcode = SharedPreferencesService.Get(SharedPreferencesKeysConstants.PosRescanBarcode, string.Empty);
         }

@@ -155,12 +155,14 @@ namespace Velrenia.Tests.Jobs
         }
 
         [Fact]
-        public void Job11_ARescanShowsItsQrCode()
+        public void Job11_ARescanShowsItsQrCodeAndTheNextTripStartsEmpty()
         {
-            var output = Shop("4712", "tap scan_button", "scan 4000001000012", "tap eot_button", "tap continue_eot_button", "scan 9900000000011", "screen");
+            var output = Shop("4712", "tap scan_button", "scan 4000001000012", "tap eot_button", "tap continue_eot_button", "scan 9900000000011", "screen",
+                "tap close_button", "tap button_scan_store_geo_inactive", StoreQrCode, "tap scan_button", "scan 4000001000029", "screen");
 
             Assert.Contains("activity RescanScreenView", output);
             Assert.Contains("rescan_qr_code \"[image 800x800]\"", output);
+            Assert.Contains("totals \"€2,49\"", output);
         }
 
         [Fact]
