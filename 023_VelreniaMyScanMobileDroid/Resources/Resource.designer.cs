@@ -23,6 +23,21 @@ namespace Velrenia.MyScan.Mobile.Droid
 
 		public partial class Id
 		{
+			// aapt resource value: 0x7F040075
+			public const int coupon_detail_title = 2130968693;
+
+			// aapt resource value: 0x7F040074
+			public const int coupon_detail_image = 2130968692;
+
+			// aapt resource value: 0x7F040073
+			public const int coupon_detail_body = 2130968691;
+
+			// aapt resource value: 0x7F040072
+			public const int coupon_deactivate_button = 2130968690;
+
+			// aapt resource value: 0x7F040071
+			public const int coupon_activate_button = 2130968689;
+
 			// aapt resource value: 0x7F040025
 			public const int back_button = 2130968613;
 
@@ -98,6 +113,9 @@ namespace Velrenia.MyScan.Mobile.Droid
 
 		public partial class Layout
 		{
+			// aapt resource value: 0x7F030021
+			public const int coupon_detail_screen = 2130903073;
+
 			// aapt resource value: 0x7F030005
 			public const int current_store_data_screen = 2130903045;
 
@@ -116,6 +134,15 @@ namespace Velrenia.MyScan.Mobile.Droid
 
 		public partial class String
 		{
+			// aapt resource value: 0x7F070008
+			public const int coupon_deactivate = 2131165192;
+
+			// aapt resource value: 0x7F070007
+			public const int coupon_back = 2131165191;
+
+			// aapt resource value: 0x7F070006
+			public const int coupon_activate = 2131165190;
+
 			// aapt resource value: 0x7F070003
 			public const int app_name = 2131165187;
 

@@ -136,12 +136,17 @@ namespace Velrenia.Tests.Jobs
         }
 
         [Fact]
-        public void Job09_TheCustomersCouponsAreListed()
+        public void Job09_TheCustomersCouponsAreListedAndOneIsDeactivatedAndActivatedAgain()
         {
-            var output = Shop("4713", "tap coupons_button", "screen");
+            // The basket activates the customer's coupons when it starts.
+            var output = Shop("4713", "tap coupons_button", "tap \"Brot -20 %\"", "tap coupon_deactivate_button", "screen",
+                "tap coupon_activate_button", "screen", "tap back_button", "screen");
 
-            Assert.Contains("coupon_item_title \"Brot -20 %\"", output);
-            Assert.Contains("coupon_item_title \"Doppelte Punkte\"", output);
+            var deactivated = output.Substring(output.IndexOf("> tap coupon_deactivate_button"));
+            var activated = deactivated.Substring(deactivated.IndexOf("> tap coupon_activate_button"));
+            Assert.Contains("coupon_deactivate_button \"Deactivate\" (gone)", deactivated.Substring(0, deactivated.Length - activated.Length));
+            Assert.Contains("coupon_activate_button \"Activate\" (gone)", activated);
+            Assert.Contains("coupon_item_title \"Doppelte Punkte\"", activated);
         }
 
         [Fact]
