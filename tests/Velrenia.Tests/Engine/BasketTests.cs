@@ -1,16 +1,11 @@
 using System.Collections.Generic;
 using System.Linq;
-using Velrenia.BarcodeScanner;
-using Velrenia.Logging;
 using Velrenia.MyScan.Core.AppEngine;
 using Velrenia.MyScan.Core.Barcodes;
 using Velrenia.MyScan.Core.Baskets;
 using Velrenia.MyScan.Core.Baskets.Data;
 using Velrenia.MyScan.Core.Baskets.View;
 using Velrenia.MyScan.Core.Mobile.AppEngine;
-using Velrenia.MyScan.Core.Mobile.Settings;
-using Velrenia.MyScan.Core.Settings;
-using Velrenia.Tests.Core;
 using Velrenia.Tests.Rest;
 using Xunit;
 
@@ -24,14 +19,14 @@ namespace Velrenia.Tests.Engine
     {
         private const string Milk = "]E04000001000012";
 
-        private readonly MobileSettings _settings;
+        private readonly SelfscanServerFixture _server;
         private readonly IMobileAppEngine _engine;
         private readonly List<object> _events = new List<object>();
 
         public BasketTests(SelfscanServerFixture server)
         {
-            _settings = new MobileSettings { ServerUri = server.PluginUri, Store = new Store { Id = "1" } };
-            _engine = CreateEngine();
+            _server = server;
+            _engine = server.CreateEngine();
             var basket = _engine.Basket;
             basket.Started += (s, e) => _events.Add(e);
             basket.StartFailed += (s, e) => _events.Add(e);
@@ -44,8 +39,6 @@ namespace Velrenia.Tests.Engine
             basket.RemoveItemFailed += (s, e) => _events.Add(e);
         }
 
-        private IMobileAppEngine CreateEngine() => MobileAppEngineFactory.Create(AppEngineTests.Fake<IMobileBarcodeScanner>.Create(),
-            AppEngineTests.Fake<ILogWriter>.Create(), MobileDeviceType.Android, _settings);
 
         private IBasket StartBasket()
         {
@@ -151,7 +144,7 @@ namespace Velrenia.Tests.Engine
         {
             var basket = StartBasket();
             basket.Add(Scan(Milk));
-            var other = CreateEngine().Basket;
+            var other = _server.CreateEngine().Basket;
             BasketContinuedEventArgs continued = null;
             other.Continued += (s, e) => continued = e;
 

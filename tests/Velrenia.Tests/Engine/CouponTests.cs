@@ -1,12 +1,6 @@
 using System.Linq;
-using Velrenia.BarcodeScanner;
-using Velrenia.Logging;
 using Velrenia.MyScan.Core.Baskets;
 using Velrenia.MyScan.Core.Baskets.Coupons;
-using Velrenia.MyScan.Core.Mobile.AppEngine;
-using Velrenia.MyScan.Core.Mobile.Settings;
-using Velrenia.MyScan.Core.Settings;
-using Velrenia.Tests.Core;
 using Velrenia.Tests.Rest;
 using Xunit;
 
@@ -23,8 +17,7 @@ namespace Velrenia.Tests.Engine
 
         public CouponTests(SelfscanServerFixture server)
         {
-            var settings = new MobileSettings { ServerUri = server.PluginUri, Store = new Store { Id = "1" } };
-            _basket = MobileAppEngineFactory.Create(AppEngineTests.Fake<IMobileBarcodeScanner>.Create(), AppEngineTests.Fake<ILogWriter>.Create(), MobileDeviceType.Android, settings).Basket;
+            _basket = server.CreateEngine().Basket;
         }
 
         private string[] Lines => _basket.CreateCompressedView().Items.Select(item => item.ShortDescription).ToArray();

@@ -1,12 +1,7 @@
-using Velrenia.BarcodeScanner;
-using Velrenia.Logging;
 using Velrenia.MyScan.Core.AppEngine;
 using Velrenia.MyScan.Core.Barcodes;
 using Velrenia.MyScan.Core.Baskets;
 using Velrenia.MyScan.Core.Mobile.AppEngine;
-using Velrenia.MyScan.Core.Mobile.Settings;
-using Velrenia.MyScan.Core.Settings;
-using Velrenia.Tests.Core;
 using Velrenia.Tests.Rest;
 using Xunit;
 
@@ -30,8 +25,7 @@ namespace Velrenia.Tests.Engine
 
         private IMobileAppEngine StartTrip(string customerId)
         {
-            var settings = new MobileSettings { ServerUri = _server.PluginUri, Store = new Store { Id = "1" } };
-            var engine = MobileAppEngineFactory.Create(AppEngineTests.Fake<IMobileBarcodeScanner>.Create(), AppEngineTests.Fake<ILogWriter>.Create(), MobileDeviceType.Android, settings);
+            var engine = _server.CreateEngine();
             engine.Basket.Start(new BasketStartData(customerId, "en", "1"));
             engine.Basket.Add((ItemBarcode)engine.BarcodeFactory.CreateParsedBarcode("]E04000001000012"));
             return engine;

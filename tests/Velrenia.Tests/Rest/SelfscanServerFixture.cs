@@ -2,6 +2,12 @@ using System.Linq;
 using System.Threading.Tasks;
 using Microsoft.AspNetCore.Builder;
 using Microsoft.AspNetCore.Http;
+using Velrenia.BarcodeScanner;
+using Velrenia.Logging;
+using Velrenia.MyScan.Core.Mobile.AppEngine;
+using Velrenia.MyScan.Core.Mobile.Settings;
+using Velrenia.MyScan.Core.Settings;
+using Velrenia.Tests.Core;
 using Xunit;
 
 namespace Velrenia.Tests.Rest
@@ -16,6 +22,10 @@ namespace Velrenia.Tests.Rest
         public string BaseUri { get; private set; }
 
         public string PluginUri => BaseUri + "/SelfscanEnginePlugin";
+
+        /// <summary>The engine that MobileAppEngineFactory builds for store 1 of this server.</summary>
+        public IMobileAppEngine CreateEngine() => MobileAppEngineFactory.Create(AppEngineTests.Fake<IMobileBarcodeScanner>.Create(),
+            AppEngineTests.Fake<ILogWriter>.Create(), MobileDeviceType.Android, new MobileSettings { ServerUri = PluginUri, Store = new Store { Id = "1" } });
 
         public async Task InitializeAsync()
         {
