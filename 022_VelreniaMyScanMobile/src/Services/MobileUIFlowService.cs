@@ -114,7 +114,7 @@ namespace Velrenia.MyScan.Mobile.Services
 
             RegisterFlowFrom<CartItemViewModel>(instance =>
             {
-                instance.GoToItemDetailsScreenCommand = new MvxAsyncCommand(async () => await _navigationService.Navigate<ItemDetailsScreenViewModel>());
+                instance.GoToItemDetailsScreenCommand = new MvxAsyncCommand(async () => { Session.Instance.SelectedItemId = instance.Id; await _navigationService.Navigate<ItemDetailsScreenViewModel>(); });
                 instance.GoToCouponsScreenCommand = new MvxAsyncCommand(async () => await _navigationService.Navigate<CouponsScreenViewModel>());
             });
 

@@ -32,7 +32,7 @@ namespace Velrenia.MyScan.Mobile.ViewModels
                 _cardNumber = customerId;
             }
 
-            UseCard = new MvxCommand(() => SetCustomer(CardNumber?.Trim(), !string.IsNullOrEmpty(CardNumber?.Trim()) && CardNumber.Trim().All(char.IsDigit)));
+            UseCard = new MvxCommand(() => SetCustomer(CardNumber?.Trim(), IsCardNumber(CardNumber?.Trim())));
             ScanCommand = new MvxCommand(() => Mvx.IoCProvider.Resolve<IUserPermissionsService>().IsCameraPermissionGranted(() => _ = ScanCardAsync()));
         }
 
@@ -69,9 +69,12 @@ namespace Velrenia.MyScan.Mobile.ViewModels
             var result = await UseScanner(new ScannerInput(InstructionsText));
             if (result?.State == ScannerResultState.Success)
             {
-                SetCustomer(result.Barcode.BarcodeString, result.Barcode is CustomerCardBarcode);
+                // Before a store's parameters the parser knows no card definitions: a scanned card then passes as a typed one does.
+                SetCustomer(result.Barcode.BarcodeString, result.Barcode is CustomerCardBarcode || (CoreAppEngine == null && IsCardNumber(result.Barcode.BarcodeString)));
             }
         }
+
+        private static bool IsCardNumber(string cardNumber) => !string.IsNullOrEmpty(cardNumber) && cardNumber.All(char.IsDigit);
 
         private void SetCustomer(string cardNumber, bool isValid)
         {

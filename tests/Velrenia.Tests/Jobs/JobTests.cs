@@ -67,14 +67,15 @@ namespace Velrenia.Tests.Jobs
         }
 
         [Fact]
-        public void Job02_AnInvalidCardIsRefusedAndAValidOneIsKept()
+        public void Job02_AnInvalidCardIsRefusedAndAScannedOneIsKept()
         {
-            var output = Run("tap continue_button", "type edittext_customer_card 47x1\\n", "screen", "tap button1", "type edittext_customer_card 4712\\n", "screen");
-            Assert.Contains("title \"Ungültige Kundenkarte\"", output);
+            var output = Run("tap continue_button", "type edittext_customer_card 47x1\\n", "screen", "tap button1",
+                "tap button_scan_card", "tap button1", StoreQrCode, "screen", "tap button1", "tap button_scan_card", "scan 4715", "screen");
+            Assert.Equal(2, output.Split("title \"Ungültige Kundenkarte\"").Length - 1);
             Assert.Contains("activity TermsAndConditionsScreenView", output);
 
             output = Run("tap accept_button", "tap drawerButton", "tap \"Einstellungen\"", "screen");
-            Assert.Contains("text_customer_card_value \"4712\"", output);
+            Assert.Contains("text_customer_card_value \"4715\"", output);
         }
 
         [Fact]
@@ -128,7 +129,9 @@ namespace Velrenia.Tests.Jobs
         [Fact]
         public void Job08_TheItemDetailsShowTheDescriptionNutritionAndMedia()
         {
-            var output = Shop("4712", "tap scan_button", "scan 4000001000012", "tap cart_item_details", "screen", "tap \"Nährwerte\"", "screen", "tap \"Medien\"", "screen");
+            // The details of the milk's line, which is not the one added last.
+            var output = Shop("4712", "tap scan_button", "scan 4000001000012", "tap scan_button", "scan 4000001000029", "tap cart_item#0", "tap cart_item_details#0",
+                "screen", "tap \"Nährwerte\"", "screen", "tap \"Medien\"", "screen");
 
             Assert.Contains("description_extra_info \"Contains milk\\n\"", output);
             Assert.Contains("nutrition_text \"Energy 64 kcal per 100 ml\"", output);
