@@ -2,8 +2,9 @@
  * Part of the stand-in for the store's self-scan server: the ticket engine that 035's
  * SelfscanEngineProcessor calls. It keeps the trips in memory and prices scan entries from the
  * store's item file, Data/Stores/{storeId}/Items.json: one regular item per unit, and one container
- * item when the chosen packaging refers to an item of the file; a coupon of the customer's (Data/Coupons.json)
- * is activated as an item without a price. A change names the ticket version
+ * item when the chosen packaging refers to an item of the file (a full container's price is its units'
+ * deposit); a coupon of the customer's (Data/Coupons.json) is activated as an item without a price. A
+ * trip's ticket carries the store's name (Data/Stores/{storeId}/Store.json) as its attribute StoreName. A change names the ticket version
  * it was made on; on the current version it answers with the delta (013 DtoMapper.GetDelta), on
  * any other it asks the client to synchronize; an ended trip takes no more changes. The models and the wire text come from 032
  * (TicketDtoMapper) and the DTO parts 034/037.
@@ -50,7 +51,9 @@ namespace SelfscanServer
                 };
             }
 
-            var ticket = Build(new TicketDTO { Id = UniqueIdGenerator.CreateUniqueId(), Version = "0", MetaData = metaData }, new ScanEntryDTO[0], new ScanEntryDTO[0], new ItemDTO[0]);
+            var store = _storeData.Read<Dictionary<string, string>>(_storeData.GetStoreFile(metaData.StoreId, "Store", ".json"));
+            var attributes = store != null && store.TryGetValue("Name", out var name) ? new[] { new AttributeDTO { Name = "StoreName", Value = name } } : null;
+            var ticket = Build(new TicketDTO { Id = UniqueIdGenerator.CreateUniqueId(), Version = "0", MetaData = metaData, Attributes = attributes }, new ScanEntryDTO[0], new ScanEntryDTO[0], new ItemDTO[0]);
             var startProperties = new ShoppingTripStartPropertiesDTO(UniqueIdGenerator.CreateUniqueId())
             {
                 TicketId = ticket.Id,
@@ -158,7 +161,7 @@ namespace SelfscanServer
         }
 
         /// <summary>
-        /// Answers with the whole ticket as it would be with the entry added; the ticket stays as it is.
+        /// Answers with a ticket that holds the checked entry alone; the trip's ticket stays as it is.
         /// </summary>
         public TicketResponseDTO PriceCheck(string ticketId, ScanEntryDTO entry)
         {
@@ -171,7 +174,7 @@ namespace SelfscanServer
                 if (priced.Result != TicketResult.Success)
                     return Response(priced.Result, entry, priced.Packagings, priced.Information, null);
 
-                var ticket = Build(trip.Ticket, trip.Ticket.ScanEntries.Append(entry), trip.Ticket.RemovedEntries, trip.Ticket.Items.Concat(priced.Items));
+                var ticket = Build(trip.Ticket, new[] { entry }, new ScanEntryDTO[0], priced.Items);
                 return Response(TicketResult.Success, entry, priced.Packagings, priced.Information, ticket);
             }
         }
@@ -331,10 +334,13 @@ namespace SelfscanServer
             if (priced.Result != TicketResult.Success)
                 return priced;
 
-            priced.Items.AddRange(Enumerable.Range(0, scanEntry.Quantity).Select(unit => CreateItem(scanEntry, ItemType.Regular, storeItem)));
             var container = items.FirstOrDefault(item => packaging != Packaging.None && item.Barcode == packaging.ContainerReference.Value);
+            // A full container's price is a deposit that its items carry, each an equal share; the container itself then costs nothing.
+            var share = container != null && packaging.Type == PackagingType.FullContainerItem && scanEntry.Quantity > 0 ? container.Price / scanEntry.Quantity : 0m;
+            priced.Items.AddRange(Enumerable.Range(0, scanEntry.Quantity).Select(unit => TicketDtoMapper.CreateItemDto(CreateItem(scanEntry, ItemType.Regular, storeItem, storeItem.Price,
+                share > 0 ? CreateItem(scanEntry, ItemType.Deposit, container, share, null) : null))));
             if (container != null)
-                priced.Items.Add(CreateItem(scanEntry, ItemType.Container, container));
+                priced.Items.Add(TicketDtoMapper.CreateItemDto(CreateItem(scanEntry, ItemType.Container, container, share > 0 ? 0m : container.Price, null)));
 
             return priced;
         }
@@ -354,19 +360,24 @@ namespace SelfscanServer
                 return new Priced(TicketResult.CouponAlreadyActivated, null);
 
             var priced = new Priced(TicketResult.Success, null);
-            priced.Items.Add(CreateItem(scanEntry, ItemType.Regular, coupon.ToStoreItem(ticket.MetaData.Language)));
+            var storeItem = coupon.ToStoreItem(ticket.MetaData.Language);
+            priced.Items.Add(TicketDtoMapper.CreateItemDto(CreateItem(scanEntry, ItemType.Regular, storeItem, storeItem.Price, null)));
             return priced;
         }
 
-        private static ItemDTO CreateItem(ScanEntry scanEntry, ItemType itemType, StoreItem storeItem)
+        /// <summary>
+        /// Creates an item of a store item at a price; its deposit, if any, adds to what it costs.
+        /// </summary>
+        private static Item CreateItem(ScanEntry scanEntry, ItemType itemType, StoreItem storeItem, decimal unitPrice, Item deposit)
         {
             var attributes = new AttributeCollection();
             if (storeItem.AgeLimit > 0)
                 attributes.SetValue("AgeRequired", storeItem.AgeLimit);
 
-            var price = new Price(storeItem.Price, 0m, storeItem.Price, 0m, 0m, 0m, 0, 0);
-            return TicketDtoMapper.CreateItemDto(new Item(scanEntry, itemType, storeItem.Id, storeItem.Price, true, price, null,
-                storeItem.ShortDescription, storeItem.LongDescription, storeItem.Department, attributes, storeItem.Barcode, new Promotion[0], new ActivatedPromotion[0]));
+            var depositPrice = deposit?.Price.NetPrice ?? 0m;
+            var price = new Price(unitPrice, depositPrice, unitPrice + depositPrice, 0m, 0m, 0m, 0, 0);
+            return new Item(scanEntry, itemType, storeItem.Id, unitPrice, true, price, deposit,
+                storeItem.ShortDescription, storeItem.LongDescription, storeItem.Department, attributes, storeItem.Barcode, new Promotion[0], new ActivatedPromotion[0]);
         }
 
         private StoreItem[] LoadItems(string storeId)

@@ -96,6 +96,7 @@ namespace Velrenia.Tests.Jobs
 
             Assert.Contains("title \"Ungültiger QR-Code\"", output);
             Assert.Contains("activity WelcomeScreenView", output);
+            Assert.Contains("store_location \"Markt am Ring\"", output);
         }
 
         [Fact]
@@ -174,12 +175,15 @@ namespace Velrenia.Tests.Jobs
         }
 
         [Fact]
-        public void Job12_AFullCrateOfAnItemThatNeedsPackagingIsAdded()
+        public void Job12_AFullCrateOfAnItemThatNeedsPackagingIsAddedWithItsDeposit()
         {
-            var output = Shop("4712", "tap scan_button", "scan 4000001000067", "screen", "tap full_crate_button", "tap ok_button", "screen");
+            // The basket holds the customer's coupons before the water is scanned.
+            var output = Shop("4713", "tap scan_button", "scan 4000001000067", "screen", "tap full_crate_button", "tap ok_button", "screen");
 
-            Assert.Contains("activity PackagingTypeSelectionPopupView", output);
+            Assert.Contains("product_name \"Sparkling mineral water", output);
             Assert.Contains("cart_item_description \"12 Mineral water 0.7 l\"", output);
+            Assert.Contains("cart_item_deposit \"Pfand: €3,30\"", output);
+            Assert.Contains("totals \"€10,38\"", output);
         }
 
         [Fact]
@@ -247,7 +251,8 @@ namespace Velrenia.Tests.Jobs
         [Fact]
         public void Job19_AStartAfterTheAppWasEndedMidTripResumesTheTrip()
         {
-            Shop("4712", "tap scan_button", "scan 4000001000012", "quit");
+            // Ended on the packaging popup, which closes itself when it is restored.
+            Shop("4712", "tap scan_button", "scan 4000001000012", "tap scan_button", "scan 4000001000067", "quit");
 
             var output = Run("tap scan_button", "scan 4000001000029", "screen");
             Assert.Contains("cart_item_description \"1 Milk 1 l\"", output);

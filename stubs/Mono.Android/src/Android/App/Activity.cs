@@ -221,6 +221,7 @@ namespace Android.App
         /// <summary>Finishes this activity and the ones below it in the task.</summary>
         public void FinishAffinity()
         {
+            AndroidHost.ClearTask();
             foreach (var activity in AndroidHost.Activities)
             {
                 activity.Finish();

@@ -5,7 +5,8 @@
  *    Android keeps for the app: task.json, permissions.json).
  *  - Start(applicationType): the app process starts: the [Application] class is created and its OnCreate
  *    runs, then the task that Android kept for the app is brought back (its top activity recreated with the
- *    state it saved), or else the [Activity(MainLauncher = true)] activity starts.
+ *    state it saved; when it finishes, the one below it is recreated from its saved state, as Android
+ *    does), or else the [Activity(MainLauncher = true)] activity starts.
  *  - Invoke(action) runs an action on the app's main thread and waits; WaitIdle waits until the main
  *    thread has been idle for a while.
  *  - CurrentActivity, Activities (the back stack), Dialogs (the showing dialogs, topmost last), Toasts
@@ -42,6 +43,7 @@ namespace Android.App
         private static readonly List<Dialog> _dialogs = new List<Dialog>();
         private static readonly List<string> _toasts = new List<string>();
         private static readonly Dictionary<Type, Service> _services = new Dictionary<Type, Service>();
+        private static readonly List<TaskRecord> _notRecreated = new List<TaskRecord>();
         private static string _dataFolder = Path.Combine(System.Environment.CurrentDirectory, "data");
 
         /// <summary>The app's data folder; set it before Start.</summary>
@@ -90,8 +92,8 @@ namespace Android.App
                 var task = ReadTask();
                 if (task.Count > 0)
                 {
-                    var top = task[task.Count - 1];
-                    Launch(new Intent(Application, Type.GetType(top.Activity, true)), Bundle.FromValues(top.State));
+                    _notRecreated.AddRange(task);
+                    RecreateTop();
                 }
                 else
                 {
@@ -278,6 +280,7 @@ namespace Android.App
             {
                 Remove(activity);
                 below?.PerformResume();
+                RecreateTop();
                 return;
             }
             activity.PerformStart();
@@ -319,8 +322,26 @@ namespace Android.App
                     activity.PerformStop();
                 }
                 activity.PerformDestroy();
+                RecreateTop();
                 SaveTask();
             });
+        }
+
+        /// <summary>Where no activity runs and the kept task holds more, its top one is recreated with the state it saved.</summary>
+        private static void RecreateTop()
+        {
+            if (CurrentActivity == null && _notRecreated.Count > 0)
+            {
+                var top = _notRecreated[_notRecreated.Count - 1];
+                _notRecreated.RemoveAt(_notRecreated.Count - 1);
+                Launch(new Intent(Application, Type.GetType(top.Activity, true)), Bundle.FromValues(top.State));
+            }
+        }
+
+        /// <summary>The task is cleared: the activities it kept are not recreated.</summary>
+        internal static void ClearTask()
+        {
+            _notRecreated.Clear();
         }
 
         private static void Remove(Activity activity)
@@ -355,7 +376,7 @@ namespace Android.App
         /// <summary>Keeps the back stack with the state each activity saved, as Android keeps a task.</summary>
         internal static void SaveTask()
         {
-            var task = Activities.Select(a => new TaskRecord { Activity = a.GetType().AssemblyQualifiedName, State = a.SavedState?.ToValues() }).ToList();
+            var task = _notRecreated.Concat(Activities.Select(a => new TaskRecord { Activity = a.GetType().AssemblyQualifiedName, State = a.SavedState?.ToValues() })).ToList();
             File.WriteAllText(Path.Combine(DataFolder, TaskFile), JsonSerializer.Serialize(task));
         }
 
