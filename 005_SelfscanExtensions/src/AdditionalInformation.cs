@@ -80,7 +80,7 @@ namespace Selfscan.Extensions
         }
         catch (Exception ex)
         {
-          if (Array.IndexOf(acceptedInfoTypes, InfoType.Error) >= 0)
+          if (acceptedInfoTypes.Length == 0 || Array.IndexOf(acceptedInfoTypes, InfoType.Error) >= 0)
           {
             infoItems.Add(new InfoItem(InfoType.Error, new InfoIdentifier[] { }, CultureInfo.CurrentCulture.TwoLetterISOLanguageName, ex.Message));
           }
