@@ -6,6 +6,7 @@ namespace Velrenia.Caching.Memory
     public class MemoryCacheFactory<Tkey, TValue> : ICacheFactory<Tkey, TValue>
     {
         IMemoryCache _staticCacheInstance;
+        private readonly object _staticCacheLock = new object();
 
         private MemoryCacheFactory()
         {
@@ -26,9 +27,12 @@ namespace Velrenia.Caching.Memory
         {
             // I use static instance so that I can have multiple caches (with different settings) that are based on this same instance.
             // In that way in second call, we will get underlying cache instance, but settings will be different - allowing cache instances with different settings on the same underlying cache instance.
-            if (_staticCacheInstance == null)
+            lock (_staticCacheLock)
             {
-                _staticCacheInstance = CreateUnderlyingCache(settings);
+                if (_staticCacheInstance == null)
+                {
+                    _staticCacheInstance = CreateUnderlyingCache(settings);
+                }
             }
 
             ICache<Tkey, TValue> cache = new Cache<Tkey, TValue>(_staticCacheInstance, settings);
