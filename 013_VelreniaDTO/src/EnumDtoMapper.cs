@@ -92,7 +92,7 @@ namespace Velrenia.DTO {
 					// record that, so as not to match it twice
 					value &= ~k;
 				}
-				if (value == 0) {
+				if (value == 0 && representations.Count > 0) {
 					// we've matched everything
 					representations.Reverse();
 					return string.Join(", ", representations.ToArray());
