@@ -2,8 +2,8 @@
  * Wraps an IDbConnection so that only one thread at a time owns it, using an unnamed Mutex plus an
  * owner thread id and a reentrancy count. Open and Lock both take the mutex on the first call from
  * a thread and increment one shared count. Later calls from the owning thread only increment it.
- * Close and Unlock decrement the count and release the mutex when it drops from 1. Close also
- * closes the underlying connection at that point. The context methods pair an acquire with a
+ * Close and Unlock decrement the count and release the mutex when it drops from 1, and close the
+ * underlying connection at that point if it is still open. The context methods pair an acquire with a
  * DisposeHandle that performs the matching release, so that a using block releases on the same
  * thread. Because the mutex is unnamed, it only excludes threads that use this same instance.
  */
@@ -301,8 +301,8 @@ namespace VELRENIA.Data
         /// </returns>
         public IDisposable CreateLockContext(int timeout)
         {
-            // Same pattern as CreateOpenContext, but the underlying connection is never opened or
-            // closed.
+            // Same pattern as CreateOpenContext, but the underlying connection is never opened; the
+            // last release closes it if an Open in between left it open.
             this.Lock(timeout);
             return new DisposeHandle(new Action(this.Unlock));
         }
@@ -360,13 +360,23 @@ namespace VELRENIA.Data
                     "Attempted to unlock an ExclusiveConnection not owned by the current thread.");
             }
 
-            // Releasing only resets the mutex state and never closes the underlying connection,
-            // even if Open was used on this thread.
+            // The last release closes the underlying connection if it is still open, then resets
+            // the mutex state.
             if (this.acquireCount == 1)
             {
-                this.acquireCount = 0;
-                this.acquiredByThreadId = 0;
-                this.mutex.ReleaseMutex();
+                try
+                {
+                    if (this.UnderlyingConnection.State != ConnectionState.Closed)
+                    {
+                        this.UnderlyingConnection.Close();
+                    }
+                }
+                finally
+                {
+                    this.acquireCount = 0;
+                    this.acquiredByThreadId = 0;
+                    this.mutex.ReleaseMutex();
+                }
             }
             else if (this.acquireCount > 1)
             {
