@@ -23,10 +23,10 @@ namespace VELRENIA.Data
                 return RoundCorrect((double)decValue);
             if (nDecimalPlaces > 0)
             {
-                // For positive places, only the fraction above the floor is scaled, using decimal
+                // For positive places, only the fraction beyond the integer part is scaled, using decimal
                 // arithmetic. For 2.345 at 2 places this gives 2 plus 34.5, which rounds to 35, so
                 // 2.35. A rounded fraction of 100 carries, so 2.999 gives 3.
-                long lIntPart = (long)Math.Floor(nValue);
+                long lIntPart = (long)Math.Truncate(nValue);
                 decValue -= lIntPart;
                 decValue *= (decimal)(Math.Pow(10, nDecimalPlaces));
                 long roundedValue = RoundCorrect((double)decValue);
@@ -37,7 +37,7 @@ namespace VELRENIA.Data
             }
             // Negative places divide first and scale back: 1234 at -2 gives 12.34, then 12, then
             // 1200.
-            return RoundCorrect(nValue / (Math.Pow(10, nDecimalPlaces))) * Math.Pow(10, nDecimalPlaces);
+            return RoundCorrect(nValue / (Math.Pow(10, -nDecimalPlaces))) * Math.Pow(10, -nDecimalPlaces);
         }
 
         public static long RoundCorrect(double nValue)
