@@ -25,7 +25,10 @@ namespace VELRENIA.General
                                 var buffer = new byte[51200];
 								using (var inputStream = zipFile.GetInputStream(entry))
                                 {
-                                    var bytesRead = inputStream.Read(buffer, 0, buffer.Length);
+                                    var memoryStream = new MemoryStream(buffer.Length);
+                                    inputStream.CopyTo(memoryStream);
+                                    buffer = memoryStream.ToArray();
+                                    var bytesRead = buffer.Length;
                                     using (var binaryReader = new BinaryReader(inputStream))
                                     {
                                         var manifestBytes = new byte[bytesRead];
