@@ -131,8 +131,8 @@ namespace VELRENIA.General
                             if (LogErrors > 10)
                             {
                                 // We just can't log anything anymore, so you'll just have to lose the data here
-                                EventLog_Write("Error writing to log file: " + e.Message + "; log data dismissed");
                                 LogMessages.Clear();
+                                EventLog_Write("Error writing to log file: " + e.Message + "; log data dismissed");
                                 LogErrors = 0;
                             }
                             else
@@ -241,10 +241,10 @@ namespace VELRENIA.General
                         logMessage = enc.EncryptToString(logMessage);
                     }
                 }
-                // Important lines are never cut. Other lines are cut after the prefix and any
-                // encryption are added, on top of the cut that Write already made to the bare
+                // Important and encrypted lines are never cut here. Other lines are cut after the
+                // prefix is added, on top of the cut that Write already made to the bare
                 // message.
-                if (!important && MaxLogLineWidth > 0 && logMessage.Length > MaxLogLineWidth)
+                if (!important && !this.EncryptedLogging && MaxLogLineWidth > 0 && logMessage.Length > MaxLogLineWidth)
                 {
                     logMessage = logMessage.Substring(0, MaxLogLineWidth);
                 }
