@@ -30,7 +30,12 @@ namespace VELRENIA.General.Comparers
 
         public int GetHashCode(List<string> x)
         {
-            return x.GetHashCode();
+            int hash = 0;
+            foreach (int h in x.Select(s => s == null ? 0 : StringComparer.CurrentCultureIgnoreCase.GetHashCode(s)).Distinct())
+            {
+                hash ^= h;
+            }
+            return hash;
         }
     }
 }
