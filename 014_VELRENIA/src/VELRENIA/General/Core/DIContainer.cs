@@ -41,6 +41,7 @@ namespace VELRENIA.General.Core
         {
             this.mappings.Clear();
             this.typeMapping.Clear();
+            this.namedMappings.Clear();
         }
 
         public void RegisterType<TInterface, TImplementation>() where TImplementation : TInterface
@@ -184,6 +185,16 @@ namespace VELRENIA.General.Core
             foreach (var key in this.mappings.Keys)
             {
                 child.mappings.Add(key, this.mappings[key]);
+            }
+
+            foreach (var key in this.typeMapping.Keys)
+            {
+                child.typeMapping.Add(key, this.typeMapping[key]);
+            }
+
+            foreach (var key in this.namedMappings.Keys)
+            {
+                child.namedMappings.Add(key, this.namedMappings[key]);
             }
 
             return child;
