@@ -44,12 +44,11 @@ namespace   VELRENIA.General
 		/// <returns>Returns an encrypted string using TripleDES</returns>
 		public static string Encrypt(string toEncrypt, byte[] password)
 		{
-			if (password != null)
-			    KeyArray = password;
+			byte[] key = password ?? KeyArray;
 
 			byte[] toEncryptArray = Encoding.UTF8.GetBytes(toEncrypt);
 
-			var tdes = new TripleDESCryptoServiceProvider {Key = KeyArray, Mode = CipherMode.ECB, Padding = PaddingMode.PKCS7};
+			var tdes = new TripleDESCryptoServiceProvider {Key = key, Mode = CipherMode.ECB, Padding = PaddingMode.PKCS7};
 
 		    ICryptoTransform cTransform = tdes.CreateEncryptor();
 			byte[] resultArray = cTransform.TransformFinalBlock(toEncryptArray, 0, toEncryptArray.Length);
@@ -63,7 +62,7 @@ namespace   VELRENIA.General
 		/// <returns>Returns an encrypted string using Base64</returns>
 		public static string EncryptBase64(string toEncrypt)
 		{
-			return Convert.ToBase64String(Encoding.ASCII.GetBytes(toEncrypt));
+			return Convert.ToBase64String(Encoding.UTF8.GetBytes(toEncrypt));
 		}
 
         /// <summary>Returns an decrypted string using TripleDES</summary>
@@ -80,12 +79,11 @@ namespace   VELRENIA.General
 		/// <returns>Returns an decrypted string using TripleDES</returns>
 		public static string Decrypt(string cipherString, byte[] password)
 		{
-			if (password != null)
-			    KeyArray = password;
+			byte[] key = password ?? KeyArray;
 
 			byte[] toEncryptArray = Convert.FromBase64String(cipherString);
 
-			var tdes = new TripleDESCryptoServiceProvider {Key = KeyArray, Mode = CipherMode.ECB, Padding = PaddingMode.PKCS7};
+			var tdes = new TripleDESCryptoServiceProvider {Key = key, Mode = CipherMode.ECB, Padding = PaddingMode.PKCS7};
 
 		    ICryptoTransform cTransform = tdes.CreateDecryptor();
 			byte[] resultArray = cTransform.TransformFinalBlock(toEncryptArray, 0, 
@@ -105,7 +103,7 @@ namespace   VELRENIA.General
             try
             {
                 resultArray = Convert.FromBase64String(cipherString);
-            	outstring = Encoding.ASCII.GetString(resultArray);
+            	outstring = Encoding.UTF8.GetString(resultArray);
             }
             catch (Exception)
             {
