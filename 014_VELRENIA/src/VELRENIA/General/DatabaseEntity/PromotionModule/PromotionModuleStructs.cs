@@ -45,7 +45,7 @@ namespace VELRENIA.General.DatabaseEntity.PromotionModule
         public string ResultValue { get; set; }
     }
 
-    public struct PromotionModuleResultAndGroup
+    public class PromotionModuleResultAndGroup
     {
         private List<PromotionModuleResult> FResults;
         public List<PromotionModuleResult> Results
@@ -58,7 +58,7 @@ namespace VELRENIA.General.DatabaseEntity.PromotionModule
         }
     }
 
-    public struct PromotionModuleActivatorAndGroup
+    public class PromotionModuleActivatorAndGroup
     {
         private List<PromotionModuleActivator> FActivators;
         public List<PromotionModuleActivator> Activators
