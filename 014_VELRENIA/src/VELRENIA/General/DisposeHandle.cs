@@ -49,8 +49,14 @@ namespace VELRENIA.General
         /// </summary>
         public void Dispose()
         {
-            this.Dispose(true);
-            GC.SuppressFinalize(this);
+            try
+            {
+                this.Dispose(true);
+            }
+            finally
+            {
+                GC.SuppressFinalize(this);
+            }
         }
 
         /// <summary>
@@ -79,8 +85,7 @@ namespace VELRENIA.General
                 {
                     // DynamicInvoke wraps an exception from the callback in
                     // TargetInvocationException. If the callback throws, the lines below are
-                    // skipped and SuppressFinalize is not reached, so the callback can run again
-                    // on a later Dispose or on finalization.
+                    // skipped, so the callback can run again on a later Dispose.
                     disp.DynamicInvoke(this.parameters);
                 }
 
