@@ -274,18 +274,24 @@ namespace VELRENIA.General.FTP
                 long FLength = f.Length;
                 long FTotalBytes = 0;
                 FFtpLib.OpenUpload(nFilePath, nFileName, nResume);
-                double FTime;
-                DateTime FStartTime = DateTime.Now;
-                while (FTotalBytes != FLength)
+                try
                 {
-                    FTotalBytes += FFtpLib.DoUpload();
-                    if (nUploadDurationPerKb != -1)
+                    double FTime;
+                    DateTime FStartTime = DateTime.Now;
+                    while (FTotalBytes != FLength)
                     {
-                        FTime = ((FTotalBytes / 1024) * nUploadDurationPerKb);
-                        if ((DateTime.Now - FStartTime).TotalMilliseconds > FTime) throw new Exception("Upload timeout");
+                        FTotalBytes += FFtpLib.DoUpload();
+                        if (nUploadDurationPerKb != -1)
+                        {
+                            FTime = ((FTotalBytes / 1024.0) * nUploadDurationPerKb);
+                            if ((DateTime.Now - FStartTime).TotalMilliseconds > FTime) throw new Exception("Upload timeout");
+                        }
                     }
                 }
-                FFtpLib.CloseFile();
+                finally
+                {
+                    FFtpLib.CloseFile();
+                }
             }
             catch (Exception ex)
             {
@@ -307,11 +313,17 @@ namespace VELRENIA.General.FTP
                 long FFileSize = FFtpLib.GetFileSize(nFilename);
                 long FTotalBytes = 0;
                 FFtpLib.OpenDownload(nFilename, nFilepath, nResume, FFileSize);
-                while (FTotalBytes < FFileSize)
+                try
                 {
-                    FTotalBytes += FFtpLib.DoDownload();
+                    while (FTotalBytes < FFileSize)
+                    {
+                        FTotalBytes += FFtpLib.DoDownload();
+                    }
                 }
-                FFtpLib.CloseFile();
+                finally
+                {
+                    FFtpLib.CloseFile();
+                }
             }
             catch (Exception ex)
             {
