@@ -134,11 +134,14 @@ namespace VELRENIA.General.IO
             // Files that have gone are dropped from both lists, so a file created again later
             // under the same name is reported again. Example: processed {a, b}, current {b, c}: a
             // is forgotten and only c is reported.
-            List<string> lCurrentFiles = new List<string>(Directory.GetFiles(FPath, FSearchPattern));
-            FDeleteQueue.RemoveAll(x => !lCurrentFiles.Contains(x));
-            FProcessedFiles.RemoveAll(x => !lCurrentFiles.Contains(x));
-            ProcessDeleteQueue();
-            ProcessNewFiles(lCurrentFiles.Except(FProcessedFiles));
+            lock (FProcessedFiles)
+            {
+                List<string> lCurrentFiles = new List<string>(Directory.GetFiles(FPath, FSearchPattern));
+                FDeleteQueue.RemoveAll(x => !lCurrentFiles.Contains(x));
+                FProcessedFiles.RemoveAll(x => !lCurrentFiles.Contains(x));
+                ProcessDeleteQueue();
+                ProcessNewFiles(lCurrentFiles.Except(FProcessedFiles));
+            }
         }
 
         private void ProcessNewFiles(IEnumerable<string> nNewFiles)
