@@ -49,9 +49,9 @@ namespace VELRENIA.General.IO
 
         private void Initialize()
         {
-            // TEMP is appended unless GetDirectoryName of the base path, upper-cased, equals TEMP;
+            // TEMP is appended unless the last segment of the base path, upper-cased, equals TEMP;
             // the resulting folder is then created if it is missing.
-            if (!Path.GetDirectoryName(this.basePath).ToUpper().Equals("TEMP"))
+            if (!System.IO.Path.GetFileName(this.basePath).ToUpper().Equals("TEMP"))
                 this.basePath = Path.Combine(this.basePath, "TEMP");
 
             if (!Directory.Exists(this.basePath))
