@@ -31,15 +31,19 @@ namespace VELRENIA.General
         private LogVolume FLogVolume;
         double MaxLogFileSize;
         private static Log FInstance;
+        private static readonly object FInstanceLock = new object();
         private readonly object _lock = new object();
         private int FNumberOfChars = 80;
         public static Log Instance
         {
             get
             {
-                if (FInstance == null)
-                    FInstance = new Log();
-                return FInstance;
+                lock (FInstanceLock)
+                {
+                    if (FInstance == null)
+                        FInstance = new Log();
+                    return FInstance;
+                }
             }
             set { FInstance = value; }
         }
@@ -85,7 +89,7 @@ namespace VELRENIA.General
             FConfigurationValues.Add("EncryptionIv", encryptionIv);
             FLogVolume = nDefVolume;
             MaxLogFileSize = nMaxLogSize * 1024.0 * 1024.0;
-            if (!new DirectoryInfo(FLogPath).Exists)
+            if (!string.IsNullOrEmpty(FLogPath) && !new DirectoryInfo(FLogPath).Exists)
             {
                 try
                 {
@@ -214,7 +218,6 @@ namespace VELRENIA.General
                     sw.WriteLine(nValue);
                     sw.Close();
                 }
-            }
 
             var SmallLogFile = new FileInfo(Path.Combine(FLogPath,FSmallLogfile));
             if (SmallLogFile.Exists)
@@ -237,6 +240,7 @@ namespace VELRENIA.General
                     catch { }
 		        }
 	        }
+            }
         }
 
 
@@ -262,7 +266,7 @@ namespace VELRENIA.General
         {
             try
             {
-                lock (this)
+                lock (_lock)
                 {
                     if (FLogVolume >= nLogLevel)
                     {
@@ -278,10 +282,13 @@ namespace VELRENIA.General
 
         public void WriteEntry(string nAlternativeLogFile, string nValue, LogVolume nLogLevel, double maximumLogSize)
         {
-            double originalMaxLogSize = MaxLogFileSize;
-            MaxLogFileSize = maximumLogSize;
-            WriteEntry(nAlternativeLogFile, nValue, nLogLevel);
-            MaxLogFileSize = originalMaxLogSize;
+            lock (_lock)
+            {
+                double originalMaxLogSize = MaxLogFileSize;
+                MaxLogFileSize = maximumLogSize;
+                WriteEntry(nAlternativeLogFile, nValue, nLogLevel);
+                MaxLogFileSize = originalMaxLogSize;
+            }
         }
 
         public void WriteEntry(string nAlternativeLogFile, string nValue, LogVolume nLogLevel)
@@ -408,6 +415,8 @@ namespace VELRENIA.General
         {
             foreach (System.Reflection.PropertyInfo pi in nObject.GetType().GetProperties())
             {
+                if (pi.GetIndexParameters().Length > 0)
+                    continue;
                 object o = pi.GetValue(nObject, null);
                 if (o != null)
                     WriteEntry(pi.Name + ": " + o, nLogLevel);
