@@ -38,7 +38,7 @@ namespace VELRENIA.General
         }
         public Double MaxLogSizeMb = 2;
         public LogVolume LogVolume = LogVolume.Low;
-        public String SeparationCharacter = "\\t";
+        public String SeparationCharacter = "\t";
         #endregion
 
         #region Constructors
@@ -61,7 +61,7 @@ namespace VELRENIA.General
             FOldLogFileName = FLogFileName + ".ol2";
             MaxLogSizeMb = nMaxLogSize;
             LogVolume = nDefVolume;
-            if (!new DirectoryInfo(FLogPath).Exists)
+            if (!string.IsNullOrEmpty(FLogPath) && !new DirectoryInfo(FLogPath).Exists)
                 Directory.CreateDirectory(FLogPath);
             WriteStartupLog();
         }
@@ -72,11 +72,11 @@ namespace VELRENIA.General
         {
             lock (_lock)
             {
-                var sw = new StreamWriter(FLogPath + "\\" + FSmallLogfile, true);
-
+                using (var sw = new StreamWriter(FLogPath + "\\" + FSmallLogfile, true))
+                {
                 sw.WriteLine(nValue);
                 sw.Close();
-            }
+                }
             var smallLogFile = new FileInfo(FLogPath + "\\" + FSmallLogfile);
             if (smallLogFile.Exists && smallLogFile.Length > MaxLogSizeMb * 1024 * 1024)
             {
@@ -97,6 +97,7 @@ namespace VELRENIA.General
                 catch (Exception)
                 {
                 }
+            }
             }
         }
         public void WriteEntry(String nValue, LogVolume nLogLevel)
@@ -121,7 +122,7 @@ namespace VELRENIA.General
         {
             try
             {
-                lock (this)
+                lock (_lock)
                 {
                     if (LogVolume >= nLogLevel)
                     {
@@ -257,6 +258,8 @@ namespace VELRENIA.General
         {
             foreach (System.Reflection.PropertyInfo pi in nObject.GetType().GetProperties())
             {
+                if (pi.GetIndexParameters().Length > 0)
+                    continue;
                 object o = pi.GetValue(nObject, null);
                 if (o != null)
                     WriteEntry(pi.Name + ": " + o, nLogLevel);
