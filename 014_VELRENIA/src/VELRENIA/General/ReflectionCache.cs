@@ -31,7 +31,8 @@ namespace VELRENIA.General
             foreach (var propertyInfo in properties)
             {
                 HashProperties[propertyInfo.Name.ToUpper()] = propertyInfo;
-                SetterList.Add(propertyInfo.Name, BuildUntypedSetter(propertyInfo));
+                if (propertyInfo.GetSetMethod(true) != null)
+                    SetterList.Add(propertyInfo.Name, BuildUntypedSetter(propertyInfo));
                 GetterList.Add(propertyInfo.Name, BuildUntypedGetter(propertyInfo));
             }
         }
@@ -53,7 +54,7 @@ namespace VELRENIA.General
         static public Func<T, object> BuildUntypedGetter(PropertyInfo propertyInfo)
         {
             var targetType = propertyInfo.DeclaringType;
-            var methodInfo = propertyInfo.GetGetMethod();
+            var methodInfo = propertyInfo.GetGetMethod(true);
             var returnType = methodInfo.ReturnType;
 
             var exTarget = Expression.Parameter(targetType, "t");
