@@ -1,6 +1,7 @@
 #if NETCOREAPP
 using System;
 using System.Collections.Generic;
+using System.Threading;
 
 namespace VELRENIA.General.Serialization.Cmp
 {
@@ -25,8 +26,7 @@ namespace VELRENIA.General.Serialization.Cmp
         /// </summary>
         protected CmpMessage()
         {
-            FSequenceNumber = FNextSequenceNumber;
-            FNextSequenceNumber++;
+            FSequenceNumber = Interlocked.Increment(ref FNextSequenceNumber) - 1;
         }
         #endregion
 
