@@ -89,6 +89,8 @@ namespace VELRENIA.General.Serialization
                 case ENUM_INDICATOR:
                     return ResolveType((string)_Deserialize(
                         EscapeBytes.SubByte(nIndicator, 1), nTypeResolver), nTypeResolver);
+                case ISERIALIZABLE_INDICATOR:
+                    return typeof(Object);
                 case OBJECT_INDICATOR:
                     if(nIndicator.Length == 1) return typeof(Object);
                     return ResolveType((string)_Deserialize(EscapeBytes.SubByte(nIndicator, 1), nTypeResolver), nTypeResolver);
@@ -168,9 +170,10 @@ namespace VELRENIA.General.Serialization
         {
             if(nData == null) return new byte[] { NULL_INDICATOR };
             Type lType = nData.GetType();
-            if(!lType.IsPrimitive && FObjects.Contains(nData))
+            int lIndex = lType.IsPrimitive ? -1 : FObjects.FindIndex(o => ReferenceEquals(o, nData));
+            if(lIndex >= 0)
             {
-                return EscapeBytes.Prepend(POINTER_INDICATOR, ByteFormatter.GetBytes(FObjects.IndexOf(nData)));
+                return EscapeBytes.Prepend(POINTER_INDICATOR, ByteFormatter.GetBytes(lIndex));
             }
             byte lID = GetTypeIndicator(lType);
             return FSerializers[lID](nData);
@@ -430,7 +433,8 @@ namespace VELRENIA.General.Serialization
             {
                 var lParts = new List<byte[]>();
                 lParts.Add(lTypeIndicator);
-                foreach(var eField in lType.GetFields(BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance))
+                for(Type eType = lType; eType != null; eType = eType.BaseType)
+                foreach(var eField in eType.GetFields(BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly))
                 {
                     if(eField.GetCustomAttributes(typeof(NonSerializedAttribute), false).Length == 0)
                     {
@@ -453,12 +457,16 @@ namespace VELRENIA.General.Serialization
             lBytes.RemoveAt(0);
             object lObject = Activator.CreateInstance(lType, true);
             FObjects.Add(lObject);
+            var lFields = new List<FieldInfo>();
+            for(Type eType = lType; eType != null; eType = eType.BaseType)
+                lFields.AddRange(eType.GetFields(BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.DeclaredOnly));
             foreach(var eBytes in lBytes)
             {
                 var lKeyValue = EscapeBytes.SplitUnescape(eBytes, KEYVALUE_SEPARATOR, ESCAPE_INDICATOR);
                 string lFieldName = (string)_Deserialize(lKeyValue[0], nTypeResolver);
-                FieldInfo lField = lType.GetField(lFieldName, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
+                FieldInfo lField = lFields.Find(f => f.Name == lFieldName);
                 if(lField == null) throw new SerializationException("The type '" + lType.Name + "' does not contain a field named '" + lFieldName + "'");
+                lFields.Remove(lField);
                 lField.SetValue(lObject, _Deserialize(lKeyValue[1], nTypeResolver));
             }
             return lObject;
