@@ -341,7 +341,8 @@ namespace VELRENIA.General.Serialization.Text
             if ((type.Attributes & TypeAttributes.Serializable) <= 0)
                 throw new SerializationException("The type '" + type.Name + "' is not marked with a SerializableAttribute");
             List<string> fieldData = new List<string>();
-            foreach (FieldInfo field in type.GetFields(BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance))
+            for (Type current = type; current != null; current = current.BaseType)
+            foreach (FieldInfo field in current.GetFields(BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly))
             {
                 if (field.GetCustomAttributes(typeof(NonSerializedAttribute), false).Length == 0)
                     fieldData.Add(EscapeSequence.EscapeJoin(new string[] { Serialize(field.Name), Serialize(field.GetValue(data)) }, KEYVALUE_SPLIT_CHAR, ESCAPE_CHAR));
@@ -354,15 +355,21 @@ namespace VELRENIA.General.Serialization.Text
         /// </summary>
         private static object DeserializeObject(string data, Type resultType)
         {
+            if (data == string.Empty)
+                return null;
             string[] fileContents = EscapeSequence.SplitUnescape(data, DICTIONARY_SPLIT_CHAR, ESCAPE_CHAR);
             object result = Activator.CreateInstance(resultType, true);
+            List<FieldInfo> fields = new List<FieldInfo>();
+            for (Type current = resultType; current != null; current = current.BaseType)
+                fields.AddRange(current.GetFields(BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly));
             foreach (string fieldData in fileContents)
             {
                 string[] keyValue = EscapeSequence.SplitUnescape(fieldData, KEYVALUE_SPLIT_CHAR, ESCAPE_CHAR);
                 string name = (string)Deserialize(keyValue[0], typeof(string));
-                FieldInfo field = resultType.GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance);
+                FieldInfo field = fields.Find(f => f.Name == name);
                 if (field == null)
                     throw new SerializationException("The type '" + resultType.Name + "' does not contain a field named '" + name + "'");
+                fields.Remove(field);
                 field.SetValue(result, Deserialize(keyValue[1], field.FieldType));
             }
             return result;
