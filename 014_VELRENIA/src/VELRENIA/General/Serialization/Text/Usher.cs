@@ -20,7 +20,7 @@ namespace VELRENIA.General.Serialization.Text
             /// Initializes and instance of the UsherException class.
             /// </summary>
             public UsherException(string parameterName, string parameterValue, Exception innerException)
-                : base("Unable to apply value '" + parameterValue + "' to parameter '" + parameterName + "'")
+                : base("Unable to apply value '" + parameterValue + "' to parameter '" + parameterName + "'", innerException)
             {
                 this.ParameterName = parameterName;
                 this.ParameterValue = parameterValue;
