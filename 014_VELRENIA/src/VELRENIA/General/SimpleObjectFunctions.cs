@@ -98,7 +98,9 @@ namespace VELRENIA.General
                     var firstValue = ReflectionCache<T>.GetterList[kvp.Key](me);
                     if (firstValue != null)
                     {
-                        var hashcode = firstValue.GetHashCode();
+                        var hashcode = firstValue is System.Collections.ICollection
+                            ? ((System.Collections.ICollection)firstValue).Count
+                            : firstValue.GetHashCode();
                         hash += (hash*7 + hashcode);
                     }
                 }
