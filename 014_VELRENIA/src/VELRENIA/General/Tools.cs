@@ -152,7 +152,7 @@ namespace VELRENIA.General
 			    }
 			}
 
-			for (int i = 0; i < data[0].Length; i++)
+			for (int i = 0; i < (data.Count > 0 ? data[0].Length : 0); i++)
 			{
 				dataTable.Columns.Add();
 			}
@@ -194,7 +194,7 @@ namespace VELRENIA.General
 
 		public static string TimeSpanToString(TimeSpan nTimeSpan)
 		{
-			return Math.Truncate(nTimeSpan.TotalHours).ToString("N0") + ":" + nTimeSpan.Minutes.ToString("D2") + ":" +
+			return Math.Truncate(nTimeSpan.TotalHours).ToString("0") + ":" + nTimeSpan.Minutes.ToString("D2") + ":" +
 				   nTimeSpan.Seconds.ToString("D2");
 		}
 
@@ -266,7 +266,10 @@ namespace VELRENIA.General
 			nMetaString = nMetaString.ToUpper();
 			nKey = nKey.ToUpper();
 
-			int firstIndex = nMetaString.IndexOf(nKey) + nKey.Length;
+			int keyIndex = nMetaString.IndexOf(nKey);
+			if (keyIndex < 0)
+				return String.Empty;
+			int firstIndex = keyIndex + nKey.Length;
 			int endIndex = nMetaString.IndexOf(']', firstIndex);
 
 			return nMetaString.Substring(firstIndex, endIndex - firstIndex);
