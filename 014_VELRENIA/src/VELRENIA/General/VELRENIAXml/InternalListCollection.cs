@@ -75,7 +75,7 @@ namespace VELRENIA.General.VELRENIAXml
         {
             foreach (InternalListObject ilo in FLists)
             {
-                if (ilo.Identification.Length > 0)
+                if (!string.IsNullOrEmpty(ilo.Identification))
                 {
                     ilo.SetContentActivity(false);
                 }
@@ -88,7 +88,7 @@ namespace VELRENIA.General.VELRENIAXml
 
             foreach (InternalListObject ilo in FLists)
             {
-                if (ilo.Identification.Equals(BarcodeScanned))
+                if (ilo.Identification != null && ilo.Identification.Equals(BarcodeScanned))
                 {
                     ilo.SetContentActivity(true);
                     return ilo;
