@@ -52,16 +52,19 @@ namespace VELRENIA.General.VELRENIAXml
         public string Name
         {
             get { return FName; }
+            set { FName = value; }
         }
 
         public string Identification
         {
             get { return FIdentification; }
+            set { FIdentification = value; }
         }
 
         public DateTime CreateDate
         {
             get { return FCreateDate; }
+            set { FCreateDate = value; }
         }
 
         public List<InternalListContent> Content
