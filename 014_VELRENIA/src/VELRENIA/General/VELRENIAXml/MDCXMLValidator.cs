@@ -9,6 +9,7 @@ namespace VELRENIA.General.VELRENIAXml
 {
     public class MDCXMLValidator
     {
+        [ThreadStatic]
         static List<string> ValidationErrors;
 
         public static List<string> ValidateXMLFile(Stream XSDStream, FileInfo XMLDocument)
