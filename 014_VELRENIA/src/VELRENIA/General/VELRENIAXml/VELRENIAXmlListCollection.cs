@@ -105,7 +105,7 @@ namespace VELRENIA.General.VELRENIAXml
         {
             try
             {
-                ltextReader = new StreamReader(nPath);
+                TextReader ltextReader = new StreamReader(nPath);
                 using (ltextReader)
                 {
                     return (VELRENIAXmlListCollection)lSerializer.Deserialize(ltextReader);
@@ -195,7 +195,7 @@ namespace VELRENIA.General.VELRENIAXml
 
         public override string ToString()
         {
-            return this.FName + "\t" + ((this.Period.StartDate > DateTime.Now) | (this.Period.EndDate < DateTime.Now) ? "Inactive" : "Active");
+            return this.FName + "\t" + ((this.Period.StartDate > DateTime.Now) | (this.Period.EndDate < DateTime.Now.Date) ? "Inactive" : "Active");
         }
 
     }
