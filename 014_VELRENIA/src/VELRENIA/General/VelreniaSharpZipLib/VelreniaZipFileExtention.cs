@@ -127,7 +127,8 @@ namespace VELRENIA.General.VelreniaSharpZipLib
                     {
                         //Siguiente recursividad
                         for (Int32 i = 0; i < nDirs.Length; i++)
-                            AddFilesToZip(nDirs[i].FullName, nFileNames, nZipFileName, nRecursive, nStartPath);
+                            if (!AddFilesToZip(nDirs[i].FullName, nFileNames, nZipFileName, nRecursive, nStartPath))
+                                return false;
                     }
                 }
                 else
@@ -181,11 +182,11 @@ namespace VELRENIA.General.VelreniaSharpZipLib
                                 nNewFile.Refresh();
                             }
 
-                            // The target's folder must already exist here, from an earlier
-                            // directory entry or beforehand. Otherwise Create throws and the whole
-                            // extraction returns false.
+                            // The target's folder is created here if no earlier directory entry
+                            // or earlier step has made it.
                             if ((!nNewFile.Exists) & (!theEntry.IsDirectory))
                             {
+                                nNewFile.Directory.Create();
                                 using (FileStream nStreamWriter = nNewFile.Create())
                                 {
                                     while (true)
