@@ -2,7 +2,8 @@
  * Maps a writable view of a MemoryMappedFile into this process and hands the view address, with
  * offset 0 and the mapped length, to the UnmanagedMemoryAccessor base for reads and writes. The
  * internal constructor maps first and chains to the private one, so the base receives a valid
- * address. Disposal unmaps the view once and drops the reference to the file object.
+ * address. Disposal closes the base accessor, unmaps the view once and drops the reference to the
+ * file object.
  */
 namespace VELRENIA.IO.MemoryMappedFiles
 {
@@ -59,14 +60,14 @@ namespace VELRENIA.IO.MemoryMappedFiles
         private static IntPtr Map(IntPtr mmfHandle, long bytesToMap)
         {
             // FILE_MAP_WRITE with both offset halves 0, so a view always starts at the beginning
-            // of the mapping. The size is cast to uint, so only its low 32 bits are passed:
-            // 4294967306 becomes 10.
+            // of the mapping. The size is cast to uint with overflow checking, so a size that
+            // does not fit in 32 bits throws instead of being truncated.
             IntPtr viewHandle = Runtime.InteropServices.Native.MapViewOfFile(
                 mmfHandle,
                 2u /* FILE_MAP_WRITE */,
                 0,
                 0,
-                (uint)bytesToMap);
+                checked((uint)bytesToMap));
 
             // A zero address means the view could not be mapped. No Win32 error code is included
             // in the exception.
@@ -101,7 +102,7 @@ namespace VELRENIA.IO.MemoryMappedFiles
         /// Disposes this object.
         /// </summary>
         /// <param name="disposing">True, if managed objects are to be disposed.</param>
-        private void Dispose(bool disposing)
+        protected override void Dispose(bool disposing)
         {
             // The flag makes UnmapViewOfFile run once. The view is unmapped on both the explicit
             // and the finalizer paths, but the file reference is cleared only on the explicit
@@ -114,6 +115,7 @@ namespace VELRENIA.IO.MemoryMappedFiles
                     this.mmf = null;
                 }
 
+                base.Dispose(disposing);
                 Runtime.InteropServices.Native.UnmapViewOfFile(this.viewHandle);
                 this.disposed = true;
             }
