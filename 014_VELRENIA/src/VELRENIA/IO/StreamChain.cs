@@ -122,11 +122,12 @@ namespace VELRENIA.IO
                 if (count == 0) return totalRead;
                 offset += amountRead;
 
-                current = current.Next;
-                if (current != null && this.CanSeek)
+                if (current.Next != null && this.CanSeek)
                 {
-                    current.Value.Position = 0;
+                    offsetOfCurrent += current.Value.Length;
+                    current.Next.Value.Position = 0;
                 }
+                current = current.Next;
             }
             // The loop only ends with current null, so the cursor is put back on the last stream
             // for later Position and Write calls.
@@ -168,7 +169,7 @@ namespace VELRENIA.IO
             var node = streams.First;
             while (node != null)
             {
-                if (node.Value.Length >= length)
+                if (node.Value.Length >= length || node.Next == null)
                 {
                     var currentNode = streams.Last;
                     while (currentNode != node)
@@ -186,6 +187,7 @@ namespace VELRENIA.IO
                 node = node.Next;
             }
             streams.Last.Value.SetLength(length);
+            if (current.List == null) this.Position = value;
         }
 
         public override void Write(byte[] buffer, int offset, int count)
@@ -202,6 +204,7 @@ namespace VELRENIA.IO
                 if (count == 0) return;
                 offset += amountToWrite;
 
+                if (this.canSeek) offsetOfCurrent += current.Value.Length;
                 current = current.Next;
                 if (this.canSeek)
                 {
