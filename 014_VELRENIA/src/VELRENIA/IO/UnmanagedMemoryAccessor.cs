@@ -1,6 +1,6 @@
 /*
  * Reads and writes bytes and 32-bit integers in unmanaged memory, with each position counted from
- * a fixed offset past the base address given at construction.
+ * a fixed offset past the base address given at construction. Once closed, reads and writes throw.
  */
 using System.Runtime.InteropServices;
 
@@ -11,6 +11,7 @@ namespace VELRENIA.IO
     private long offset;
     private long capacity;
     private System.IntPtr address;
+    private bool closed;
 
     /// <summary>
     /// Internal, so only code in the same assembly can supply the address and bounds.
@@ -24,19 +25,19 @@ namespace VELRENIA.IO
 
     public byte ReadByte(long position)
     {
-      return System.Runtime.InteropServices.Marshal.ReadByte(address, (int)(offset + position));
+      return System.Runtime.InteropServices.Marshal.ReadByte(At(position));
     }
 
     public void WriteByte(long position, byte b)
     {
-      System.Runtime.InteropServices.Marshal.WriteByte(address, (int)(offset + position), b);
+      System.Runtime.InteropServices.Marshal.WriteByte(At(position), b);
     }
 
     public byte[] ReadBytes(long position, int length)
     {
       byte[] data = new byte[length];
       // Copies length bytes, starting at address plus offset plus position, into a new array.
-      System.Runtime.InteropServices.Marshal.Copy((System.IntPtr)(address.ToInt64() + offset + position), data, 0, data.Length);
+      System.Runtime.InteropServices.Marshal.Copy(At(position), data, 0, data.Length);
       return data;
     }
 
@@ -55,9 +56,23 @@ namespace VELRENIA.IO
     
     public void WriteBytes(long position, byte[] b)
     {
-      System.Runtime.InteropServices.Marshal.Copy(b, 0, (System.IntPtr)(address.ToInt64() + offset + position), b.Length);
+      System.Runtime.InteropServices.Marshal.Copy(b, 0, At(position), b.Length);
     }
     
     public long Capacity { get { return capacity; } }
+
+    /// <summary>
+    /// Closes the accessor: later reads and writes throw instead of touching memory that may be gone.
+    /// </summary>
+    protected virtual void Dispose(bool disposing)
+    {
+      closed = true;
+    }
+
+    private System.IntPtr At(long position)
+    {
+      if (closed) throw new System.ObjectDisposedException(GetType().Name);
+      return (System.IntPtr)(address.ToInt64() + offset + position);
+    }
   }
 }
