@@ -38,7 +38,7 @@ namespace VELRENIA.Net
 
         public static CommandClient Connect(IPEndPoint remoteEndPoint, CommandClientSettings settings)
         {
-            Socket socket = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
+            Socket socket = new Socket(remoteEndPoint.AddressFamily, SocketType.Stream, ProtocolType.Tcp);
             IAsyncResult result = socket.BeginConnect(remoteEndPoint, null, null);
             if (!result.AsyncWaitHandle.WaitOne(settings.ConnectTimeout, false))
             {
