@@ -56,7 +56,7 @@ namespace VELRENIA.Scheduling
             long toTicks;
 
             // Pick the better suited timeFrame
-            if (this.startDateTime != null || this.endDateTime != null)
+            if (this.startDateTime != null)
             {
                 fromTicks = timeFrame.FromDateTime.Ticks;
                 toTicks   = timeFrame.ToDateTime.Ticks;
@@ -72,7 +72,9 @@ namespace VELRENIA.Scheduling
 
             if (this.endDateTime != null)
             {
-                endTicks = this.endDateTime.Value.Ticks;
+                endTicks = this.startDateTime != null
+                    ? this.endDateTime.Value.Ticks
+                    : this.endDateTime.Value.Ticks - timeFrame.ToDateTime.Ticks + timeFrame.ToTicks;
             }
             else if (this.duration != null)
             {
