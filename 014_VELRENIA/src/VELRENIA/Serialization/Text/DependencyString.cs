@@ -73,6 +73,16 @@ namespace VELRENIA.Serialization.Text
                 char last = aParameter[aParameter.Length - 1];
                 if (char.IsLetter(first))
                 {
+                    if (type.IsEnum)
+                    {
+                        list.Add(Enum.Parse(type, aParameter));
+                        continue;
+                    }
+                    if (type == typeof(bool))
+                    {
+                        list.Add(bool.Parse(aParameter));
+                        continue;
+                    }
                     list.Add(DependencyString.Resolve(type, aParameter, injectParameters));
                     continue;
                 }
@@ -96,6 +106,7 @@ namespace VELRENIA.Serialization.Text
                     list.Add(Convert.ChangeType(aParameter, type, CultureInfo.InvariantCulture));
                     continue;
                 }
+                list.Add(aParameter);
             }
             return list.ToArray();
         }
