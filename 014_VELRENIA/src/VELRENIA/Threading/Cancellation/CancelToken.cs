@@ -8,7 +8,7 @@ namespace VELRENIA.Threading.Cancellation
         public CancelToken(bool isCancellationRequested)
         {
             IsCancellationRequested = isCancellationRequested;
-            waitHandle = new ManualResetEvent(false);
+            waitHandle = new ManualResetEvent(isCancellationRequested);
         }
 
         public bool IsCancellationRequested { get; private set; }
