@@ -152,6 +152,15 @@ namespace VELRENIA.Threading.Concurrency
             {
                 disposed = true;
                 checkInput.Set();
+
+                lock (_lock)
+                {
+                    if (InputDepleted && (pending <= 0))
+                    {
+                        checkInput.Close();
+                        checkOutput.Close();
+                    }
+                }
             }
         }
         #endregion
