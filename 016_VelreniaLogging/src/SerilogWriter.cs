@@ -23,6 +23,7 @@ namespace Velrenia.Logging
         /// those fields before any logging happens.
         /// </summary>
         private Serilog.Core.Logger _serilogWriter;
+        private readonly object _serilogWriterLock = new object();
         /// <summary>
         /// ThreadId is filled by the thread-id enricher added when the logger is built, and :lj
         /// writes the string without quotes. The template has no {NewLine}, so Write appends one
@@ -99,9 +100,12 @@ namespace Velrenia.Logging
         /// </summary>
         public override void Write(string message, LogLevel level)
         {
-            if (_serilogWriter is null)
+            lock (_serilogWriterLock)
             {
-                _serilogWriter = CreateLogger();
+                if (_serilogWriter is null)
+                {
+                    _serilogWriter = CreateLogger();
+                }
             }
 
             var sb = new StringBuilder();
