@@ -151,6 +151,7 @@ namespace Selfscan.Extensions.Providers.MediaObjects
                     if (item.MatchesObject(identifier))
                     {
                         GenerateMediaFiles(identifier, nReturnList, nLanguages, nPriority, nImagePath);
+                        break;
                     }
                 }
             }
