@@ -78,7 +78,7 @@ namespace Selfscan.Extensions.Providers.MediaObjects.MediaXMLObject
             {
                 builder.Append(attribute.Name);
                 builder.Append("=\"");
-                builder.Append(attribute.Value);
+                builder.Append(System.Security.SecurityElement.Escape(attribute.Value));
                 builder.Append("\" ");
             }
             builder.Append(" />");
