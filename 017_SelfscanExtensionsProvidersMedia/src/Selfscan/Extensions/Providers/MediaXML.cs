@@ -149,6 +149,7 @@ namespace Selfscan.Extensions.Providers
         {
             List<string> Identifiers = new List<string>();
             _promoCollection = new List<MatchingObjectCollection>();
+            _nonVariableItems = null;
             _matchPrioritiesCollection = new SerializableDictionary<int, List<PropertyMatchDefinition>>();
             _priorityOrder = new List<int>();
 
@@ -285,7 +286,6 @@ namespace Selfscan.Extensions.Providers
             }
             if (identifiers.Length == 0)
             {
-                if (_nonVariableItems == null)
                 {
                     Dictionary<string, InfoItem> returnItems = new Dictionary<string, InfoItem>();
                     foreach (MatchingObjectCollection _promo in _promoCollection)
