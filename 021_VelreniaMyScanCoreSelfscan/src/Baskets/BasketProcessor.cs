@@ -90,7 +90,7 @@ namespace Velrenia.MyScan.Core.Selfscan.Baskets
             IReadOnlyList<Velrenia.MyScan.Core.Baskets.Data.Packaging> availablePackagings = PackagingMapper.MultipleMap(ticketResponse.AvailablePackagings);
             AdditionalItemInfo itemInfo = AdditionalInformationMapper.Map(ticketResponse.AdditionalInfo, GetItemAdvertisements(scanEntry));
 
-            return new BasketProcessorResponse(result);
+            return new BasketProcessorResponse(result, availablePackagings, itemInfo);
         }
 
         /// <see cref="IBasketProcessor.Add(ItemBarcode,int)" />
