@@ -24,13 +24,13 @@ namespace Velrenia.MyScan.Core.Selfscan.BusinessServer
 
         public MyScanPluginUris(string selfScanEnginePluginUri, string devicePluginUri, string shoppingListPluginUri)
         {
-            if (string.IsNullOrEmpty(selfScanEnginePluginUri)) throw new ArgumentNullException(nameof(selfScanEnginePluginUri) + " cannot be null or empty string.", nameof(selfScanEnginePluginUri));
+            if (string.IsNullOrEmpty(selfScanEnginePluginUri)) throw new ArgumentNullException(nameof(selfScanEnginePluginUri), nameof(selfScanEnginePluginUri) + " cannot be null or empty string.");
             SelfScanEnginePluginUri = selfScanEnginePluginUri;
 
-            if (string.IsNullOrEmpty(devicePluginUri)) throw new ArgumentNullException(nameof(devicePluginUri) + " cannot be null or empty string.", nameof(devicePluginUri));
+            if (string.IsNullOrEmpty(devicePluginUri)) throw new ArgumentNullException(nameof(devicePluginUri), nameof(devicePluginUri) + " cannot be null or empty string.");
             DevicePluginUri = devicePluginUri;
 
-            if (string.IsNullOrEmpty(shoppingListPluginUri)) throw new ArgumentNullException(nameof(shoppingListPluginUri) + " cannot be null or empty string.", nameof(shoppingListPluginUri));
+            if (string.IsNullOrEmpty(shoppingListPluginUri)) throw new ArgumentNullException(nameof(shoppingListPluginUri), nameof(shoppingListPluginUri) + " cannot be null or empty string.");
             ShoppingListPluginUri = shoppingListPluginUri;
         }
     }
