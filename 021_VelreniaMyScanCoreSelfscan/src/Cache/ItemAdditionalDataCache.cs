@@ -19,9 +19,8 @@ namespace Velrenia.MyScan.Core.Selfscan.Cache
         public static void AddAdditionalInformation(string barcodeString, AdditionalItemInfo additionalItemInfo)
         {
             // If a barcode exists already, handle its values being updated, else try to add it.
-            if (AdditionalItemInformationCache.ContainsKey(barcodeString))
+            if (AdditionalItemInformationCache.TryGetValue(barcodeString, out var oldValues))
             {
-                var oldValues = AdditionalItemInformationCache[barcodeString];
                 if (oldValues != null)
                 {
                     if (oldValues.Advertisements.Count() != additionalItemInfo.Advertisements.Count() && !additionalItemInfo.IsEmpty())
