@@ -38,7 +38,7 @@ namespace Velrenia.MyScan.Core.Selfscan.MyPromo
         public static List<InfoIdentifier> GetIdentifiers(Item item)
         {
             var identifiers = new List<InfoIdentifier>();
-            foreach (var identifier in GetPromotionModuleIdentifiers(item))
+            foreach (var identifier in item != null ? GetPromotionModuleIdentifiers(item) : Enumerable.Empty<InfoIdentifier>())
             {
                 identifiers.Add(identifier);
             }
