@@ -23,6 +23,15 @@ namespace Velrenia.MyScan.Mobile.Services
         public void Clear()
         {
             SaveCustomerId(null);
+
+            try
+            {
+                SecureStorage.Remove(_customerIdKey);
+            }
+            catch (Exception e)
+            {
+                LogException("Clear", $"Error removing key {_customerIdKey} from secure storage:", e);
+            }
         }
 
         /// <summary>

@@ -41,6 +41,7 @@ namespace AndroidHost
                 Host.DataFolder = arguments[data + 1];
                 arguments.RemoveRange(data, 2);
             }
+            Xamarin.Essentials.FileSystem.AppDataDirectory = Path.Combine(Host.DataFolder, "files");
             using (var input = arguments.Count > 0 ? File.OpenText(arguments[0]) : Console.In)
             {
                 Host.Start(typeof(MainApplication));

@@ -1,7 +1,7 @@
 /*
  * Stand-in for Xamarin.Essentials' SecureStorage and FileSystem.AppDataDirectory: the secure entries
  * are a JSON object of key → value in the file "securestorage.json" in the app's data folder (on
- * Android, encrypted preferences). A key without an entry gives null.
+ * Android, encrypted preferences). A key without an entry gives null; Remove deletes a key's entry.
  */
 using System;
 using System.Collections.Generic;
@@ -31,6 +31,24 @@ namespace Xamarin.Essentials
 
             var entries = JsonSerializer.Deserialize<Dictionary<string, string>>(await File.ReadAllTextAsync(path));
             return entries.TryGetValue(key, out var value) ? value : null;
+        }
+
+        public static bool Remove(string key)
+        {
+            var path = Path.Combine(FileSystem.AppDataDirectory, "securestorage.json");
+            if (!File.Exists(path))
+            {
+                return false;
+            }
+
+            var entries = JsonSerializer.Deserialize<Dictionary<string, string>>(File.ReadAllText(path));
+            if (!entries.Remove(key))
+            {
+                return false;
+            }
+
+            File.WriteAllText(path, JsonSerializer.Serialize(entries));
+            return true;
         }
     }
 }

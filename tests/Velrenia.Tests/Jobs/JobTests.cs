@@ -207,6 +207,16 @@ namespace Velrenia.Tests.Jobs
         }
 
         [Fact]
+        public void Job14_ClearingTheDataForgetsACardKeptInSecureStorage()
+        {
+            Directory.CreateDirectory(Path.Combine(_data, "files"));
+            File.WriteAllText(Path.Combine(_data, "files", "securestorage.json"), "{\"CustomerId\":\"4711\"}");
+            var output = Run("tap continue_button", "tap accept_button", "tap drawerButton", "tap \"Einstellungen\"", "tap settings_clear_app_data", "tap button1", "screen");
+
+            Assert.Contains("edittext_customer_card \"Kartennummer\"", output);
+        }
+
+        [Fact]
         public void Job15_TheTextsFollowTheChosenLanguage()
         {
             var output = Run("tap continue_button", "type edittext_customer_card 4712\\n", "tap accept_button", "tap drawerButton", "tap \"Einstellungen\"",
