@@ -31,6 +31,7 @@ namespace Velrenia.MyScan.Mobile.Services
                 RegisterBasketStartEvents();
                 if (shouldShowProgressDialog)
                 {
+                    _appIsRecovered = false;
                     this.NotificationService.Publish(
                         new DisplayProgresPopupMessage(
                             this,
