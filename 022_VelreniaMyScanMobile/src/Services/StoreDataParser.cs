@@ -11,11 +11,11 @@ namespace Velrenia.MyScan.Mobile.Services
         {
             store = new StoreData();
 
-            var lines = barcode.BarcodeString.Split(Environment.NewLine.ToCharArray());
+            var lines = barcode.BarcodeString.Split(new char[] { '\r', '\n' });
 
             foreach (var line in lines)
             {
-                var values = line.Split(new char[] { '='});
+                var values = line.Split(new char[] { '='}, 2);
                 if (values.Length == 2)
                 {
                     var property = values[0];
