@@ -230,6 +230,7 @@ namespace Velrenia.MyScan.Shared
                 if (savedMessage.Number == message.Number)
                     return true;
             }
+            messagesForBarcode.Add(message);
             return false;
         }
 
