@@ -16,7 +16,7 @@ namespace Velrenia.MyScan.Shared.Utils
 
         #region Class
 
-        private static readonly Lazy<CacheManager> Lazy = new Lazy<CacheManager>(() => new CacheManager());
+        private static readonly Lazy<CacheManager> Lazy = new Lazy<CacheManager>(() => new CacheManager(), System.Threading.LazyThreadSafetyMode.PublicationOnly);
 
         public static CacheManager Instance => Lazy.Value;
 
