@@ -29,6 +29,7 @@ namespace Velrenia.MyScan.Shared.ViewModels
 
         // CanProcessBarcode is used only when Barcode is type of ItemBarcode
         private bool _canProcessBarcodeScannedOfTypeItem;
+        private readonly object _itemBarcodeProcessingLock = new object();
 
         public string NavigationCartButtonTitle => TextSource.GetText(TranslationKeys.NavigationBarCartText);
         public string NavigationCouponsButtonTitle => TextSource.GetText(TranslationKeys.NavigationBarCouponsText);
@@ -151,7 +152,14 @@ namespace Velrenia.MyScan.Shared.ViewModels
                 }
                 else
                 {
-                    CanProcessBarcodeScannedOfTypeItem = false;
+                    lock (_itemBarcodeProcessingLock)
+                    {
+                        if (!CanProcessBarcodeScannedOfTypeItem)
+                        {
+                            return;
+                        }
+                        CanProcessBarcodeScannedOfTypeItem = false;
+                    }
 
                     BarcodeScannerService?.DisableBarcodeScanner();
                     LogService.LogWriter(Tag, "OnBarcodeScannedProcessItemBarcode: ItemBarcode:" + e.Barcode.BarcodeString + " => add to basket", LogLevel.Debug);
