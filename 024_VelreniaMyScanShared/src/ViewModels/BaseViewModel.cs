@@ -111,6 +111,7 @@ namespace Velrenia.MyScan.Shared.ViewModels
         protected void Unsubscribe<T>() where T : MvxMessage
         {
             NotificationService.Unsubscribe<T>(_tokens[typeof(T).Name]);
+            _tokens.Remove(typeof(T).Name);
         }
 
         public void CheckItemMessages(AbstractItem item)
