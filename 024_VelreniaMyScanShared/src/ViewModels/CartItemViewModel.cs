@@ -222,6 +222,7 @@ namespace Velrenia.MyScan.Shared.ViewModels
         {
             CoreAppEngine.Basket.QuantityUpdated -= OnQuantityUpdated;
             CoreAppEngine.Basket.UpdateQuantityFailed -= OnUpdateQuantityFailed;
+            CoreAppEngine.Basket.RemoveItemFailed -= OnRemoveItemFailed;
             base.UnRegisterEvents();
         }
 
@@ -328,13 +329,13 @@ namespace Velrenia.MyScan.Shared.ViewModels
                     }
                     LogService.LogWriter(Tag, "Quantity decreased for item with barcode:" + selectedItem.Barcode, LogLevel.Info);
                 }
-                else
-                {
-                    LogService.LogWriter(Tag, "Item not found: " + Session.Instance.SelectedItemId, LogLevel.Info);
-                    NotificationService.Publish(new DisplayAlertPopupMessage(this, new DisplayAlertPopupEventArgs(null, null, TextSource.GetText(TranslationKeys.GenericItemNotRemovedNotFoundMessageTitle), TextSource.GetText(TranslationKeys.GenericItemNotRemovedNotFoundMessage), TextSource.GetText(TranslationKeys.GenericOk))));
-                    _userInteractionActivatorOnCartService.SetIsNoLongerUpdatingCartItemQuantity();
-                    RaiseCanExecuteUpdateCommandsChanged();
-                }
+            }
+            else
+            {
+                LogService.LogWriter(Tag, "Item not found: " + Session.Instance.SelectedItemId, LogLevel.Info);
+                NotificationService.Publish(new DisplayAlertPopupMessage(this, new DisplayAlertPopupEventArgs(null, null, TextSource.GetText(TranslationKeys.GenericItemNotRemovedNotFoundMessageTitle), TextSource.GetText(TranslationKeys.GenericItemNotRemovedNotFoundMessage), TextSource.GetText(TranslationKeys.GenericOk))));
+                _userInteractionActivatorOnCartService.SetIsNoLongerUpdatingCartItemQuantity();
+                RaiseCanExecuteUpdateCommandsChanged();
             }
         }
 
