@@ -490,10 +490,13 @@ namespace Velrenia.MyScan.Shared.ViewModels
                         {
                             var bitmapData = CacheManager.DownloadBytes(selectedItem.ImageUri);
                             var imagePath = CacheManager.Instance.Add(CacheManager.GetFilenameFromPath(selectedItem.ImageUri), bitmapData);
-                            ItemImage = File.ReadAllBytes(imagePath);
+                            if (ImageUri == selectedItem.ImageUri)
+                                ItemImage = File.ReadAllBytes(imagePath);
                         } catch
                         {
                             LogService.LogWriter(Tag, $"Could not download data for {selectedItem.ImageUri}!", LogLevel.Error);
+                            if (ImageUri == selectedItem.ImageUri)
+                                ImageUri = null;
                         }
                     });
                 }

@@ -464,12 +464,15 @@ namespace Velrenia.MyScan.Shared.ViewModels
                         {
                             var data = CacheManager.DownloadBytes(selectedItem.ImageUri);
                             var fn = CacheManager.Instance.Add(CacheManager.GetFilenameFromPath(selectedItem.ImageUri), data);
-                            ItemImage = File.ReadAllBytes(fn);
+                            if (ImageUri == selectedItem.ImageUri)
+                                ItemImage = File.ReadAllBytes(fn);
                         }
                         catch
                         {
                             LogService.LogWriter(Tag, $"Could not download data for {selectedItem.ImageUri}!",
                                 Logging.LogLevel.Info);
+                            if (ImageUri == selectedItem.ImageUri)
+                                ImageUri = null;
                         }
                     });
                 }
