@@ -86,7 +86,7 @@ namespace Velrenia.MyScan.Shared.ViewModels
         public override void ViewDisappeared()
         {
             BarcodeScannerService.EnableBarcodeScanner();
-            base.ViewAppeared();
+            base.ViewDisappeared();
         }
 
         public override void ViewDestroy(bool viewFinishing = true)
