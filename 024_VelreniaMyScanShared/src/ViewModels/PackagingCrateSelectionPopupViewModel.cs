@@ -22,7 +22,7 @@ namespace Velrenia.MyScan.Shared.ViewModels
         private IBarcodeScannerService _barcodeScannerService;
         private IBarcodeScannerService BarcodeScannerService => _barcodeScannerService ?? (_barcodeScannerService = Mvx.IoCProvider.Resolve<IBarcodeScannerService>());
 
-        private Packaging _selectedPackaging => SelectedValue.HasValue ? Packagings[SelectedValue.Value] : null;
+        private Packaging _selectedPackaging => SelectedValue.HasValue && Packagings != null && SelectedValue.Value >= 0 && SelectedValue.Value < Packagings.Count ? Packagings[SelectedValue.Value] : null;
         public virtual ICommand ItemSelected => new MvxCommand<string>(item =>
         {
             for (var i = 0; i < DisplayValues.Count(); i++)
@@ -155,13 +155,13 @@ namespace Velrenia.MyScan.Shared.ViewModels
             if (_params.PackagingTypeFlow == PackagingTypeFlow.FullCrate)
             {
                 _packagingRequiredCompletedMessage = new PackagingRequiredCompletedMessage(sender: this,
-                                                                                            hasSelectedOption: true,
+                                                                                            hasSelectedOption: _selectedPackaging != null,
                                                                                             barcode: _params.PackagingRequiredEventArgs.Barcode,
                                                                                             packagingTypeFlow: PackagingTypeFlow.FullCrate,
                                                                                             packaging: _selectedPackaging,
                                                                                             numberOfBottles: 0);
             }
-            else if (_params.PackagingTypeFlow == PackagingTypeFlow.Crate)
+            else if (_params.PackagingTypeFlow == PackagingTypeFlow.Crate && _selectedPackaging != null)
             {
                 GoToSingleBottlesQuantitySelectionCommand.Execute(new PackagingCrateSelectionPopupViewModelParamModel(packagingTypeFlow: PackagingTypeFlow.Crate,
                                                                                                                        packagingRequiredEventArgs: _params.PackagingRequiredEventArgs,
