@@ -146,8 +146,9 @@ namespace Velrenia.MyScan.Shared.ViewModels
             if (_packagingRequiredCompletedMessage != null)
             {
                 NotificationService.Publish(_packagingRequiredCompletedMessage);
+                _packagingRequiredCompletedMessage = null;
             }
-            base.ViewAppeared();
+            base.ViewDisappeared();
         }
 
         public override void ViewDestroy(bool viewFinishing = true)
