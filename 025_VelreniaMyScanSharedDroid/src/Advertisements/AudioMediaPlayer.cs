@@ -52,6 +52,9 @@ namespace Velrenia.MyScan.Shared.Droid.Advertisements
             {
                 var exMessage = "Could not get audio from " + mediaUri;
                 LogService.Instance.Error("AudioMediaPlayer: " + exMessage + ". Exception details:", ex);
+                _stopTimer.Dispose();
+                _mediaPlayer.Release();
+                _mediaPlayer.Dispose();
 
                 throw new Exception(exMessage);
             }
@@ -70,10 +73,20 @@ namespace Velrenia.MyScan.Shared.Droid.Advertisements
 
         private void MediaPlayer_Completion(object sender, EventArgs e)
         {
+            MediaPlayer mediaPlayer;
+            lock (_stopTimer)
+            {
+                mediaPlayer = _mediaPlayer;
+                _mediaPlayer = null;
+            }
+            if (mediaPlayer == null)
+            {
+                return;
+            }
             _stopTimer.Stop();
-            _mediaPlayer.Stop();
-            _mediaPlayer.Release();
-            _mediaPlayer.Dispose();
+            mediaPlayer.Stop();
+            mediaPlayer.Release();
+            mediaPlayer.Dispose();
         }
         public void SetOnDismissListener(IDialogInterfaceOnDismissListener advertisementManager)
         {
