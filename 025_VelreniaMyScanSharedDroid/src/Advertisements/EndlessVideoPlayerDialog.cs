@@ -21,6 +21,7 @@ namespace Velrenia.MyScan.Shared.Droid.Advertisements
     {
         private readonly MediaPlayer _mediaPlayer;
         private SurfaceView _videoView;
+        private bool _hasDataSource;
 
         public string MediaUri { get; set; }
         public ILogService LogService { get; }
@@ -55,6 +56,7 @@ namespace Velrenia.MyScan.Shared.Droid.Advertisements
                         _mediaPlayer.SetDataSource(cacheMediaUri);
                     }
                 }
+                _hasDataSource = true;
             }
             catch (Exception ex)
             {
@@ -86,6 +88,7 @@ namespace Velrenia.MyScan.Shared.Droid.Advertisements
         public void ClosePlayer()
         {
             _mediaPlayer.Stop();
+            _mediaPlayer.Release();
         }
 
         private void ErrorHandler(object sender, MediaPlayer.ErrorEventArgs e)
@@ -97,6 +100,10 @@ namespace Velrenia.MyScan.Shared.Droid.Advertisements
         public void SurfaceCreated(ISurfaceHolder holder)
         {
             _mediaPlayer.SetDisplay(holder);
+            if (!_hasDataSource)
+            {
+                return;
+            }
             _mediaPlayer.PrepareAsync();
             _mediaPlayer.SetOnPreparedListener(this);
         }
