@@ -51,6 +51,7 @@ namespace Velrenia.MyScan.Shared.Droid.Advertisements
             {
                 var message = "Could not get video from " + MediaUri;
                 LogService.LogWriter("VideoPlayerDialog: " + message + ". Exception details:" + e, LogLevel.Error);
+                _mediaPlayer.Release();
                 throw new Exception(message);
             }
         }
