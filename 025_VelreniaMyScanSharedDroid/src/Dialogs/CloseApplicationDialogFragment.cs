@@ -85,7 +85,8 @@ namespace Velrenia.MyScan.Shared.Droid.Dialogs
         public override void OnDestroy()
         {
             base.OnDestroy();
-            Android.OS.Process.KillProcess(Android.OS.Process.MyPid());
+            if (Activity == null || !Activity.IsChangingConfigurations)
+                Android.OS.Process.KillProcess(Android.OS.Process.MyPid());
             
         }
 

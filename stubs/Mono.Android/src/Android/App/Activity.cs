@@ -63,6 +63,9 @@ namespace Android.App
 
         public bool IsFinishing { get; private set; }
 
+        /// <summary>Whether the activity is destroyed to be recreated for a new configuration; the host never changes it.</summary>
+        public bool IsChangingConfigurations => false;
+
         public bool IsDestroyed => State == LifecycleState.Destroyed;
 
         public override Context ApplicationContext => Application;
