@@ -157,6 +157,11 @@ namespace Velrenia.MyScan.Shared.Droid.Dialogs
                     };
                     ShowFullscreen(_progressDialog);
                 }
+                else
+                {
+                    _barcodeScannerService.EnableBarcodeScanner();
+                    completionHandler.Invoke();
+                }
             }
             catch (Exception ex)
             {
