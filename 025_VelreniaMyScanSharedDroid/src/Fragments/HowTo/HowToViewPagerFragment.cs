@@ -31,6 +31,7 @@ namespace Velrenia.MyScan.Shared.Droid.Fragments.HowTo
                             new MvxViewPagerFragmentInfo("", "HowToFirstViewFragment", typeof(HowToFirstViewFragment),new MvxViewModelRequest(typeof(HowToFirstViewFragment)))
 
                         };
+                viewPager.Adapter = new MvxCachingFragmentStatePagerAdapter(Activity, ChildFragmentManager, viewPagerFragments);
             }
 
             var tabLayout = view.FindViewById<TabLayout>(Resource.Id.tablayout);
