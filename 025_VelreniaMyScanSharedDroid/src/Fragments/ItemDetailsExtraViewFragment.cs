@@ -73,6 +73,7 @@ namespace Velrenia.MyScan.Shared.Droid.Fragments
                 var malformedFileTextView = view.FindViewById<TextView>(Resource.Id.no_media_text);
                 malformedFileTextView.Text = _textSource.GetText(TranslationKeys.ItemExtraTabCouldNotRenderMedia);
                 malformedFileTextView.Visibility = ViewStates.Visible;
+                (malformedFileTextView.Parent as ViewGroup)?.RemoveView(malformedFileTextView);
 
                 return malformedFileTextView;
             }
@@ -145,8 +146,9 @@ namespace Velrenia.MyScan.Shared.Droid.Fragments
                                 };
                                 MainThread.BeginInvokeOnMainThread(assignImage);
                             }
-                            catch
+                            catch (Exception ex)
                             {
+                                LogService.Instance.Error(GetType().Name + ":Could not get image from " + uri + ". Exception details:", ex);
                                 Action imageLoadingFiledAction = () =>
                                 {
                                     if (imageView != null)
