@@ -177,7 +177,7 @@ namespace Velrenia.MyScan.Shared.Droid
             service = new MvxNavigationService (null, loader);
         }
 
-        public void Include(SearchView search)
+        public void Include(Android.Widget.SearchView search)
         {
             // References Selected, SearchClick, Touch, and QueryTextChange with its NewText
             // argument.
@@ -188,7 +188,7 @@ namespace Velrenia.MyScan.Shared.Droid
             search.Touch += delegate (object sender, View.TouchEventArgs e) {
                 var test = e.ToString ();
             };
-            search.QueryTextChange += delegate (object sender, SearchView.QueryTextChangeEventArgs e) {
+            search.QueryTextChange += delegate (object sender, Android.Widget.SearchView.QueryTextChangeEventArgs e) {
                 var test = e.NewText;
             };
         }
