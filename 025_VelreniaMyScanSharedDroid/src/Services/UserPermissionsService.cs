@@ -96,6 +96,10 @@ namespace Velrenia.MyScan.Shared.Droid.Services
             switch (requestCode)
             {
                 case _requestCameraPermissionCode:
+                    if (grantResults.Length == 0)
+                    {
+                        break;
+                    }
                     if (grantResults[0] == Permission.Granted)
                     {
                         _cameraPermissionsGrantedAction.Invoke();
@@ -143,7 +147,7 @@ namespace Velrenia.MyScan.Shared.Droid.Services
                     }
                     break;
                 case _requestPermissionGroupCode:
-	                bool allPermissionsGranted = true;
+	                bool allPermissionsGranted = grantResults.Length > 0;
 	                foreach (Permission permissionResult in grantResults)
 	                {
 		                if (permissionResult == Permission.Denied)
