@@ -133,7 +133,7 @@ namespace Velrenia.MyScan.Shared.Droid.Fragments
                                 byte[] contents = CacheManager.DownloadBytes(uri);
                                     string path = CacheManager.Instance.Add(CacheManager.GetFilenameFromPath(uri), contents);
                                     imageBitmap = BitmapFactory.DecodeFile(path);
-                                    DroidImageHelper.ScaleDownImage(imageBitmap);
+                                    imageBitmap = DroidImageHelper.ScaleDownImage(imageBitmap);
                                 Action assignImage = () =>
                                 {
                                     if (imageView != null)
@@ -187,7 +187,7 @@ namespace Velrenia.MyScan.Shared.Droid.Fragments
                         return;
                     }
                     
-                        DroidImageHelper.ScaleDownImage(imageBitmap);
+                        imageBitmap = DroidImageHelper.ScaleDownImage(imageBitmap);
                         imageView.SetImageBitmap(imageBitmap);
                         imageView.Click += showHandler;
                          
