@@ -31,21 +31,22 @@ namespace Velrenia.MyScan.Shared.Droid.Utils
                 }
             }
 
-            ScaleDownImage(imageBitmap);
+            imageBitmap = ScaleDownImage(imageBitmap);
 
             return imageBitmap;
         }
 
-        public static void ScaleDownImage(Bitmap imageBitmap)
+        public static Bitmap ScaleDownImage(Bitmap imageBitmap)
         {
             if (imageBitmap != null)
             {
                 if (imageBitmap.Width > 2048 || imageBitmap.Height > 2048)
                 {
-                    var height = (int)(imageBitmap.Height * (2048.0 / imageBitmap.Width));
-                    Bitmap.CreateScaledBitmap(imageBitmap, 512, height, true);
+                    var scale = 2048.0 / System.Math.Max(imageBitmap.Width, imageBitmap.Height);
+                    return Bitmap.CreateScaledBitmap(imageBitmap, (int)(imageBitmap.Width * scale), (int)(imageBitmap.Height * scale), true);
                 }
             }
+            return imageBitmap;
         }
     }
 }
