@@ -23,7 +23,7 @@ namespace Velrenia.MyScan.Shared.Droid.Utils
                     {
                         if (cartScreenViewModel.Items[i].IsExpended)
                         {
-                            if (i != cartScreenViewModel.Items.Count)
+                            if (i != cartScreenViewModel.Items.Count - 1)
                             {
                                 recyclerView.SmoothScrollToPosition(i + 1);
                             }
