@@ -38,6 +38,7 @@ namespace Velrenia.MyScan.Shared.Droid.Views
                 if (ViewModel.DisplayValues != null && ViewModel.DisplayValues.Length > 0)
                 {
                     _numberPicker.SetDisplayedValues(ViewModel.DisplayValues);
+                    _numberPicker.MaxValue = ViewModel.DisplayValues.Length - 1;
                 }
             }
         }
