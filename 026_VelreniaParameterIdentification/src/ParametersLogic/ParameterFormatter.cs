@@ -132,7 +132,7 @@ namespace Velrenia.ParameterIdentification.ParametersLogic
             }
             object result = Enum.Parse(returnType, rawObject, true);
 
-            if (!Enum.IsDefined(returnType, result))
+            if (!returnType.IsDefined(typeof(FlagsAttribute), false) && !Enum.IsDefined(returnType, result))
             {
                 throw new SerializationException("Unable to deserialize value outside of the enum range");
             }
@@ -247,7 +247,7 @@ namespace Velrenia.ParameterIdentification.ParametersLogic
                     throw new SerializationException("Unable to serialize \""+ serializableObject.GetType().Name+"\"");
                 }
             }
-            if (result.IndexOfAny(_specialChars) > -1)
+            if (result.IndexOfAny(_specialChars) > -1 && !(serializableObject is Array) && !(serializableObject is char))
             {
                 result = result.ApplyQuotes();
             }
