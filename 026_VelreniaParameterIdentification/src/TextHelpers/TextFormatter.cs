@@ -300,14 +300,17 @@ namespace Velrenia.ParameterIdentification.TextHelpers
             }
 
             var fields = new List<string>();
-            foreach (var fi in t.GetFields(BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance))
+            for (var ct = t; ct != null; ct = ct.BaseType)
             {
-                if (fi.GetCustomAttributes(typeof(NonSerializedAttribute), false).Length == 0)
+                foreach (var fi in ct.GetFields(BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly))
                 {
-                    fields.Add(EscapeSequence.EscapeJoin(
-                        new string[] { Serialize(fi.Name), Serialize(fi.GetValue(data)) },
-                        KeyValueSplitChar,
-                        EscapeChar));
+                    if (fi.GetCustomAttributes(typeof(NonSerializedAttribute), false).Length == 0)
+                    {
+                        fields.Add(EscapeSequence.EscapeJoin(
+                            new string[] { Serialize(fi.Name), Serialize(fi.GetValue(data)) },
+                            KeyValueSplitChar,
+                            EscapeChar));
+                    }
                 }
             }
 
@@ -316,18 +319,28 @@ namespace Velrenia.ParameterIdentification.TextHelpers
 
         private static object DeserializeObject(string data, Type resultType)
         {
+            if (data == "")
+            {
+                return null;
+            }
             var fields = EscapeSequence.SplitUnescape(data, DictionarySplitChar, EscapeChar);
             var result = Activator.CreateInstance(resultType, true);
+            var fieldInfos = new List<FieldInfo>();
+            for (var ct = resultType; ct != null; ct = ct.BaseType)
+            {
+                fieldInfos.AddRange(ct.GetFields(BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly));
+            }
 
             foreach (var part in fields)
             {
                 var kv = EscapeSequence.SplitUnescape(part, KeyValueSplitChar, EscapeChar);
                 var fieldName = (string)Deserialize(kv[0], typeof(string));
-                var fi = resultType.GetField(fieldName, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance);
+                var fi = fieldInfos.Find(f => f.Name == fieldName);
                 if (fi == null)
                 {
                     throw new SerializationException("The type '" + resultType.Name + "' does not contain a field named '" + fieldName + "'");
                 }
+                fieldInfos.Remove(fi);
                 fi.SetValue(result, Deserialize(kv[1], fi.FieldType));
             }
             return result;
