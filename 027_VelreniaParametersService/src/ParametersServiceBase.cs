@@ -277,17 +277,24 @@ namespace Velrenia.ParametersService
 
         private void SetProperties(object obj, List<object> properties)
         {
+            SetProperties(obj, properties, new List<object>());
+        }
+
+        private void SetProperties(object obj, List<object> properties, List<object> path)
+        {
+            path.Add(obj);
             foreach (PropertyInfo prop in obj.GetType().GetProperties(BindingFlags.Instance | BindingFlags.Public))
             {
                 if (!IsSimpleType(prop.PropertyType))
                 {
                     object innerObj = prop.GetValue(obj);
-                    if (innerObj != null)
+                    if (innerObj != null && !path.Any(p => ReferenceEquals(p, innerObj) || (innerObj.GetType().IsValueType && p.GetType() == innerObj.GetType())))
                     {
-                        SetProperties(innerObj, properties);
+                        SetProperties(innerObj, properties, path);
                     }
                 }
             }
+            path.RemoveAt(path.Count - 1);
             properties.Add(obj);
         }
 
