@@ -220,7 +220,7 @@ namespace Velrenia.ParametersService.RestClientService
                         string.Format("Call to Business Server failed. Retrying again in {0} seconds.", pollingIntervalInSeconds),
                         LogLevel.Error);
 
-                    System.Threading.Thread.Sleep(pollingIntervalInMilliseconds);
+                    await Task.Delay(pollingIntervalInMilliseconds).ConfigureAwait(false);
                     pollingDurationInMilliseconds -= pollingIntervalInMilliseconds;
                     continue;
                 }
