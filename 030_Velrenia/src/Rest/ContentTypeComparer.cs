@@ -33,7 +33,7 @@ namespace Rest
             string toSearch = obj.ToLower();
             if (toSearch.Contains("application/xml+blueprint"))
             {
-                return "application/xml+blueprint".GetHashCode();
+                return "application/xml".GetHashCode();
             }
             else if (toSearch.Contains("application/json"))
             {
