@@ -40,7 +40,7 @@ namespace Velrenia.Rest.Helpers
         protected WebRequest GetWebRequest(IRestRequest request, ExecuteCoreStrategyContext context, Uri requestUri)
         {
             var uri = requestUri.GetComponents(UriComponents.Host | UriComponents.Path | UriComponents.Port | UriComponents.Scheme,
-                UriFormat.Unescaped);
+                UriFormat.UriEscaped);
             var webRequest = _webRequestFactory.Create(uri, request.Accept, DecompressionMethods.Deflate | DecompressionMethods.GZip);
             webRequest.ContentType = "multipart/mixed; boundary=\"" + Constants.Boundarystring + "\"";
             webRequest.Method = "POST";
