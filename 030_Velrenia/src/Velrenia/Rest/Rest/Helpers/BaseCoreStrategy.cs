@@ -54,7 +54,7 @@ namespace Velrenia.Rest.Rest.Helpers
             {
                 try
                 {
-                    string userName = userinfo[0];
+                    string userName = HttpUtility.UrlDecode(userinfo[0]);
                     if (userinfo.Length > 1 && !string.IsNullOrEmpty(userinfo[1]))
                     {
                         string password = HttpUtility.UrlDecode(userinfo[1]);
