@@ -339,13 +339,15 @@ namespace Velrenia.Rest
                 string content = string.Empty;
                 byte[] buffer = new byte[BufferSize];
                 int bytesRead;
+                var decoder = Encoding.UTF8.GetDecoder();
+                char[] chars = new char[Encoding.UTF8.GetMaxCharCount(BufferSize)];
 
                 while ((bytesRead = httpResponse.GetResponseStream().Read(buffer, 0, buffer.Length)) > 0)
                 {
                     memoryStream.Write(buffer, 0, bytesRead);
                     if (_shouldLog)
                     {
-                        content += Encoding.UTF8.GetString(buffer, 0, bytesRead);
+                        content += new string(chars, 0, decoder.GetChars(buffer, 0, bytesRead, chars, 0));
                     }
                 }
 
