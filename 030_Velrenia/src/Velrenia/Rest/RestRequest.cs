@@ -1,5 +1,6 @@
 namespace Velrenia.Rest
 {
+    using System;
     using System.Collections.Generic;
     using System.Text;
 
@@ -164,9 +165,9 @@ namespace Velrenia.Rest
         {
             this.parameters.Add(name, value);
 
-            string urlStartMarker = this.parameters.Count == 1 ? "?" : "&";
+            string urlStartMarker = this.RequestUriString != null && this.RequestUriString.Contains("?") ? "&" : "?";
 
-            this.RequestUriString = string.Format("{0}{1}{2}={3}", this.RequestUriString, urlStartMarker, name, value);
+            this.RequestUriString = string.Format("{0}{1}{2}={3}", this.RequestUriString, urlStartMarker, name, Uri.EscapeDataString(Convert.ToString(value)));
         }
     }
 }
