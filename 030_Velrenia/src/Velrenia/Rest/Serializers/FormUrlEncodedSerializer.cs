@@ -19,10 +19,14 @@ namespace Velrenia.Rest.Serializers
 
             using (var streamReader = new StreamReader(content))
             {
-                var queryString = HttpUtility.ParseQueryString(HttpUtility.UrlDecode(streamReader.ReadToEnd()));
+                var queryString = HttpUtility.ParseQueryString(streamReader.ReadToEnd());
                 var dict = new Dictionary<string, string>();
                 foreach (var key in queryString.AllKeys)
                 {
+                    if (key == null)
+                    {
+                        continue;
+                    }
                     dict.Add(key, queryString[key]);
                 }
 
