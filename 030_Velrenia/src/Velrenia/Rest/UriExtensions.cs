@@ -26,7 +26,7 @@ namespace Velrenia.Rest
 
             if (!String.IsNullOrEmpty(relativePath))
             {
-                var baseUriString = baseUri.ToString();
+                var baseUriString = baseUri.OriginalString;
 
                 if (!baseUriString.EndsWith("/"))
                 {
