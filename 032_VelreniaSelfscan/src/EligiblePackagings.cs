@@ -92,8 +92,8 @@ namespace Velrenia.Selfscan
             }
             else
             {
-                Smallest = selectablePackagings[0];
-                Largest = selectablePackagings[selectablePackagings.Count - 1];
+                Smallest = selectablePackagings[selectablePackagings.Count - 1];
+                Largest = selectablePackagings[0];
             }
 
             selectablePackagings.Insert(0, NoContainer);
