@@ -1028,7 +1028,7 @@ namespace Velrenia.Selfscan.Processing
             foreach (var itemDto in dto.Items)
             {
                 ScanEntry entry;
-                if (!scanEntryCollection.TryGetValue(itemDto.ScanEntryId, out entry))
+                if (itemDto.ScanEntryId == null || !scanEntryCollection.TryGetValue(itemDto.ScanEntryId, out entry))
                 {
                     entry = null;
                 }
@@ -1270,7 +1270,7 @@ namespace Velrenia.Selfscan.Processing
                        ItemType = Mapper.MapToDto<ItemType, string>(item.ItemType),
                        LongDescription = item.LongDescription,
                        Price = Mapper.MapToDto<Price, PriceDTO>(item.Price),
-                       ScanEntryId = item.ScanEntry.Id,
+                       ScanEntryId = item.ScanEntry != null ? item.ScanEntry.Id : null,
                        ShortDescription = item.ShortDescription,
                        UnitPrice = item.UnitPrice,
                        IsDistinctItem = item.IsDistinctItem
