@@ -152,10 +152,13 @@ namespace Velrenia.Selfscan
             get { return m_data.Entries[index]; }
             set
             {
-                // The setter removes and then inserts, and it discards both results; use Replace
-                // to get a result code.
-                RemoveAt(index);
-                Insert(index, value);
+                // The setter removes and then inserts, and puts the old entry back when the insert
+                // is refused; use Replace to get a result code.
+                var previous = m_data.Entries[index];
+                if (RemoveAt(index) == TicketResult.Success && Insert(index, value).Result != TicketResult.Success)
+                {
+                    Insert(index, previous);
+                }
             }
         }
 
@@ -204,7 +207,10 @@ namespace Velrenia.Selfscan
             // list shrinks.
             while (m_data.Entries.Count > 0)
             {
-                RemoveAt(m_data.Entries.Count - 1);
+                if (RemoveAt(m_data.Entries.Count - 1) != TicketResult.Success)
+                {
+                    break;
+                }
             }
         }
 
@@ -384,7 +390,7 @@ namespace Velrenia.Selfscan
             // Post-check on the processor output, since one entry can add several items. For
             // example, with capacity 10 and 9 items, an entry that adds 3 items gives 12. The
             // entry at index is then removed again and InsufficientItemCapacity is returned.
-            if ( ItemCapacityOverlaps( data, maxItemCapacity ) )
+            if ( response.Result == TicketResult.Success && ItemCapacityOverlaps( data, maxItemCapacity ) )
             {
                 RemoveAt( index );
                 return new TicketResponse( TicketResult.InsufficientItemCapacity, entry );
@@ -515,7 +521,7 @@ namespace Velrenia.Selfscan
                         // Unlike Insert there is no pre-check: the change is applied first. If the
                         // count then exceeds capacity, the old quantity is set again, and
                         // InsufficientItemCapacity replaces whatever that rollback returned.
-                        if (ItemCapacityOverlaps(data,maxItemCapacity))
+                        if (result.Result == TicketResult.Success && ItemCapacityOverlaps(data,maxItemCapacity))
                         {
                             result = TicketProcessor.ModifyQuantity(m_data, index,oldQuantity, out data);
                             if (result.Result == TicketResult.Success)
