@@ -3,8 +3,8 @@
  * which customer and store it is for, its language, and a collection of extra attributes, two of
  * whose keys are named as constants. The start time is cut to whole seconds on construction, and a
  * hash is computed from it there and kept in a field. Public constructors supply the current local
- * time and, when none is given, an empty attribute collection. Equality looks at the time of day
- * to the second and the three identifying strings, while attributes, and with them ItemCapacity,
+ * time and, when none is given, an empty attribute collection. Equality looks at the date and time
+ * of day to the second and the three identifying strings, while attributes, and with them ItemCapacity,
  * play no part in it.
  */
 using System;
@@ -149,9 +149,10 @@ namespace Velrenia.Selfscan
         public bool Equals(TicketMetaData other)
         {
             if (other == null) return false;
-            // Only hour, minute and second of Started are compared, so 09:00:05 on one day and
-            // 09:00:05 on another day match here.
-            if (this.Started.Hour != other.Started.Hour ||
+            // The date, hour, minute and second of Started are compared, so 09:00:05 on one day and
+            // 09:00:05 on another day do not match here.
+            if (this.Started.Date != other.Started.Date ||
+                this.Started.Hour != other.Started.Hour ||
                 this.Started.Minute != other.Started.Minute ||
                 this.Started.Second != other.Started.Second) return false;
             // The static String.Equals compares ordinally and treats two nulls as equal, so
