@@ -180,6 +180,10 @@ namespace Velrenia.Selfscan.Barcodes.ExternalData
                 }
 
                 ptr += identifierLength;
+                if (ptr < barcode.Length && barcode[ptr] == GS)
+                {
+                    ptr++;
+                }
 
                 // Apply decimal shift when 'd' is present
                 int decimalShift = applicationIdentifier.AICode.IndexOf('d');
