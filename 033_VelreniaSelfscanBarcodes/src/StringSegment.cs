@@ -373,7 +373,7 @@ namespace Velrenia.Selfscan.Barcodes
 			for (int index = first; index < after; index++)
 			{
 				if (list[index] == item)
-					return index;
+					return index - first;
 			}
 
 			return -1;
