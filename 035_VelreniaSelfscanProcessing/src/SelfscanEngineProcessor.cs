@@ -440,7 +440,8 @@ namespace Velrenia.Selfscan.Processing
 					}
 
 					SetTicketInterfaceVersion(response.Data.TicketInterfaceVersion);
-					response.Data.Ticket.Attributes = GetTicketAttributesForTicketInterfaceVersionLowerThanMinimalVersionForGetActiveTicket(response);
+					if (response.Data.Ticket != null)
+						response.Data.Ticket.Attributes = GetTicketAttributesForTicketInterfaceVersionLowerThanMinimalVersionForGetActiveTicket(response);
 
 					var result = TicketDtoMapper.CreateTicketResult(response.Data, out after);
 					if (result != TicketResult.Success)
