@@ -207,7 +207,7 @@ namespace Selfscan.Barcodes.ExternalData.GS1
             AIDefinition.AddAIDefinition(new AIDefinition("7005", 0, 12, AICharset.Charset82));
             AIDefinition.AddAIDefinition(new AIDefinition("7006", null, 6, 6, AICharset.Numeric, true));
             AIDefinition.AddAIDefinition(new AIDefinition("7007", 6, 12));
-            AIDefinition.AddAIDefinition(new AIDefinition("7009", 0, 3, AICharset.Charset82));
+            AIDefinition.AddAIDefinition(new AIDefinition("7008", 0, 3, AICharset.Charset82));
             AIDefinition.AddAIDefinition(new AIDefinition("7009", 0, 10, AICharset.Charset82));
             AIDefinition.AddAIDefinition(new AIDefinition("7010", 0, 2, AICharset.Charset82));
             AIDefinition.AddAIDefinition(new AIDefinition("703n", 3, 30, AICharset.Charset82));
@@ -233,7 +233,8 @@ namespace Selfscan.Barcodes.ExternalData.GS1
             AIDefinition.AddAIDefinition(new AIDefinition("8110", 0, 70, AICharset.Charset82));
             AIDefinition.AddAIDefinition(new AIDefinition("8111", null, 4, 4, AICharset.Numeric, true));
             AIDefinition.AddAIDefinition(new AIDefinition("8200", 0, 70, AICharset.Charset82));
-            AIDefinition.AddAIDefinition(new AIDefinition("9n", 0, 30, AICharset.Charset82));
+            for (int i = 0; i <= 9; i++)
+                AIDefinition.AddAIDefinition(new AIDefinition("9" + i, 0, 30, AICharset.Charset82));
         }
 
         private static void AddAIDefinition(AIDefinition definition)
