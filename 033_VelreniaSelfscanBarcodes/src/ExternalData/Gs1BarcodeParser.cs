@@ -84,7 +84,7 @@ namespace Velrenia.Selfscan.Barcodes.ExternalData
             }
 
             // Verify and write non-empty GTIN
-            if (gtinValue != AIValue.Empty && !WriteApplicationIdentifier(builder, AIMetadata.GTIN, gtinValue, false))
+            if (!string.IsNullOrEmpty(gtinValue.Value) && !WriteApplicationIdentifier(builder, AIMetadata.GTIN, gtinValue, false))
             {
                 barcode = null;
                 return false;

@@ -40,21 +40,16 @@ namespace Selfscan.Barcodes.ExternalData.GS1
                 return false; // MSDN sagt explizit: sowas dann auf false setzen!
             AIValue other = (AIValue)obj;
 
-            if (String.IsNullOrEmpty(this.AICode))
-                return String.IsNullOrEmpty(other.AICode);
-            if (String.IsNullOrEmpty(this.Value))
-                return String.IsNullOrEmpty(other.Value);
-
-            if (!this.AICode.Equals(other.AICode, StringComparison.Ordinal))
+            if (!String.Equals(this.AICode ?? String.Empty, other.AICode ?? String.Empty, StringComparison.Ordinal))
                 return false;
-            if (!this.Value.Equals(other.Value, StringComparison.Ordinal))
+            if (!String.Equals(this.Value ?? String.Empty, other.Value ?? String.Empty, StringComparison.Ordinal))
                 return false;
             return true;
         }
 
         public override int GetHashCode()
         {
-            return AICode.GetHashCode() + Value.GetHashCode();
+            return (AICode ?? String.Empty).GetHashCode() + (Value ?? String.Empty).GetHashCode();
         }
 
         static AIValue()

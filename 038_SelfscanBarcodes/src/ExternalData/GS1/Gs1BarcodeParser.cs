@@ -77,7 +77,7 @@ namespace Selfscan.Barcodes.ExternalData.GS1
                     nextAIs[definition] = value;
             }
             // write GTIN first if passed
-            if (gtinValue != AIValue.Empty)
+            if (!string.IsNullOrEmpty(gtinValue.Value))
             {
                 if (!Gs1BarcodeParser.WriteApplicationIdentifier(builder, AIDefinition.GTIN, gtinValue, false))
                 {
