@@ -173,6 +173,8 @@ namespace Selfscan.Barcodes.ExternalData.GS1
 
                 // and: skip value
                 index += valueLen;
+                if (aiDefinition.Fnc1Required && index < barcode.Length && barcode[index] == Gs1BarcodeParser.GS)
+                    index++;
 
                 // nachkommastellen-AI
                 int decimalPlacePosition = aiDefinition.AICode.IndexOf('d');
