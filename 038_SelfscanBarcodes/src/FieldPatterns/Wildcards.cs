@@ -46,7 +46,7 @@ namespace Selfscan.Barcodes.FieldPatterns
             }
             if (currentAsteriskIndex > 0)
             {
-                if (!IsMatchSimple(input.Substring(0, currentAsteriskIndex), pattern.Substring(0, currentAsteriskIndex), comparison))
+                if (input.Length < currentAsteriskIndex || !IsMatchSimple(input.Substring(0, currentAsteriskIndex), pattern.Substring(0, currentAsteriskIndex), comparison))
                 {
                     return false;
                 }
