@@ -399,12 +399,12 @@ namespace Selfscan.Barcodes
             {
                 if (index < 0)
                 {
-                    throw new ArgumentOutOfRangeException("Index must be greater or equal to 0", "index");
+                    throw new ArgumentOutOfRangeException("index", "Index must be greater or equal to 0");
                 }
                 index += this.first;
                 if (index >= this.after)
                 {
-                    throw new ArgumentOutOfRangeException("Index must be smaller than Count", "index");
+                    throw new ArgumentOutOfRangeException("index", "Index must be smaller than Count");
                 }
                 return this.list[index];
             }
@@ -437,9 +437,9 @@ namespace Selfscan.Barcodes
         public Int32 IndexOf(Char item)
         {
             int index = this.list.IndexOf(item, this.first);
-            if (index < this.after)
+            if (index >= 0 && index < this.after)
             {
-                return index;
+                return index - this.first;
             }
             return -1;
         }
