@@ -205,6 +205,11 @@ namespace Selfscan.Barcodes
 
       if (liquidationType.CompareTo(new NumericString(0m)) == 0)
       {
+        if (amount == null)
+        {
+          return;
+        }
+
         type = LiquidationType.Weight;
         amount.DecimalShiftRight(2);
         value = amount.ToString();
