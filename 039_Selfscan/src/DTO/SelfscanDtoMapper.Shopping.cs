@@ -224,7 +224,8 @@ namespace Selfscan.DTO
                     if (addUnknownItemOnError && response.Result != AddToTicketResult.Success)
                     {
                         bool originalBarcodeTypeWasUnknow = false;
-                        if (scannedBarCode.TryGetValue("Type", out ItemConstructionType barcodeType) && barcodeType == ItemConstructionType.Unknown)
+                        bool hadBarcodeType = scannedBarCode.TryGetValue("Type", out ItemConstructionType barcodeType);
+                        if (hadBarcodeType && barcodeType == ItemConstructionType.Unknown)
                         {
                             originalBarcodeTypeWasUnknow = true;
                         }
@@ -241,7 +242,10 @@ namespace Selfscan.DTO
                         // Restore the original barcode type unless unknown items are marked with an attribute.
                         if (!settings.MarkUnknownItemWithAttribute && !originalBarcodeTypeWasUnknow && response.AffectedRecord!= null)
                         {
-                            response.AffectedRecord.ScannedBarcode.ClearValue("Type");
+                            if (hadBarcodeType)
+                                response.AffectedRecord.ScannedBarcode.SetValue("Type", barcodeType);
+                            else
+                                response.AffectedRecord.ScannedBarcode.ClearValue("Type");
                         }
                     }
 
