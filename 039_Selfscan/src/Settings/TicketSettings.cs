@@ -158,6 +158,7 @@ namespace Selfscan.Settings
                 RoundingFavorCustomer = this.RoundingFavorCustomer,
                 RoundingMoments = this.RoundingMoments,
                 RoundingUnits = this.RoundingUnits,
+                UnknownItemDescription = this.UnknownItemDescription,
                 CompareMainItemsWithAdditionalItems = this.CompareMainItemsWithAdditionalItems,
                 MapPreviousPromotionItems = this.MapPreviousPromotionItems,
                 LowestPriceType34ComponentCalculation = this.LowestPriceType34ComponentCalculation,
