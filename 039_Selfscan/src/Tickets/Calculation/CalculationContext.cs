@@ -117,7 +117,7 @@ namespace Selfscan.Tickets.Calculation
         /// <returns>The potential promotions.</returns>
         internal IEnumerable<IPromotion> GetAvailablePromotions(IPromotionItemProperties item)
         {
-            var promoProvider = this.Trip.Store.PromotionProvider;
+            var promoProvider = this.PromotionProvider;
             if (promoProvider == null) return new IPromotion[0];
             else return promoProvider.GetPotentialPromotions(item);
         }
