@@ -24,7 +24,7 @@ namespace Selfscan.Tickets.Calculation
                     continue;
                 }
                 discounts.Add(modifier);
-                if (itemDiscount == null || itemDiscount.Value < modifier.Value)
+                if (itemDiscount == null || GetReductionAmount(itemDiscount, grossPrice) < GetReductionAmount(modifier, grossPrice))
                 {
                     itemDiscount = modifier;
                 }
@@ -39,6 +39,13 @@ namespace Selfscan.Tickets.Calculation
             }
 
             return priceModifiers;
+        }
+
+        private static decimal GetReductionAmount(PriceModifier modifier, decimal grossPrice)
+        {
+            return modifier.Type == PriceType.PercentagePriceReduction
+                ? grossPrice * (decimal)modifier.Value / 100m
+                : (decimal)modifier.Value;
         }
     }
 }
