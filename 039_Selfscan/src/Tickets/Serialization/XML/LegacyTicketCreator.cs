@@ -760,8 +760,8 @@ namespace Selfscan.Tickets.Serialization.XML
             writer.WriteElementString("UnknownArticles", dto.UnknownItemCount.ToString());
             writer.WriteElementString("ScanButtonPushedButNoScanCount", dto.ScanMissCount.ToString());
             writer.WriteElementString("TimeLastItemAndEOTInMinutes", Convert.ToString(minutesBetweenLastItemAndEndOfTicket, CultureInfo.InvariantCulture));
-            writer.WriteElementString("SubTotalTimeRelation", Convert.ToString(backOfficeTotal / durationMinutes, CultureInfo.InvariantCulture));
-            writer.WriteElementString("NumberOfItemsTimeRelation", Convert.ToString(s.Records.Count / durationMinutes, CultureInfo.InvariantCulture));
+            writer.WriteElementString("SubTotalTimeRelation", Convert.ToString(durationMinutes > 0 ? backOfficeTotal / durationMinutes : 0d, CultureInfo.InvariantCulture));
+            writer.WriteElementString("NumberOfItemsTimeRelation", Convert.ToString(durationMinutes > 0 ? s.Records.Count / durationMinutes : 0d, CultureInfo.InvariantCulture));
 
             writer.WriteElementString("PointsBefore", (dto.PointsBalance - s.Points).ToString());
             writer.WriteElementString("PointsEarned", s.Points.ToString());
