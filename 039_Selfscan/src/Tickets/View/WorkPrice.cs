@@ -51,6 +51,7 @@ namespace Selfscan.Tickets.View {
           this.ItemDiscount = decimal.Zero;
           this.PromotionDiscount = decimal.Zero;
           this.LiquidationDiscount = decimal.Zero;
+          this.NetPrice = this.GrossPrice;
           discount = this.NetPrice - modifier.Value;
           break;
         case PriceType.PercentagePriceReduction:
@@ -109,6 +110,7 @@ namespace Selfscan.Tickets.View {
           this.ItemDiscount = decimal.Zero;
           this.PromotionDiscount = decimal.Zero;
           this.LiquidationDiscount = decimal.Zero;
+          this.NetPrice = this.GrossPrice;
           discount = this.NetPrice - promotion.Value;
           break;
         case PriceType.PercentagePriceReduction:
