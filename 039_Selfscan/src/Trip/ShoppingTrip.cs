@@ -159,10 +159,11 @@ namespace Selfscan.Trip
             ItemDefinition definition = new ItemDefinition();
 
             ItemReference itemDataReference = new ItemReference(ItemReferenceType.Identity, identity);
+            ItemDefinition resourceDefinition;
 
-            if (useItemDataResource > 0 && GetItemDefinition(moment, itemDataReference, out definition)
+            if (useItemDataResource > 0 && GetItemDefinition(moment, itemDataReference, out resourceDefinition)
                 == GetItemDefinitionResult.Success)
-                return definition;
+                return resourceDefinition;
 
             definition.Id = id;
 
