@@ -23,6 +23,6 @@ namespace Selfscan.DTO
         public string DetailedDescription { get; set; }
 
         [DefaultValue(true)]
-        public bool ShowHint { get; set; }
+        public bool ShowHint { get; set; } = true;
     }
 }
