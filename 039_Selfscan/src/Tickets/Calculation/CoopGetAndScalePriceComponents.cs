@@ -44,8 +44,8 @@ namespace Selfscan.Tickets.Calculation
         private static decimal GetReductionAmount(PriceModifier modifier, decimal grossPrice)
         {
             return modifier.Type == PriceType.PercentagePriceReduction
-                ? grossPrice * (decimal)modifier.Value / 100m
-                : (decimal)modifier.Value;
+                ? grossPrice * modifier.Value / 100m
+                : modifier.Value;
         }
     }
 }
