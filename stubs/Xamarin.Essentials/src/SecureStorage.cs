@@ -21,9 +21,11 @@ namespace Xamarin.Essentials
 
     public static class SecureStorage
     {
+        private static string EntriesPath => Path.Combine(FileSystem.AppDataDirectory, "securestorage.json");
+
         public static async Task<string> GetAsync(string key)
         {
-            var path = Path.Combine(FileSystem.AppDataDirectory, "securestorage.json");
+            var path = EntriesPath;
             if (!File.Exists(path))
             {
                 return null;
@@ -35,7 +37,7 @@ namespace Xamarin.Essentials
 
         public static bool Remove(string key)
         {
-            var path = Path.Combine(FileSystem.AppDataDirectory, "securestorage.json");
+            var path = EntriesPath;
             if (!File.Exists(path))
             {
                 return false;
