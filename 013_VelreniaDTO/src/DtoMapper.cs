@@ -2,7 +2,8 @@
  * Holds one mapping per model and DTO type pair and uses it to convert single values and arrays,
  * passing itself to each mapping so nested members can be converted through the same registry.
  * Static reflection helpers build a delta of two object graphs, keeping values that differ and
- * leaving unchanged array elements at their default. They also rebuild a full object from an
+ * leaving unchanged array elements at their default, except value type elements, which keep their
+ * value. They also rebuild a full object from an
  * earlier object plus a delta. GetDelta and ApplyDelta test the same cases in the same order
  * (null, type mismatch, string, value type, array, then instance fields), so a delta made by one
  * is read back by the other.
@@ -114,9 +115,10 @@ namespace Velrenia.DTO {
 				// read or write throws, the catch treats the whole object as changed and returns
 				// after as it is.
 				var delta = Activator.CreateInstance(type);
-				// Walks the instance fields declared on the runtime type, including private fields
-				// and auto-property backing fields.
-				foreach (var fieldInfo in typeInfo.DeclaredFields) {
+				// Walks the instance fields declared on the runtime type and its base types, including
+				// private fields and auto-property backing fields.
+				for (var declaringType = typeInfo; declaringType != null; declaringType = declaringType.BaseType?.GetTypeInfo())
+				foreach (var fieldInfo in declaringType.DeclaredFields) {
 					if (fieldInfo.IsStatic) { continue; }
 					bool fieldHasChanges;
 					var delta_fieldValue = GetDelta(fieldInfo.GetValue(before), fieldInfo.GetValue(after), options, out fieldHasChanges);
@@ -156,7 +158,8 @@ namespace Velrenia.DTO {
 					delta.SetValue(delta_element, i);
 					// something has changed, record that
 					hasChanges = true;
-				} else if (alwaysUseValue) {
+				} else if (alwaysUseValue || typeOfArray.GetElementType().GetTypeInfo().IsValueType) {
+					// a value type element can't be left at null, so an unchanged one keeps its value
 					delta.SetValue(delta_element, i);
 				}
 				// if element has not changed, we can save bandwidth by leaving this as the default value (null on most platforms, might be worth putting down number of array elements when serializing) and re-populating it from the original value when applying the delta
@@ -199,7 +202,8 @@ namespace Velrenia.DTO {
 			}
 			// it's a reference value data type, make sure we walk the entire object chain
 			var rehydrated = Activator.CreateInstance(type);
-			foreach (var fieldInfo in typeInfo.DeclaredFields) {
+			for (var declaringType = typeInfo; declaringType != null; declaringType = declaringType.BaseType?.GetTypeInfo())
+			foreach (var fieldInfo in declaringType.DeclaredFields) {
 				if (fieldInfo.IsStatic) { continue; }
 				fieldInfo.SetValue(rehydrated, ApplyDelta(fieldInfo.GetValue(before), fieldInfo.GetValue(delta)));
 			}

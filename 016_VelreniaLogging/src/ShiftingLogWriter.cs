@@ -52,6 +52,10 @@ namespace Velrenia.Logging {
         }
 
         public override void Write(string message, LogLevel level) {
+            if (level < MinimumLogLevel) {
+                return;
+            }
+
             var builder = new StringBuilder();
 
             builder.Append(DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss.fff"));

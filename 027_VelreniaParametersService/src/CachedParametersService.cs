@@ -40,7 +40,7 @@ namespace Velrenia.ParametersService
 
         internal override IDictionary<string, ProgramParameterInfo> GetProgramStoreParameters(IParametersServiceSettings parametersServiceSettings)
         {
-            var getProgramStoreParametersUri = _businessServerRestClient.ParametersPluginUri.AbsoluteUri + "/GetParametersByProgramNameAndStoreNumber";
+            var getProgramStoreParametersUri = _businessServerRestClient.ParametersPluginUri.AbsoluteUri + "/GetParametersByProgramNameAndStoreNumber?" + parametersServiceSettings.ProgramName + "&" + parametersServiceSettings.StoreId;
 
             if (!_cache.TryGetValue(getProgramStoreParametersUri, out var programStoreParameters))
             {
@@ -58,7 +58,7 @@ namespace Velrenia.ParametersService
 
         internal override async Task<IDictionary<string, ProgramParameterInfo>> GetProgramStoreParametersAsync(IParametersServiceSettings parametersServiceSettings)
         {
-            var getProgramStoreParametersUri = _businessServerRestClient.ParametersPluginUri.AbsoluteUri + "/GetParametersByProgramNameAndStoreNumber";
+            var getProgramStoreParametersUri = _businessServerRestClient.ParametersPluginUri.AbsoluteUri + "/GetParametersByProgramNameAndStoreNumber?" + parametersServiceSettings.ProgramName + "&" + parametersServiceSettings.StoreId;
 
             if (!_cache.TryGetValue(getProgramStoreParametersUri, out var programStoreParameters))
             {

@@ -22,7 +22,7 @@ namespace Velrenia.Promotion.DTO
 
         public bool ShouldSerializeDistribution()
         {
-            return !(string.IsNullOrEmpty(this.Distribution) || this.Distribution.Equals("lastitem", StringComparison.CurrentCultureIgnoreCase) || this.Distribution.ToString() == "3");
+            return !(string.IsNullOrEmpty(this.Distribution) || this.Distribution.Equals("lastitem", StringComparison.CurrentCultureIgnoreCase) || this.Distribution.ToString() == "2");
         }
 
         public ResultDTO()

@@ -167,6 +167,15 @@ namespace Velrenia.MyScan.Shared.ViewModels
                                                                                                                        packagingRequiredEventArgs: _params.PackagingRequiredEventArgs,
                                                                                                                        numberOfBottles: _selectedPackaging.Capacity));
             }
+            else if (_params.PackagingTypeFlow == PackagingTypeFlow.SingleBottles)
+            {
+                _packagingRequiredCompletedMessage = new PackagingRequiredCompletedMessage(sender: this,
+                                                                                            hasSelectedOption: _selectedPackaging != null,
+                                                                                            barcode: _params.PackagingRequiredEventArgs.Barcode,
+                                                                                            packagingTypeFlow: PackagingTypeFlow.SingleBottles,
+                                                                                            packaging: _selectedPackaging,
+                                                                                            numberOfBottles: _params.NumberOfBottles ?? 0);
+            }
 
 
             CloseCommand?.Execute();

@@ -13,6 +13,7 @@ namespace Velrenia.MyScan.Shared.Droid.Advertisements
         private MediaPlayer _mediaPlayer;
         private const int MaxPlayTime = 20000;
         private Timer _stopTimer;
+        private IDialogInterfaceOnDismissListener _onDismissListener;
 
         public AudioMediaPlayer(string mediaUri)
         {
@@ -87,10 +88,12 @@ namespace Velrenia.MyScan.Shared.Droid.Advertisements
             mediaPlayer.Stop();
             mediaPlayer.Release();
             mediaPlayer.Dispose();
+            // the stop timer completes on a pool thread, and the next advertisement is shown on the main thread
+            Xamarin.Essentials.MainThread.BeginInvokeOnMainThread(() => _onDismissListener?.OnDismiss(null));
         }
         public void SetOnDismissListener(IDialogInterfaceOnDismissListener advertisementManager)
         {
-            advertisementManager.OnDismiss(null);
+            _onDismissListener = advertisementManager;
         }
     }
 }

@@ -30,12 +30,12 @@ namespace Velrenia.MyScan.Shared.Droid.Fragments
             {
                 var fragmentList = new List<MvxViewPagerFragmentInfo>
                 {
-                    new MvxViewPagerFragmentInfo(ViewModel.TextSource.GetText(TranslationKeys.ItemDetailsDescriptionTabTitle), nameof(ItemDetailsDescriptionViewFragment), typeof(ItemDetailsDescriptionViewFragment), new MvxViewModelRequest(typeof(ItemDetailsDescriptionViewFragment))),
+                    new MvxViewPagerFragmentInfo(ViewModel.TextSource.GetText(TranslationKeys.ItemDetailsDescriptionTabTitle), nameof(ItemDetailsDescriptionViewFragment), typeof(ItemDetailsDescriptionViewFragment), new MvxViewModelRequest(typeof(ItemDetailsDescriptionFragmentViewModel))),
                 };
                 if (ViewModel.SelectedItemHasNutrition)
-                    fragmentList.Add(new MvxViewPagerFragmentInfo(ViewModel.TextSource.GetText(TranslationKeys.ItemDetailsNutritionTabTitle), nameof(ItemDetailsNutritionViewFragment), typeof(ItemDetailsNutritionViewFragment), new MvxViewModelRequest(typeof(ItemDetailsNutritionViewFragment))));
+                    fragmentList.Add(new MvxViewPagerFragmentInfo(ViewModel.TextSource.GetText(TranslationKeys.ItemDetailsNutritionTabTitle), nameof(ItemDetailsNutritionViewFragment), typeof(ItemDetailsNutritionViewFragment), new MvxViewModelRequest(typeof(ItemDetailsNutritionFragmentViewModel))));
                 if (ViewModel.SelectedItemHasMedia)
-                    fragmentList.Add(new MvxViewPagerFragmentInfo(ViewModel.TextSource.GetText(TranslationKeys.ItemDetailsExtraTabTitle), nameof(ItemDetailsExtraViewFragment), typeof(ItemDetailsExtraViewFragment), new MvxViewModelRequest(typeof(ItemDetailsExtraViewFragment))));
+                    fragmentList.Add(new MvxViewPagerFragmentInfo(ViewModel.TextSource.GetText(TranslationKeys.ItemDetailsExtraTabTitle), nameof(ItemDetailsExtraViewFragment), typeof(ItemDetailsExtraViewFragment), new MvxViewModelRequest(typeof(ItemDetailsExtraFragmentViewModel))));
 
                 viewPager.Adapter = new MvxCachingFragmentStatePagerAdapter(Activity, ChildFragmentManager, fragmentList);
             }

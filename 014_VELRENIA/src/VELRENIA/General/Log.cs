@@ -270,7 +270,7 @@ namespace VELRENIA.General
                 {
                     if (FLogVolume >= nLogLevel)
                     {
-                        WriteLineToLog(Tools.GetLogTimestamp() + " - " + nValue);
+                        WriteLineToLog(nDateTime.ToString("yyyy-MM-dd HH:mm:ss") + " - " + nValue);
                         InvokeEventLog(nValue, nLogLevel);
                     }
                 }

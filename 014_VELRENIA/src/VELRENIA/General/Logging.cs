@@ -126,7 +126,7 @@ namespace VELRENIA.General
                 {
                     if (LogVolume >= nLogLevel)
                     {
-                        WriteLineToLog(Tools.GetLogTimestamp() + " - " + nValue);
+                        WriteLineToLog(nDateTime.ToString("yyyy-MM-dd HH:mm:ss") + " - " + nValue);
                         InvokeEventLog(nValue, nLogLevel);
                     }
                 }

@@ -9,11 +9,16 @@ namespace Selfscan.Serialization
     {
         private const char GroupSeparator = '\x1d';
         private const char GroupSeparatorRepresentation = '\u241D';
+        private readonly TextReader _reader;
 
+        public SelfscanTextReader(TextReader reader)
+        {
+            _reader = reader;
+        }
 
         public override int Peek()
         {
-            var chr = base.Peek();
+            var chr = _reader.Peek();
             if (chr == 0x241D)
             {
                 chr = 0x001D;
@@ -24,7 +29,7 @@ namespace Selfscan.Serialization
 
         public override int Read()
         {
-            var chr = base.Read();
+            var chr = _reader.Read();
             if (chr == 0x241D)
             {
                 chr = 0x001D;
@@ -35,7 +40,7 @@ namespace Selfscan.Serialization
 
         public override int Read(char[] buffer, int index, int count)
         {
-            var length = base.Read(buffer, index, count);
+            var length = _reader.Read(buffer, index, count);
 
             for (var i = 0; i < length; i++)
             {
@@ -51,7 +56,7 @@ namespace Selfscan.Serialization
 
         public override string ReadLine()
         {
-            var value = base.ReadLine();
+            var value = _reader.ReadLine();
             if (!String.IsNullOrEmpty(value))
             {
                 value = value.Replace(GroupSeparatorRepresentation, GroupSeparator);
@@ -62,7 +67,7 @@ namespace Selfscan.Serialization
 
         public override string ReadToEnd()
         {
-            var value = base.ReadToEnd();
+            var value = _reader.ReadToEnd();
             if (!String.IsNullOrEmpty(value))
             {
                 value = value.Replace(GroupSeparatorRepresentation, GroupSeparator);

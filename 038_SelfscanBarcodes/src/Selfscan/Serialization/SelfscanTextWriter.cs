@@ -8,7 +8,12 @@ namespace Selfscan.Serialization
     {
         private const char GroupSeparator = '\x1d';
         private const char GroupSeparatorRepresentation = '\u241D';
+        private readonly TextWriter _writer;
 
+        public SelfscanTextWriter(TextWriter writer)
+        {
+            _writer = writer;
+        }
 
         public override void Write(char value)
         {
@@ -17,7 +22,7 @@ namespace Selfscan.Serialization
                 value = GroupSeparatorRepresentation;
             }
 
-            base.Write(value);
+            _writer.Write(value);
         }
 
         public override Encoding Encoding => Encoding.Default;

@@ -162,7 +162,7 @@ namespace VELRENIA.General.FTP
                         bool CreateDir = false;
                         foreach (object obj in lul)
                         {
-                            string[] hostdirs = ((string)obj).Split(' ');
+                            string[] hostdirs = ((string)obj).Split(new char[] { ' ' }, 9, StringSplitOptions.RemoveEmptyEntries);
                             if (hostdirs[hostdirs.Length - 1].ToUpper() == d.ToUpper())
                             {
                                 CreateDir = true;
@@ -401,7 +401,7 @@ namespace VELRENIA.General.FTP
         {
             foreach (object obj in FFtpLib.ListFiles())
             {
-                string[] files = ((string)obj).Split(' ');
+                string[] files = ((string)obj).Split(new char[] { ' ' }, 9, StringSplitOptions.RemoveEmptyEntries);
                 if (files[files.Length - 1].ToLower() == nFilename.ToLower())
                     return true;
             }
@@ -412,7 +412,7 @@ namespace VELRENIA.General.FTP
         {
             foreach (object obj in FFtpLib.ListDirectories())
             {
-                string[] dirs = ((string)obj).Split(' ');
+                string[] dirs = ((string)obj).Split(new char[] { ' ' }, 9, StringSplitOptions.RemoveEmptyEntries);
                 if (dirs[dirs.Length - 1].ToLower() == nDirectoryName.ToLower())
                     return true;
             }

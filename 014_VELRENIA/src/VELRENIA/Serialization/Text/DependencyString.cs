@@ -229,7 +229,8 @@ namespace VELRENIA.Serialization.Text
                 return false;
             }
             typeName = aString.Substring(0, index);
-            strParams = ParseParameters(aString, index + 1, aString.Length - index - 2);
+            // empty parentheses name the parameterless constructor
+            strParams = index + 2 == aString.Length ? new string[0] : ParseParameters(aString, index + 1, aString.Length - index - 2);
             return true;
         }
 

@@ -14,6 +14,7 @@ namespace Selfscan.Tickets.Serialization.Text {
     using System.Text;
     using System.Xml;
     using System.Xml.Schema;
+    using Microsoft.VisualBasic.FileIO;
 
     public class TicketSerializer : ITicketSerializer
     {
@@ -616,6 +617,9 @@ namespace Selfscan.Tickets.Serialization.Text {
                 for (int i = 0; i < arrLen; i++)
                 {
                     lineItems[i] = dr[i].ToString();
+                    // a value that holds a comma or a quote is quoted, with its quotes doubled
+                    if (lineItems[i].IndexOfAny(new[] { ',', '"' }) >= 0)
+                        lineItems[i] = "\"" + lineItems[i].Replace("\"", "\"\"") + "\"";
                 }
 
                 lWriter.WriteLine(String.Join(",", lineItems));
@@ -644,7 +648,9 @@ namespace Selfscan.Tickets.Serialization.Text {
                             return dt;
                     }
 
-                    lineItems = currentLine.Split(separatorCharacter);
+                    // a quoted value may hold the separator
+                    using (var parser = new TextFieldParser(new StringReader(currentLine)) { Delimiters = new[] { separatorCharacter.ToString() }, TrimWhiteSpace = false })
+                        lineItems = parser.ReadFields() ?? new[] { currentLine };
                     // Check if line has correct length.
                     if ((convertOptions & CSVConvertOptions.ExpandTo33Columns) == CSVConvertOptions.ExpandTo33Columns)
                     {

@@ -145,6 +145,14 @@ namespace VELRENIA.General.DatabaseEntity.DefaultItemSerializer
             {
                 this.EndTime = (new DateTime(PricePeriod.UntilTimeOfDay.Value.Ticks)).ToString("HH:mm");
             }
+
+            this.ActiveMon = ((PricePeriod.Days & ActiveDays.Monday) == 0 ? "F" : "T");
+            this.ActiveTue = ((PricePeriod.Days & ActiveDays.Tuesday) == 0 ? "F" : "T");
+            this.ActiveWed = ((PricePeriod.Days & ActiveDays.Wednesday) == 0 ? "F" : "T");
+            this.ActiveThu = ((PricePeriod.Days & ActiveDays.Thursday) == 0 ? "F" : "T");
+            this.ActiveFri = ((PricePeriod.Days & ActiveDays.Friday) == 0 ? "F" : "T");
+            this.ActiveSat = ((PricePeriod.Days & ActiveDays.Saturday) == 0 ? "F" : "T");
+            this.ActiveSun = ((PricePeriod.Days & ActiveDays.Sunday) == 0 ? "F" : "T");
         }
     }
 }
